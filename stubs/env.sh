@@ -1,0 +1,43 @@
+# Environment shared by stubs/start and .ci/run (shared/DESIGN.md "Running here"): sourced, not run.
+STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
+ROOT="$(dirname "$STUBS")"
+export MONO_IOMAP=all
+export NAVI_SERVER_PORT="${NAVI_SERVER_PORT:-8765}"
+export http_proxy="http://127.0.0.1:$NAVI_SERVER_PORT"
+export HTTP_PROXY="$http_proxy"
+export no_proxy="" NO_PROXY=""
+export LD_LIBRARY_PATH="$STUBS/wininet${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+export PATH="$STUBS/bin:$PATH"
+export NAVI_BROWSER_LOG="${NAVI_BROWSER_LOG:-$STUBS/browser.log}"
+export NAVI_SERVER_LOG="${NAVI_SERVER_LOG:-$STUBS/server/received.log}"
+
+# Builds the wininet stand-in when it is missing.
+navi_build_wininet() {
+  [ -f "$STUBS/wininet/libwininet.so" ] || gcc -shared -fPIC -O2 -o "$STUBS/wininet/libwininet.so" "$STUBS/wininet/wininet.c"
+}
+
+# Starts the server stand-in unless one already answers on the port.
+navi_start_server() {
+  if ! python3 - "$NAVI_SERVER_PORT" <<'PY' 2>/dev/null
+import socket, sys
+socket.create_connection(("127.0.0.1", int(sys.argv[1])), timeout=1).close()
+PY
+  then
+    python3 "$STUBS/server/server.py" >"$STUBS/server/server.out" 2>&1 &
+    echo $! >"$STUBS/server/server.pid"
+    for _ in $(seq 50); do
+      python3 -c "import socket,sys; socket.create_connection(('127.0.0.1', $NAVI_SERVER_PORT), timeout=1).close()" 2>/dev/null && return 0
+      sleep 0.1
+    done
+  fi
+}
+
+navi_stop_server() {
+  [ -f "$STUBS/server/server.pid" ] && kill "$(cat "$STUBS/server/server.pid")" 2>/dev/null
+  rm -f "$STUBS/server/server.pid"
+}
+
+# Runs a command under Xvfb when no display is set.
+navi_display() {
+  if [ -z "${DISPLAY:-}" ]; then xvfb-run -a "$@"; else "$@"; fi
+}
