@@ -36,7 +36,7 @@ namespace UninstallReason
                 {
                     // The decrypted copy is written next to the executable and removed below once
                     // it has been read.
-                    MyNaviInfo.DecryptFile(beforename, afterName, "FILE_DECRYPTION_KEY");
+                    MyNaviInfo.DecryptFile(beforename, afterName, "CFG_FILE_KEY_PLACEHOLDER");
                 }
                 if (System.IO.File.Exists(afterName))
                 {

@@ -12,21 +12,14 @@ namespace pcNaviOne.Tests.NaviFile
         private readonly string _target = Path.Combine(Path.GetTempPath(), "navifile-zip-" + Guid.NewGuid().ToString("N"));
         private readonly List<string> _events = new List<string>();
         private readonly ManualResetEvent _done = new ManualResetEvent(false);
-        // compress looks for 7z.dll beside the running exe, here the test runner.
-        private readonly string _lib = Path.Combine(System.Windows.Forms.Application.StartupPath, "7z.dll");
-        private readonly bool _libPlaced;
 
         public CompressTests()
         {
             Directory.CreateDirectory(_target);
-            if (_libPlaced = !File.Exists(_lib))
-                File.Copy(Path.Combine(Path.GetDirectoryName(typeof(CompressTests).Assembly.Location), "7z.dll"), _lib);
         }
 
         public void Dispose()
         {
-            if (_libPlaced)
-                File.Delete(_lib);
             if (Directory.Exists(_target))
                 Directory.Delete(_target, true);
         }
