@@ -1,0 +1,33 @@
+using System;
+using System.Net;
+using System.Text;
+
+namespace Navi.Base.NetWork
+{
+    /// <summary>
+    /// 网络工具
+    /// </summary>
+    public class CLDNet
+    {
+        private const string timeUrl = "http://api.navi-portal.example/api.php?ac=nettime";
+
+        /// <summary>
+        /// 取服务器时间 ("yyyy-MM-dd HH:mm:ss")，失败返回 ""
+        /// </summary>
+        public static string getNetTime()
+        {
+            try
+            {
+                using (WebClient client = new WebClient())
+                {
+                    client.Encoding = Encoding.UTF8;
+                    return client.DownloadString(timeUrl).Trim();
+                }
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+    }
+}
