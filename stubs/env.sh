@@ -2,6 +2,7 @@
 STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
 ROOT="$(dirname "$STUBS")"
 export MONO_IOMAP=all
+export Temp="${Temp:-${TMPDIR:-/tmp}}" TEMP="${TEMP:-${TMPDIR:-/tmp}}"
 export NAVI_SERVER_PORT="${NAVI_SERVER_PORT:-8765}"
 export http_proxy="http://127.0.0.1:$NAVI_SERVER_PORT"
 export HTTP_PROXY="$http_proxy"

@@ -76,7 +76,7 @@ namespace Navi.Control.Autoupdate
             {
                 try
                 {
-                    updateUrl = XmlFile.GetNodeValue(configfile, "//Url");
+                    updateUrl = XmlFileUtil.GetNodeValue(configfile, "//Url");
                     serverXmlFile = updateUrl + this.m_UpdateFileName;
                 }
                 catch (Exception)
@@ -388,7 +388,7 @@ namespace Navi.Control.Autoupdate
                 string strzip = "";
                 try
                 {
-                    strzip = XmlFile.GetNodeValue(serverXmlFile, "AutoUpdater/Application/zip");
+                    strzip = XmlFileUtil.GetNodeValue(serverXmlFile, "AutoUpdater/Application/zip");
                 }
                 catch
                 {
@@ -399,7 +399,7 @@ namespace Navi.Control.Autoupdate
                 string strUpdate = "";
                 try
                 {
-                    strUpdate = XmlFile.GetNodeValue(serverXmlFile, "AutoUpdater/Application/Update");
+                    strUpdate = XmlFileUtil.GetNodeValue(serverXmlFile, "AutoUpdater/Application/Update");
                 }
                 catch
                 {
@@ -499,7 +499,7 @@ namespace Navi.Control.Autoupdate
             {
                 if (File.Exists(localXmlFile))
                 {
-                    XmlNodeList nodeListLocal = XmlFile.GetNodeList(localXmlFile, "AutoUpdater/Files");
+                    XmlNodeList nodeListLocal = XmlFileUtil.GetNodeList(localXmlFile, "AutoUpdater/Files");
                     //  对本地临时文件节点进行操作 
                     for (int i = 0; i < nodeListLocal.Count; i++)
                     {
@@ -532,7 +532,7 @@ namespace Navi.Control.Autoupdate
         /// 根据主程序名称，关闭该进程
         /// </summary>
         /// <param name="mainAppExe"></param>
-        private void KillMain(string mainAppExe)
+        protected void KillMain(string mainAppExe)
         {
             //关闭当前进程
             System.Diagnostics.Process[] procs;
