@@ -744,10 +744,8 @@ namespace Fenrizo.Navione.MyNavi
                         e = new Fenrizo.Navione.Baseinfo.parameterEventArgs(false, hLogin);
                         if (this.onGotoModule != null)
                             this.onGotoModule("Login", e);
-                        // This relies on the Login handler setting e.Cancel before it returns.
-                        // With no handler attached, e.Cancel keeps the value given to the
-                        // constructor.
-                        if (!e.Cancel)
+                        // The Login handler sets e.Cancel to true when the login succeeded.
+                        if (e.Cancel)
                         {
                             msg = "确认继续解绑?";
                             if (CLDMessageBox.Show(msg, "解绑", MessageBoxButtons.YesNo, MessageBoxIcon.Question, " 解 绑", " 取 消") == DialogResult.Yes)

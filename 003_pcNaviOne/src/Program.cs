@@ -28,7 +28,6 @@ namespace pcNaviOne
         {
 
             Inits();
-            Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 
             Thread t = null;
             string stat = "";

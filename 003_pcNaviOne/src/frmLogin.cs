@@ -129,7 +129,7 @@ namespace pcNaviOne
                         // argument to EncryptFile. It is deleted afterwards so only navi.cld
                         // remains. Any failure here is swallowed and the login still goes on.
                         File.WriteAllBytes(Application.StartupPath + "\\naviInfo.cld", info.GetBytesByNaviInfo(info, user_Info));
-                        MyNaviInfo.EncryptFile(enfilepath, denfilepath, "ENCRYPTION_KEY_PLACEHOLDER");
+                        MyNaviInfo.EncryptFile(enfilepath, denfilepath, "CFG_FILE_KEY_PLACEHOLDER");
                         File.Delete(enfilepath);
 
                     }

@@ -12,7 +12,6 @@ using Navi.Base.Control;
 using Navi.Base.Method;
 using Navi.Base.Navione;
 using Navi.Control.Autoupdate;
-using Fenrizo.Navione.store;
 
 
 namespace pcNaviOne

@@ -16,7 +16,6 @@ using Navi.Base.Method;
 
 using Fenrizo.Navione.Baseinfo;
 using Fenrizo.Navione.Add;
-using Fenrizo.Navione.store;
 using Fenrizo.Navione.Back;
 using Fenrizo.Navione.Update;
 using Fenrizo.Navione.MyNavi;
@@ -26,31 +25,10 @@ namespace pcNaviOne
     public partial class frmMain : System.Windows.Forms.Form
     {
         #region 控件变量
-        public System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.PictureBox picTitle;
-        private System.Windows.Forms.PictureBox picLogin;
-        private System.Windows.Forms.PictureBox picIndex;
-        private System.Windows.Forms.PictureBox picUpgrade;
-        private System.Windows.Forms.PictureBox picBack;
-        private System.Windows.Forms.PictureBox picUpload;
-        private System.Windows.Forms.Label lblUserName;
-        private ObdarexWebBrowser wbBottom;
-        private Label lblState;
-        private PictureBox picMyDevice;
-        private PictureBox picFeedback;
-        private LinkLabel kmoney;
-        private Label label1;
-        private Label lblVer;
-
-        private shellAdd _shellAdd;
-        private shellBack _shellBack;
-        private shellFenrizoUpdate _shellFenrizoUpdate;
-        private shellFenrizoDevice _shellFenrizoDevice;
         #endregion
 
         #region 变量
 
-        private string selectImage;
 
         #endregion
 
@@ -72,7 +50,6 @@ namespace pcNaviOne
         }
 
 
-        private StatusInfo _status;
         public StatusInfo status
         {
             get
@@ -643,5 +620,162 @@ namespace pcNaviOne
             // removed.
             AddForm_new(formName, visible);
         }
+
+        /// <summary>
+        /// 创建功能组件窗口：名为 formName，放入 panel1
+        /// </summary>
+        private void AddForm_new(string formName, bool visible)
+        {
+            Form frm = null;
+            switch (formName)
+            {
+                case "frmIndex":
+                    frm = new frmLoginMain();
+                    break;
+                case "frmMyNaviEquipment":
+                    frm = new frmMyNaviEquipment();
+                    break;
+                case "frmUpdate":
+                    frm = new frmUpdate();
+                    break;
+                case "frmBack":
+                    //备份页面 (_shellBack)
+                    return;
+                case "frmRestore":
+                    //恢复丢失数据页面 (_shellFenrizoDevice)
+                    return;
+            }
+            if (frm == null) return;
+            frm.TopLevel = false;
+            frm.FormBorderStyle = FormBorderStyle.None;
+            frm.Dock = DockStyle.Fill;
+            frm.Name = formName;
+            panel1.Controls.Add(frm);
+            frm.Visible = visible;
+            frm.BringToFront();
+        }
+
+        private void SetControlEnabled(Control control, bool enabled)
+        {
+            control.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// 显示未读提醒与私人消息数
+        /// </summary>
+        private void ChangeMessageCount()
+        {
+            if (Common.loginuser != null && Common.UserScoreInfo != null)
+            {
+                labHomeMsgNum.Text = Common.UserScoreInfo.HomeMsgNum.ToString();
+                labPersonMsgNum.Text = Common.UserScoreInfo.PersonMsgNum.ToString();
+            }
+        }
+
+        void DownManage_OnDownloadEnded(Navi.Base.Down.BlueLeez.DownloadItem item)
+        {
+        }
+
+        #region Common事件
+        private void Common_onGetDeviceInfo()
+        {
+            if (Common.LinkDevice != null && Common.LinkDevice.name != "")
+                lblDevice.Text = "[" + Common.LinkDevice.name + "]已连接";
+            SetAuthority();
+        }
+
+        private void Common_OnChangeMessage()
+        {
+            ChangeMessageCount();
+        }
+
+        /// <summary>
+        /// state 1：设备状态；其他：检测状态
+        /// </summary>
+        private void Common_OnChangeState(int state, string text)
+        {
+            if (state == 1)
+                lblDevice.Text = text;
+            else
+                lblState.Text = text;
+        }
+
+        private void Common_OnAddDevice()
+        {
+            SetAuthority();
+        }
+
+        /// <summary>
+        /// 设备升级：isNew 新开升级页面，否则显示进行中的升级页面
+        /// </summary>
+        private void Common_OnSelfUpdate(int deviceId, bool isShow, bool isNew)
+        {
+            if (isNew)
+            {
+                GotoModule("frmUpdate", true, true);
+            }
+            else
+            {
+                selectImage = "frmUpdate";
+                ShowForm_new("frmUpdate", true, false);
+            }
+        }
+
+        private void Common_OnMyNaviEquipment()
+        {
+            GotoModule("frmMyNaviEquipment", true, true);
+        }
+
+        /// <summary>
+        /// 升级进行中，显示升级页面
+        /// </summary>
+        private void Common_OnShowUpgrade()
+        {
+            selectImage = "frmUpdate";
+            ShowForm_new("frmUpdate", true, false);
+        }
+
+        private void Common_OnIndex()
+        {
+            GotoModule("frmIndex", true, false);
+        }
+
+        private void Common_OnFrmMainMaxMin()
+        {
+            if (isMin)
+            {
+                this.Visible = true;
+                this.WindowState = FormWindowState.Normal;
+                isMin = false;
+            }
+            else
+            {
+                this.WindowState = FormWindowState.Minimized;
+                isMin = true;
+            }
+        }
+
+        private void Common_OnChangeTimer(bool enabled)
+        {
+            timer1.Enabled = enabled;
+        }
+
+        private void Common_OnInNavione(DeviceInfo item)
+        {
+            picDevice.Image = Resource1.Device2;
+            if (item.name != null && item.name != "")
+                lblDevice.Text = "[" + item.name + "]已连接";
+            else
+                lblDevice.Text = "移动设备已连接";
+            SetAuthority();
+        }
+
+        private void Common_OnOutNavione(DeviceInfo item)
+        {
+            picDevice.Image = null;
+            lblDevice.Text = "设备未连接";
+            SetAuthority();
+        }
+        #endregion
     }
 }

@@ -11,7 +11,7 @@ using Navi.Base.Navione;
 using Navi.Base.Method;
 using System.Web.UI.WebControls;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using Fenrizo.Navione.Baseinfo;
 
 namespace pcNaviOne
@@ -474,7 +474,7 @@ namespace pcNaviOne
                 // sends "1234".
                 if ( Common.loginuser != null && selItem.version.Length > 8 )
                 {
-                    dp.codeName = "uft-8";
+                    dp.codeName = "utf-8";
                     ResultInfo ri = dp.GetDevicePathInfo(Common.ApiUrl + "ac=getnaviway",
                                                            Common.loginuser.id.ToString() ,
                                                            selItem.version.Substring(1, 4).ToString() ,

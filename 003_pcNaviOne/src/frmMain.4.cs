@@ -9,9 +9,8 @@ using Navi.Base.NetWork;
 using System.Web;
 using Navi.Base.Control;
 using System.Web.Script.Serialization;
-using Fenrizo.Navione.Store;
 using Navi.Base.Method;
-using Fenrizo.Navione.BaseInfo;
+using Fenrizo.Navione.Baseinfo;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace pcNaviOne
@@ -240,7 +239,7 @@ namespace pcNaviOne
                                     // version must be longer than 8 characters for this to apply.
                                     if (Common.loginuser != null && Di.version.Length > 8)
                                     {
-                                        dp.codeName = "uft-8";
+                                        dp.codeName = "utf-8";
                                         dp.GetDevicePathInfo(Common.ApiUrl + "ac=getnaviway", Common.loginuser.id.ToString(), Di.version.Substring(1, 4).ToString(), Path, out idp);
                                     }
 
@@ -570,15 +569,12 @@ namespace pcNaviOne
                             }
                         }
 
-                        // This dereferences Common.LinkDevice without a null check. A null
-                        // LinkDevice throws here and ends up in the outer catch, which logs and
-                        // returns false.
-                        if (Common.LinkDevice.id > 0)
+                        if (Common.LinkDevice != null && Common.LinkDevice.id > 0)
                         {
                             config.DevId = Common.LinkDevice.id;
                         }
 
-                        if (Common.LinkDevice.SN != "")
+                        if (Common.LinkDevice != null && Common.LinkDevice.SN != "")
                         {
                             config.SN = Common.LinkDevice.SN;
                         }

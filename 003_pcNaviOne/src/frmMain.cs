@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Web;
 using System.Runtime.InteropServices;
@@ -107,6 +107,19 @@ namespace pcNaviOne
         private bool isCheckFlag = false;
         private string curtime = "";
         private int iTimes = 1;
+        /// <summary>
+        /// 主窗体是否最小化/隐藏到托盘
+        /// </summary>
+        public static bool isMin = false;
+        public static bool isShowAd = false;
+        /// <summary>
+        /// frmChoose 选中的存储卡盘符
+        /// </summary>
+        public static string devPath = "";
+        /// <summary>
+        /// frmChooseNavi 选中的导航所在盘符
+        /// </summary>
+        public static string devNaviPath = "";
 
         private System.ComponentModel.IContainer components = null;
         public System.Windows.Forms.Panel panel1;
@@ -1046,5 +1059,76 @@ namespace pcNaviOne
             // the two popups do not overlap.
             this.cmsSys.Show(this, picBack.Location.X + 38, picBack.Location.Y - 12);
         }
+
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+            Inits();
+            LoadData();
+        }
+
+        private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            StatThread.isStop = true;
+            AddDownLoadThread.isStop = true;
+        }
+
+        private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            notifyMain.Visible = false;
+        }
+
+        /// <summary>
+        /// 退出程序
+        /// </summary>
+        private void ExitForm()
+        {
+            notifyMain.Visible = false;
+            StatThread.isStop = true;
+            AddDownLoadThread.isStop = true;
+            Application.Exit();
+        }
+
+        /// <summary>
+        /// 再次启动程序时 (Program 写入 [SoftWare] AppOpenFlag=1) 显示已运行的主窗体
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            string iniPath = Application.StartupPath + "\\system.ini";
+            if (IniFile.IniReadValue(iniPath, "SoftWare", "AppOpenFlag") == "1")
+            {
+                IniFile.IniWriteValue(iniPath, "SoftWare", "AppOpenFlag", "0");
+                this.Visible = true;
+                this.WindowState = FormWindowState.Normal;
+                this.Activate();
+                isMin = false;
+            }
+        }
+
+        #region 功能模块按钮
+        private void picIndex_Click(object sender, EventArgs e)
+        {
+            GotoModule("frmIndex", true, false);
+        }
+
+        private void picMyDevice_Click(object sender, EventArgs e)
+        {
+            GotoModule("frmMyNaviEquipment", true, true);
+        }
+
+        private void picUpgrade_Click(object sender, EventArgs e)
+        {
+            GotoModule("frmUpdate", true, true);
+        }
+
+        private void picBack_Click(object sender, EventArgs e)
+        {
+            GotoModule("frmBack", true, true);
+        }
+
+        private void picUpload_Click(object sender, EventArgs e)
+        {
+            GotoModule("frmRestore", true, true);
+        }
+        #endregion
     }
 }

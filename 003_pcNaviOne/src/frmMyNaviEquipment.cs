@@ -11,6 +11,7 @@ using Navi.Base.NetWork;
 using Navi.Base.Navione;
 using Navi.Base.Down;
 using ICSharpCode.SharpZipLib.Zip;
+using Fenrizo.Navione.MyNavi;
 
 namespace pcNaviOne
 {
@@ -461,4 +462,7 @@ namespace pcNaviOne
             Common.SaveLog("我的导航地址出错", "我的导航地址出错", errorUrl, null);
         }
     }
+
+    public delegate void EventPicEnable();
+    public delegate void EventOnPicEnable();
 }

@@ -1,0 +1,11 @@
+using Fenrizo.Navione.Baseinfo;
+
+namespace Fenrizo.Navione.Back
+{
+    /// <summary>
+    /// 主程序中的功能组件 (页面由 frmMain 的模块切换使用)
+    /// </summary>
+    public class shellBack : ShellInterface
+    {
+    }
+}

@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Navi.Base.Control;
+using Xunit;
+
+namespace pcNaviOne.Tests
+{
+    /// <summary>
+    /// Home page login (frmLoginMain with frmLoginin) and the login dialog (frmLogin) against the server stand-in.
+    /// </summary>
+    public class LoginTests : IDisposable
+    {
+        readonly HomeKit.StartupFiles files = new HomeKit.StartupFiles();
+
+        public void Dispose()
+        {
+            files.Dispose();
+        }
+
+        [Fact]
+        public void Home_login_shows_user_kmoney_and_device_page()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                Application.DoEvents();
+                frmLoginMain home = HomeKit.Find<frmLoginMain>(main);
+                HomeKit.LogIn(HomeKit.Find<frmLoginin>(home), "demo", "demo123", false);
+
+                Assert.Equal("demo", HomeKit.Field<Label>(main, "lblUserName").Text);
+                Assert.Equal("K币:120", HomeKit.Field<Label>(main, "kmoney").Text);
+                Assert.NotNull(HomeKit.Find<frmMacInfo>(home));
+            }
+        }
+
+        [Theory]
+        [InlineData(false, "帐号或密码错误，请重新输入.")]
+        [InlineData(true, "密码错误，请重新输入.")]
+        public void Wrong_password_says_so(bool dialog, string message)
+        {
+            using (Form form = dialog ? (Form)new frmLogin { username = "demo" } : new frmLoginin())
+            {
+                form.Show();
+                List<string> shown = HomeKit.Boxes(() => HomeKit.LogIn(form, "demo", "wrong", false));
+
+                Assert.Contains(shown, t => t.Contains(message));
+                Assert.Null(Common.loginuser);
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Next_start_logs_in_from_navi_cld(bool dialog)
+        {
+            using (Form form = dialog ? (Form)new frmLogin() : new frmLoginin())
+            {
+                form.Show();
+                HomeKit.LogIn(form, "demo", "demo123", true);
+            }
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "navi.cld")));
+            Common.loginuser = null;
+
+            using (frmLoginMain home = new frmLoginMain())
+            {
+                home.Show();
+                Application.DoEvents();
+                Assert.Equal("demo", Common.loginuser.username);
+                Assert.NotNull(HomeKit.Find<frmMacInfo>(home));
+            }
+        }
+        [Fact]
+        public void Home_page_shows_the_ads_of_the_stand_in_and_opens_their_links()
+        {
+            using (frmLoginMain home = new frmLoginMain())
+            {
+                home.Show();
+                for (int i = 0; i < 200 && !HomeKit.Field<bool>(home, "picDownOk"); i++)
+                    Thread.Sleep(50);
+                HomeKit.Call(home, "timerImageViewer_Tick", home, EventArgs.Empty);
+
+                Assert.NotNull(HomeKit.Field<PictureBox>(home, "pictureBox3").Image);
+                List<string> opened = HomeKit.Opened(() => HomeKit.Call(home, "pictureBox3_Click", home, EventArgs.Empty));
+                Assert.StartsWith("http://www.navi-portal.example/pcinfo.php?mod=ad&id=", Assert.Single(opened));
+            }
+        }
+
+        [Theory]
+        [InlineData(false, "llRemerber_LinkClicked", "http://www.navi-portal.example/?ac=login&viewlostpw")]
+        [InlineData(false, "llReg_LinkClicked", "http://www.navi-portal.example/member.php?mod=register")]
+        [InlineData(true, "linkLabel1_LinkClicked_1", "http://www.navi-forum.example/forum.php?mod=viewthread&tid=187153&extra=page%3D1")]
+        public void Home_page_links_open_in_the_browser(bool device, string handler, string url)
+        {
+            using (frmLoginMain home = new frmLoginMain())
+            {
+                home.Show();
+                if (device)
+                    Common.ChangeForm("frmMacInfo");
+                Form panel = HomeKit.Find<Form>(home);
+
+                Assert.Equal(new[] { url }, HomeKit.Opened(() => HomeKit.Call(panel, handler, panel, null)));
+            }
+        }
+    }
+
+    /// <summary>
+    /// What the pcNaviOne form tests share: private members, message boxes, the browser stand-in's log and the
+    /// files the program writes beside itself.
+    /// </summary>
+    internal static class HomeKit
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, Any).Invoke(o, args);
+        }
+
+        public static T Find<T>(Control root) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Types the account into a login form (frmLogin or frmLoginin) and presses its login picture.
+        /// </summary>
+        public static void LogIn(Form form, string user, string password, bool autoLogin)
+        {
+            if (Field<TextBox>(form, "txtUserName").Enabled)
+                Field<TextBox>(form, "txtUserName").Text = user;
+            Field<TextBox>(form, "txtPassWord").Text = password;
+            Field<CheckBox>(form, "cbAutoLogin").Checked = autoLogin;
+            Call(form, "picLogin_Click", form, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs act, answering every message box it shows with answer; returns the boxes' texts.
+        /// </summary>
+        public static List<string> Boxes(Action act, DialogResult answer = DialogResult.OK)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name == "frmMessageBox" && f.Visible)
+                    {
+                        texts.Add(string.Join(" ", Texts(f)));
+                        f.DialogResult = answer;
+                    }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+            return texts;
+        }
+
+        static IEnumerable<string> Texts(Control c)
+        {
+            return new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(Texts));
+        }
+
+        /// <summary>
+        /// The addresses act opens through the browser stand-in ($NAVI_BROWSER_LOG), waiting for count of them.
+        /// </summary>
+        public static List<string> Opened(Action act, int count = 1)
+        {
+            string log = Environment.GetEnvironmentVariable("NAVI_BROWSER_LOG");
+            int before = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
+            act();
+            List<string> lines = new List<string>();
+            for (int i = 0; i < 100 && lines.Count < count; i++)
+            {
+                Thread.Sleep(50);
+                if (File.Exists(log)) lines = File.ReadAllLines(log).Skip(before).ToList();
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// Raises the browser's Navigating event with url, as a page's link would.
+        /// </summary>
+        public static void Navigating(WebBrowser browser, string url)
+        {
+            Call(browser, "OnNavigating", new WebBrowserNavigatingEventArgs(new Uri(url), ""));
+        }
+
+        /// <summary>
+        /// Logs in from the main window's home page.
+        /// </summary>
+        public static frmLoginMain HomeLogIn(frmMain main)
+        {
+            frmLoginMain home = Find<frmLoginMain>(main);
+            LogIn(Find<frmLoginin>(home), "demo", "demo123", false);
+            return home;
+        }
+
+        /// <summary>
+        /// A copy of the card stand-in (stubs/card), the root of a linked card's drive.
+        /// </summary>
+        public sealed class Card : IDisposable
+        {
+            public readonly string Root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "card-" + Guid.NewGuid().ToString("N"));
+
+            public Card()
+            {
+                string dir = System.IO.Path.GetDirectoryName(typeof(HomeKit).Assembly.Location);
+                while (!Directory.Exists(System.IO.Path.Combine(dir, "stubs", "card")))
+                    dir = System.IO.Path.GetDirectoryName(dir);
+                string src = System.IO.Path.Combine(dir, "stubs", "card");
+                foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+                {
+                    string to = Root + f.Substring(src.Length);
+                    Directory.CreateDirectory(System.IO.Path.GetDirectoryName(to));
+                    File.Copy(f, to);
+                }
+            }
+
+            /// <summary>
+            /// Links the card as the main window does when it finds the drive.
+            /// </summary>
+            public void Link(frmMain main)
+            {
+                Call(main, "CheckNaviOne", Root);
+                Application.DoEvents();
+            }
+
+            public void Dispose()
+            {
+                Directory.Delete(Root, true);
+            }
+        }
+
+        /// <summary>
+        /// Resets the login and device state, and removes afterwards what the program wrote beside itself.
+        /// </summary>
+        public sealed class StartupFiles : IDisposable
+        {
+            static readonly string[] names = { "navi.cld", "naviInfo.cld", "system.ini", "mis" };
+            readonly string[] existing;
+            readonly string ini = Path("system.ini");
+            readonly string iniText;
+
+            public StartupFiles()
+            {
+                existing = names.Where(n => File.Exists(Path(n)) || Directory.Exists(Path(n))).ToArray();
+                iniText = File.Exists(ini) ? File.ReadAllText(ini) : null;
+                Common.loginuser = null;
+                Common.LinkDevice = null;
+                Common.Devices = new List<Navi.Base.NetWork.DeviceInfo>();
+            }
+
+            static string Path(string name)
+            {
+                return System.IO.Path.Combine(Application.StartupPath, name);
+            }
+
+            public void Dispose()
+            {
+                foreach (string n in names.Except(existing))
+                {
+                    if (Directory.Exists(Path(n))) Directory.Delete(Path(n), true);
+                    else if (File.Exists(Path(n))) File.Delete(Path(n));
+                }
+                if (iniText != null) File.WriteAllText(ini, iniText);
+                Common.loginuser = null;
+                Common.LinkDevice = null;
+            }
+        }
+    }
+}
