@@ -670,7 +670,7 @@ namespace pcNaviOne
                 }
                 if (File.Exists(folderFile[selected, 0]))
                 {
-                    Image img = Image.FromFile(folderFile[selected, 0]);
+                    Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(folderFile[selected, 0])));
                     pictureBox3.Width = 360;
                     pictureBox3.Height = 260;
                     pictureBox3.Image = (System.Drawing.Image)(img);

@@ -248,11 +248,13 @@ namespace pcNaviOne.Tests
         }
 
         /// <summary>
-        /// Resets the login and device state, and removes afterwards what the program wrote beside itself.
+        /// Resets the login and device state, and removes afterwards what the program wrote beside itself (and the
+        /// ad list's temp folder).
         /// </summary>
         public sealed class StartupFiles : IDisposable
         {
-            static readonly string[] names = { "navi.cld", "naviInfo.cld", "system.ini", "mis" };
+            static readonly string[] names = { "navi.cld", "naviInfo.cld", "system.ini", "mis", "FileDown",
+                System.IO.Path.Combine(System.IO.Path.GetTempPath(), "_Fenrizo_PC_x_y_") };
             readonly string[] existing;
             readonly string ini = Path("system.ini");
             readonly string iniText;

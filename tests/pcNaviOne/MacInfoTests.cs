@@ -23,6 +23,9 @@ namespace pcNaviOne.Tests
                 Assert.Equal(Common.LinkDevice.version, HomeKit.Field<Label>(mac, "labDevVersion").Text);
                 Assert.Equal(Common.LinkDevice.name + "/已连接", HomeKit.Field<Label>(mac, "labMacName").Text);
                 Assert.False(HomeKit.Field<PictureBox>(mac, "picNoConn").Visible);
+                Control upgrade = HomeKit.Field<Control>(mac, "btnMain1");
+                Assert.True(upgrade.Visible);
+                Assert.Equal("开始升级", upgrade.Text);
 
                 Common.OutNavione(Common.LinkDevice);
                 Assert.True(HomeKit.Field<PictureBox>(mac, "picNoConn").Visible);
