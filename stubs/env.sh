@@ -17,6 +17,11 @@ navi_build_wininet() {
   [ -f "$STUBS/wininet/libwininet.so" ] || gcc -shared -fPIC -O2 -o "$STUBS/wininet/libwininet.so" "$STUBS/wininet/wininet.c"
 }
 
+# Builds the glue that lets Mono's Process.Start(url) reach the browser stand-in (stubs/urlopen/urlopen.c).
+navi_build_urlopen() {
+  [ -f "$STUBS/urlopen/liburlopen.so" ] || gcc -shared -fPIC -O2 -o "$STUBS/urlopen/liburlopen.so" "$STUBS/urlopen/urlopen.c" -ldl
+}
+
 # Starts the server stand-in unless one already answers on the port.
 navi_start_server() {
   if ! python3 - "$NAVI_SERVER_PORT" <<'PY' 2>/dev/null
@@ -38,7 +43,9 @@ navi_stop_server() {
   rm -f "$STUBS/server/server.pid"
 }
 
-# Runs a command under Xvfb when no display is set.
+# Runs a Mono program, under Xvfb when no display is set, with the urlopen glue preloaded.
 navi_display() {
-  if [ -z "${DISPLAY:-}" ]; then xvfb-run -a "$@"; else "$@"; fi
+  navi_build_urlopen
+  local preload="$STUBS/urlopen/liburlopen.so${LD_PRELOAD:+:$LD_PRELOAD}"
+  if [ -z "${DISPLAY:-}" ]; then LD_PRELOAD="$preload" xvfb-run -a "$@"; else LD_PRELOAD="$preload" "$@"; fi
 }

@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Threading;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
+using Fenrizo.Navione.NaviFile;
 using Navi.Base.Control;
+using Navi.Base.Down;
+using Navi.Base.Down.BlueLeez;
 using Navi.Base.Method;
 using Navi.Base.Navione;
 using Navi.Base.NetWork;
@@ -29,6 +33,10 @@ namespace pcNaviOne
     public delegate void EventUpdateEnded();
     public delegate void EventUpdating();
     public delegate void EventChangeForm(string formName);
+    public delegate void EventImportEnded();
+    public delegate void EventDownDataCheck();
+    public delegate void EventCopyDataing(int stype, string srcPath, string reName);
+    public delegate void EventShowUpdatePage(string page, bool show);
     #endregion
 
     /// <summary>
@@ -73,6 +81,14 @@ namespace pcNaviOne
         public static string SysCfgFile = "\\SysCfg.ini";
         public static string NaviSysInfoFile = "\\NaviSysInfo.ini";
         public static Queue<StatInfo> StatInfoQueue = new Queue<StatInfo>();
+        /// <summary>
+        /// 导航文件安装记录 (导航目录下)
+        /// </summary>
+        public static string pcNaviParamsFile = "导航文件安装记录.txt";
+        /// <summary>
+        /// 卡上导航软件的版本文件 (导航目录下)
+        /// </summary>
+        public static string NaviSubFile = "verinfo.txt";
 
         public static int userid
         {
@@ -107,6 +123,14 @@ namespace pcNaviOne
         public static event EventOutNavione OnOutNavione;
         public static event EventUpdateEnded OnUpdateEnded;
         public static event EventUpdating OnUpdating;
+        public static event EventImportEnded OnImportEnded;
+        public static event EventDownDataCheck OnDownDataCheck;
+        public static event EventCopyDataing OnCopyDataing;
+        /// <summary>
+        /// 升级页面 (frmUpdate) 显示或隐藏它的一部分：frmChooseDownType, frmImportData, DownTypeSize, Downing,
+        /// frmSetuping, frmNoWinRar，或提示 DownError, SetupError
+        /// </summary>
+        public static event EventShowUpdatePage OnShowUpdatePage;
 
         /// <summary>
         /// 逐个调用订阅者；订阅者为窗体且不在其线程时，转到窗体线程执行
@@ -448,6 +472,392 @@ namespace pcNaviOne
         public static void SelfUpdate(int deviceId, bool isShow, bool isNew)
         {
             Raise(OnSelfUpdate, deviceId, isShow, isNew);
+        }
+        #endregion
+
+        #region 升级
+        private static SetupPara setupPara = null;
+        private static Thread downth = null;
+        private static Thread setupth = null;
+        private static compress unrar = null;
+
+        /// <summary>
+        /// 下载目录 ([Config] filedown 下的 DownLoad)
+        /// </summary>
+        private static string DownloadPath
+        {
+            get { return CLDMethod.getDirPath(IniFile.IniReadValue(iniPath, "Config", "filedown")) + "DownLoad\\"; }
+        }
+
+        /// <summary>
+        /// 备份目录 ([Config] filedown 下的 UpdateBak)
+        /// </summary>
+        private static string BakPath
+        {
+            get { return CLDMethod.getDirPath(IniFile.IniReadValue(iniPath, "Config", "filedown")) + "UpdateBak\\"; }
+        }
+
+        public static void ShowChooseDown(bool show)
+        {
+            Raise(OnShowUpdatePage, "frmChooseDownType", show);
+        }
+
+        public static void ShowImportData(bool show)
+        {
+            Raise(OnShowUpdatePage, "frmImportData", show);
+        }
+
+        /// <summary>
+        /// false 缩小下载方式页面，让出导入进度条的位置；true 还原
+        /// </summary>
+        public static void ChangeDownTypeSize(bool show)
+        {
+            Raise(OnShowUpdatePage, "DownTypeSize", show);
+        }
+
+        public static void ShowDowning(bool show)
+        {
+            Raise(OnShowUpdatePage, "Downing", show);
+        }
+
+        public static void ShowSetuping(bool show)
+        {
+            Raise(OnShowUpdatePage, "frmSetuping", show);
+        }
+
+        /// <summary>
+        /// 导入 (1 程序, 2 数据, 3 地图) 到下载目录，或 4 备份设备
+        /// </summary>
+        public static void CopyDataing(int stype, string srcPath, string reName)
+        {
+            Raise(OnCopyDataing, stype, srcPath, reName);
+        }
+
+        public static void ImportEnded()
+        {
+            Raise(OnImportEnded);
+        }
+
+        public static void DownDataCheck()
+        {
+            Raise(OnDownDataCheck);
+        }
+
+        /// <summary>
+        /// 升级订单 (服务器 CMD=order 的 JSON 应答)：DeviceId, OrderId, VerCode, Pixel, FileSize (字节) 与各文件的下载地址
+        /// </summary>
+        public static void getDownParas(string urlContent, ref string deviceId, ref string orderId, ref string verCode, ref string pixel, ref double fileSize,
+            ref string appBtUrl, ref string appXlUrl, ref string dataBtUrl, ref string dataXlUrl, ref string mapBtUrl, ref string mapXlUrl)
+        {
+            Dictionary<string, object> order = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(urlContent);
+            Func<string, string> get = key => order.ContainsKey(key) && order[key] != null ? order[key].ToString() : "";
+            deviceId = get("DeviceId");
+            orderId = get("OrderId");
+            verCode = get("VerCode");
+            pixel = get("Pixel");
+            double.TryParse(get("FileSize"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fileSize);
+            appBtUrl = get("appBtUrl");
+            appXlUrl = get("appXlUrl");
+            dataBtUrl = get("dataBtUrl");
+            dataXlUrl = get("dataXlUrl");
+            mapBtUrl = get("mapBtUrl");
+            mapXlUrl = get("mapXlUrl");
+        }
+
+        /// <summary>
+        /// 版本代码 (如 C0100-C6101-0912345) 的前 11 位为程序版本，第 13 位起为数据版本，分别作程序与数据压缩包的文件名
+        /// </summary>
+        public static void getFileNameByVer(string verCode, ref string appVerCode, ref string dataVerCode)
+        {
+            appVerCode = verCode.Length > 11 ? verCode.Substring(0, 11) : verCode;
+            dataVerCode = verCode.Length > 12 ? verCode.Substring(12) : verCode;
+        }
+
+        /// <summary>
+        /// 停止并删除该设备的下载任务
+        /// </summary>
+        public static void ClearDownItem(string deviceId)
+        {
+            foreach (DownloadItem item in DownManage.Downloads.FindAll(d => d.DeviceId == deviceId))
+                DownManage.Remove(item.Url);
+        }
+
+        public static bool isDownloading(string deviceId, string verCode)
+        {
+            return DownManage.Downloads.Exists(d => d.DeviceId == deviceId && d.VerCode == verCode && d.IsDownloading);
+        }
+
+        /// <summary>
+        /// 加入下载任务 (HTTP，从 .dcld 续传)
+        /// </summary>
+        public static void AddDownload(string url, string localPath, string btPath, string deviceId, string verCode, string info)
+        {
+            DownManage.Add(url, localPath, btPath, deviceId, verCode, info);
+        }
+
+        /// <summary>
+        /// true 开始或继续所有下载任务，false 暂停
+        /// </summary>
+        public static void DownLoadStartPause(bool start)
+        {
+            foreach (DownloadItem item in DownManage.Downloads.ToArray())
+            {
+                if (start)
+                    item.Start();
+                else
+                    item.Pause();
+            }
+        }
+
+        /// <summary>
+        /// 交给迅雷下载 (打开下载地址)
+        /// </summary>
+        public static void AddTask(string url, string saveDir, string fileName, string comment)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(url);
+            }
+            catch (Exception ex)
+            {
+                SaveLog("Common->AddTask", "", url, ex);
+            }
+        }
+
+        /// <summary>
+        /// 记下设备所选的下载方式 ([DownType] 设备编号 = BT/迅雷)
+        /// </summary>
+        public static void UpdateDownType(string deviceId, string downType)
+        {
+            IniFile.IniWriteValue(iniPath, "DownType", deviceId, downType);
+        }
+
+        /// <summary>
+        /// 开始升级：记下继续升级的信息，等该设备的下载完成后备份设备 (frmImportData)，备份完成后由 DownBakEnded 安装
+        /// </summary>
+        public static void DownAndBaking(DeviceInfo item, SetupPara para)
+        {
+            setupPara = para;
+            IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "Continue", "true");
+            IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "DeviceId", item.id.ToString());
+            IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "UpgradeSize", (para.FileSize / 1024 / 1024 / 1024).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "G");
+            IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "UpdateVersion", para.VerCode);
+            IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "NaviDir", Path.GetFileName(item.Path.Programpath.TrimEnd('\\', '/')));
+            ReleaseThread(downth);
+            downth = new Thread(DownAndBak);
+            downth.IsBackground = true;
+            downth.Start();
+        }
+
+        private static void DownAndBak()
+        {
+            try
+            {
+                SetupPara para = setupPara;
+                while (true)
+                {
+                    List<DownloadItem> items = DownManage.Downloads.FindAll(d => d.DeviceId == para.DeviceId);
+                    DownloadItem failed = items.Find(d => d.Error != null);
+                    if (failed != null)
+                    {
+                        SaveLog("Common->DownAndBaking", "", "下载失败：" + failed.Url, failed.Error);
+                        ClearDownItem(para.DeviceId);
+                        UpgradeStop("DownError");
+                        return;
+                    }
+                    if (items.TrueForAll(d => d.Completed))
+                        break;
+                    Thread.Sleep(500);
+                }
+                frmUpdate.state = 30;
+                ShowDowning(false);
+                ChangeDownTypeSize(false);
+                ShowImportData(true);
+                CopyDataing(4, "", "");
+            }
+            catch (ThreadAbortException)
+            {
+            }
+            catch (Exception ex)
+            {
+                SaveLog("Common->DownAndBaking", "", ex.Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// 升级中止：清除继续升级的信息，回到下载方式页面并提示
+        /// </summary>
+        private static void UpgradeStop(string page)
+        {
+            IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "Continue", "");
+            ShowDowning(false);
+            ShowSetuping(false);
+            ShowChooseDown(true);
+            Raise(OnShowUpdatePage, page, true);
+            frmUpdate.state = 0;
+        }
+
+        /// <summary>
+        /// 设备已备份：备份安装记录与版本文件 (还原时拷回)，开始安装
+        /// </summary>
+        public static void DownBakEnded()
+        {
+            DeviceInfo item = LinkDevice;
+            if (item == null || setupPara == null) return;
+            string paras = BakPath + item.id + "\\NaviParas\\";
+            CLDMethod.CreateDir(paras);
+            foreach (string f in new string[] { pcNaviParamsFile, NaviSubFile })
+            {
+                if (File.Exists(CLDMethod.getDirPath(item.Path.Programpath) + f))
+                    CLDMethod.CopyFileTo(CLDMethod.getDirPath(item.Path.Programpath) + f, paras + f);
+            }
+            ShowImportData(false);
+            ChangeDownTypeSize(true);
+            ShowChooseDown(false);
+            frmSetuping.pcnt = 0;
+            ShowSetuping(true);
+            Raise(OnUpdating);
+            Setuping(item, setupPara);
+        }
+
+        /// <summary>
+        /// 在卡上导航的配置 (NaviConfig.ini [Config]) 中记下时间，如 updatetime 升级时间
+        /// </summary>
+        public static void WriteNaviFile(string key)
+        {
+            if (LinkDevice == null) return;
+            IniFile.IniWriteValue(CLDMethod.getDirPath(LinkDevice.Path.Programpath) + "NaviConfig.ini", "Config", key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+        }
+
+        /// <summary>
+        /// 安装：清除旧的导航文件，把程序、数据、地图压缩包解压到卡上，写安装记录，报告服务器
+        /// </summary>
+        public static void Setuping(DeviceInfo item, SetupPara para)
+        {
+            setupPara = para;
+            frmUpdate.state = 50;
+            ReleaseThread(setupth);
+            setupth = new Thread(delegate () { Setup(item, para); });
+            setupth.IsBackground = true;
+            setupth.Start();
+        }
+
+        /// <summary>
+        /// 停止安装 (取消升级)，返回这次升级的参数
+        /// </summary>
+        public static SetupPara StopSetuping()
+        {
+            ReleaseThread(setupth);
+            if (unrar != null) unrar.Stop();
+            return setupPara;
+        }
+
+        private static void Setup(DeviceInfo item, SetupPara para)
+        {
+            try
+            {
+                string prog = CLDMethod.getDirPath(item.Path.Programpath);
+                string data = item.Path.DataPath == "" ? prog : CLDMethod.getDirPath(item.Path.DataPath);
+                string[,] archives = { { "APP", para.LocalAppFileName, prog }, { "DATA", para.LocalDataFileName, data }, { "MAP", para.LocalMapFileName, data } };
+                for (int i = 0; i < 3; i++)
+                {
+                    if (archives[i, 1].StartsWith(".") || !File.Exists(DownloadPath + archives[i, 1]))
+                        archives[i, 1] = "";
+                    else if (!archives[i, 1].ToLower().EndsWith(".zip") && !File.Exists(Path.Combine(Application.StartupPath, "7z.dll")))
+                    {
+                        UpgradeStop("frmNoWinRar");
+                        return;
+                    }
+                }
+                ClearNaviFiles(prog, item.Path.DataPath, item.Path.Otherfloder, item.Path.Otherfiles, item.Path.HistoryRoutePath);
+                frmSetuping.pcnt = 10;
+                for (int i = 0; i < 3; i++)
+                {
+                    if (archives[i, 1] != "")
+                    {
+                        CLDMethod.CreateDir(archives[i, 2]);
+                        UnPack(DownloadPath + archives[i, 1], archives[i, 2]);
+                    }
+                    frmSetuping.pcnt = 10 + (i + 1) * 25;
+                }
+                // 安装记录；版本文件用备份的 (带设备的板子序列号)
+                string record = prog + pcNaviParamsFile;
+                IniFile.IniWriteValue(record, "Setup", "VerCode", para.VerCode);
+                IniFile.IniWriteValue(record, "Setup", "OrderId", para.OrderId);
+                IniFile.IniWriteValue(record, "Setup", "Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                for (int i = 0; i < 3; i++)
+                    IniFile.IniWriteValue(record, "Setup", archives[i, 0], archives[i, 1]);
+                if (File.Exists(BakPath + item.id + "\\NaviParas\\" + NaviSubFile))
+                    CLDMethod.CopyFileTo(BakPath + item.id + "\\NaviParas\\" + NaviSubFile, prog + NaviSubFile);
+                item.version = para.VerCode;
+                if (AutoVersion != null)
+                {
+                    AutoVersion.Ver = para.VerCode;
+                    AutoVersion.UpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    AutoVersion.SaveConfig(AutoVersion, prog);
+                }
+                CLDMethod.getHtmlInfo(updateUrl + "UID=" + userid + "&SoftVer=1.0.1.14&DeviceId=" + item.id + "&LinkDeviceId=" + item.id + "&OrderId=" + para.OrderId
+                    + "&CMD=down&SDSize=" + para.FileSize + "&time=" + DateTime.Now.ToString("yyyyMMddHHmmssfffffff") + "&key=" + (loginuser == null ? "" : loginuser.key));
+                frmSetuping.pcnt = 100;
+                IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "Continue", "");
+                frmUpdate.state = 0;
+                ShowSetuping(false);
+                Raise(OnUpdateEnded);
+            }
+            catch (ThreadAbortException)
+            {
+            }
+            catch (Exception ex)
+            {
+                SaveLog("Common->Setuping", "", "安装出错", ex);
+                UpgradeStop("SetupError");
+            }
+        }
+
+        /// <summary>
+        /// 解压：zip 用 SharpZipLib，rar/7z 用 7z.dll (compress)，出错抛出
+        /// </summary>
+        private static void UnPack(string file, string dir)
+        {
+            if (file.ToLower().EndsWith(".zip"))
+            {
+                Navi.Control.Autoupdate.Compression.unZipDirectory(file, dir);
+                return;
+            }
+            string error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            unrar = new compress();
+            unrar.ExtractionFinished += delegate (object sender, EventArgs e) { done.Set(); };
+            unrar.ExtractError += delegate (object sender, SevenZip.ExtractErrorEventArgs e) { error = e.errMsg; done.Set(); };
+            unrar.Extract(file, dir);
+            done.WaitOne();
+            unrar = null;
+            if (error != null)
+                throw new IOException(file + ": " + error);
+        }
+
+        /// <summary>
+        /// 清除卡上的导航文件：程序目录与数据目录下的文件与文件夹 (历史轨迹所在的文件夹除外)，以及其他文件夹与文件 (以 | , ; 分隔)
+        /// </summary>
+        public static void ClearNaviFiles(string programDir, string dataPath, string otherFolders, string otherFiles, string historyRoutePath)
+        {
+            Func<string, string> norm = p => p.Replace('\\', '/').Replace("//", "/").TrimEnd('/').ToLower() + "/";
+            foreach (string dir in new string[] { programDir, dataPath })
+            {
+                if (dir == "" || !Directory.Exists(dir)) continue;
+                foreach (string sub in Directory.GetDirectories(dir))
+                {
+                    if (historyRoutePath == "" || !norm(historyRoutePath).StartsWith(norm(sub)))
+                        CLDMethod.DeleteFolder(sub);
+                }
+                foreach (string f in Directory.GetFiles(dir))
+                    CLDMethod.DeleteFile(f);
+            }
+            char[] sep = { '|', ',', ';' };
+            foreach (string f in otherFolders.Split(sep, StringSplitOptions.RemoveEmptyEntries))
+                CLDMethod.DeleteFolder(f);
+            foreach (string f in otherFiles.Split(sep, StringSplitOptions.RemoveEmptyEntries))
+                CLDMethod.DeleteFile(f);
         }
         #endregion
     }

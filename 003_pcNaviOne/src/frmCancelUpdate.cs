@@ -21,7 +21,9 @@ namespace pcNaviOne
             // The Disposed handler is attached before the restore thread starts, so the static
             // event is unsubscribed however the form ends.
             this.Disposed += new EventHandler(frmCancelUpdate_Disposed);
-            // The restore starts from the constructor on its own thread, before the form is shown.
+            // The restore starts from the constructor on its own thread, before the form is shown;
+            // the handle is made first, so its progress handlers run on this form's thread.
+            CreateHandle();
             CancelUpdating(para1);
             lblTitle.Text = "正在还原【" + Common.LinkDevice.name + "】...";
             // The button is shown with its normal image only when disableOpt is true.

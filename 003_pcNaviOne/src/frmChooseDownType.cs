@@ -7,7 +7,6 @@ using System.IO;
 using System.Diagnostics;
 using Navi.Base.NetWork;
 using System.Threading;
-using Fenrizo.Navione.Store;
 using Navi.Base.Down.BlueLeez;
 using Navi.Base.Method;
 using Navi.Base.Control;

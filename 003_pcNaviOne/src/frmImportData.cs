@@ -2,7 +2,6 @@ namespace pcNaviOne
 {
     using Fenrizo.Navione.Baseinfo;
     using Fenrizo.Navione.MyNavi;
-    using Fenrizo.Navione.store;
     using ICSharpCode.SharpZipLib.Zip;
     using Navi.Base.Control;
     using Navi.Base.CopyFile;

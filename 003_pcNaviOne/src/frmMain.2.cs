@@ -640,9 +640,19 @@ namespace pcNaviOne
                     break;
                 case "frmBack":
                     //备份页面 (_shellBack)
+                    _shellBack.AddParameter("name", formName);
+                    _shellBack.Shell(panel1);
                     return;
                 case "frmRestore":
                     //恢复丢失数据页面 (_shellFenrizoDevice)
+                    _shellFenrizoDevice.AddParameter("urlHead", Common.urlhead);
+                    _shellFenrizoDevice.AddParameter("key", Common.loginuser != null ? Common.loginuser.key : "");
+                    _shellFenrizoDevice.AddParameter("userid", Common.loginuser != null ? Common.loginuser.id.ToString() : "");
+                    _shellFenrizoDevice.AddParameter("username", Common.loginuser != null ? Common.loginuser.username : "");
+                    _shellFenrizoDevice.AddParameter("TempPath", CLDMethod.getDirPath(IniFile.IniReadValue(Application.StartupPath + "\\system.ini", "Config", "filedown")));
+                    _shellFenrizoDevice.AddParameter("name", formName);
+                    AddDeviceParameter(Common.LinkDevice);
+                    _shellFenrizoDevice.Shell(panel1);
                     return;
             }
             if (frm == null) return;
@@ -653,6 +663,21 @@ namespace pcNaviOne
             panel1.Controls.Add(frm);
             frm.Visible = visible;
             frm.BringToFront();
+        }
+
+        /// <summary>
+        /// 把连接设备的信息交给恢复页面 (_shellFenrizoDevice)
+        /// </summary>
+        private void AddDeviceParameter(DeviceInfo item)
+        {
+            _shellFenrizoDevice.AddParameter("linkdeviceid", item.id);
+            _shellFenrizoDevice.AddParameter("binduid", item.binduid);
+            _shellFenrizoDevice.AddParameter("bindusername", item.bindusername);
+            _shellFenrizoDevice.AddParameter("sn", item.SN);
+            _shellFenrizoDevice.AddParameter("ver", item.version);
+            _shellFenrizoDevice.AddParameter("asn", item.ASN);
+            _shellFenrizoDevice.AddParameter("appPath", item.Path.Programpath);
+            _shellFenrizoDevice.AddParameter("DataPath", item.Path.DataPath);
         }
 
         private void SetControlEnabled(Control control, bool enabled)
@@ -767,6 +792,8 @@ namespace pcNaviOne
                 lblDevice.Text = "[" + item.name + "]已连接";
             else
                 lblDevice.Text = "移动设备已连接";
+            AddDeviceParameter(item);
+            _shellFenrizoDevice.ShellEvent(EventName.InNavione);
             SetAuthority();
         }
 
@@ -774,6 +801,8 @@ namespace pcNaviOne
         {
             picDevice.Image = null;
             lblDevice.Text = "设备未连接";
+            _shellFenrizoDevice.AddParameter("linkdeviceid", 0);
+            _shellFenrizoDevice.ShellEvent(EventName.OutNavione);
             SetAuthority();
         }
         #endregion

@@ -5,7 +5,6 @@ using Navi.Base.Control;
 using Navi.Base.NetWork;
 using System.Diagnostics;
 using Navi.Base.Method;
-using Fenrizo.Navione.store;
 
 
 namespace pcNaviOne

@@ -1,7 +1,7 @@
 /* Stand-in glue for Process.Start(url) under Mono 6.8 (shared/DESIGN.md "Opening a web address").
    Mono 6.8 first looks for the address as a program and, when that fails, finds xdg-open but gives up before
    running it (w32process-unix.c: `if (ret == FALSE) goto done;` after the handler search). Loaded with LD_PRELOAD,
-   this answers that an address ("scheme://...") is an executable file, and runs the xdg-open found in PATH for it. */
+   this answers that a web address (http:// or https://) is an executable file, and runs the xdg-open found in PATH for it. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdlib.h>
@@ -14,7 +14,7 @@ static const char *url_in(const char *path)
     const char *p = path ? strstr(path, "://") : NULL;
     if (!p) return NULL;
     while (p > path && p[-1] != '/') p--;
-    return p;
+    return (strncmp(p, "http://", 7) == 0 || strncmp(p, "https://", 8) == 0) ? p : NULL;
 }
 
 int access(const char *path, int mode)

@@ -22,7 +22,7 @@ namespace pcNaviOne.Tests.MyNavi
         {
             using (MyNaviHost h = new MyNaviHost(new shellMyDevice(), "name", "frmRestore"))
             {
-                Assert.IsType<frmMain>(h.Page);
+                Assert.IsType<Fenrizo.Navione.MyNavi.frmMain>(h.Page);
                 Assert.Equal("frmRestore", h.Page.Name);
                 Assert.Equal(MyNaviHost.UrlHead, Common.UrlHead);
                 ShellInterface shell = h.Host.Shell;
