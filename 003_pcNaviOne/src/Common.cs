@@ -78,8 +78,8 @@ namespace pcNaviOne
         /// <summary>
         /// 卡上记录分辨率的文件 (相对导航目录)
         /// </summary>
-        public static string SysCfgFile = "\\SysCfg.ini";
-        public static string NaviSysInfoFile = "\\NaviSysInfo.ini";
+        public static string SysCfgFile = "\\SysCfg.dat";
+        public static string NaviSysInfoFile = "\\NaviSysInfo.dat";
         public static Queue<StatInfo> StatInfoQueue = new Queue<StatInfo>();
         /// <summary>
         /// 导航文件安装记录 (导航目录下)
@@ -806,6 +806,10 @@ namespace pcNaviOne
             }
             catch (ThreadAbortException)
             {
+            }
+            catch (ThreadInterruptedException)
+            {
+                // released by StopSetuping/Setuping (ReleaseThread): the cancel or the next install owns the page
             }
             catch (Exception ex)
             {

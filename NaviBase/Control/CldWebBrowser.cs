@@ -33,6 +33,21 @@ namespace Navi.Base.Control
 
         public event WebBrowserNavigateErrorEventHandler NavigateError;
 
+        /// <summary>
+        /// Mono's WebBrowser has no engine here (shared/DESIGN.md): its Navigate at times throws
+        /// NullReferenceException for the missing page host. The page then stays blank, as after any Navigate here.
+        /// </summary>
+        public new void Navigate(string urlString)
+        {
+            try
+            {
+                base.Navigate(urlString);
+            }
+            catch (NullReferenceException)
+            {
+            }
+        }
+
         protected virtual void OnNavigateError(WebBrowserNavigateErrorEventArgs e)
         {
             if (isError && NavigateError != null)

@@ -42,8 +42,6 @@ namespace pcNaviOne.Tests
 
         public void Dispose()
         {
-            // Back to the home module: a closed window stays subscribed to Common's events and reopens its module on a login.
-            HomeKit.Call(main, "picIndex_Click", main, EventArgs.Empty);
             main.Dispose();
             FenrizoDevice.Bind_navigator(Common.urlhead, Key, "501", false);
             if (Directory.Exists(MyNaviHost.AppFolder))

@@ -248,7 +248,7 @@ namespace pcNaviOne.Tests
         }
 
         /// <summary>
-        /// Resets the login and device state, and removes afterwards what the program wrote beside itself (and the
+        /// Resets the login, device and upgrade state and Common's event handlers, and removes afterwards what the program wrote beside itself (and the
         /// ad list's temp folder).
         /// </summary>
         public sealed class StartupFiles : IDisposable
@@ -263,6 +263,12 @@ namespace pcNaviOne.Tests
             {
                 existing = names.Where(n => File.Exists(Path(n)) || Directory.Exists(Path(n))).ToArray();
                 iniText = File.Exists(ini) ? File.ReadAllText(ini) : null;
+                // Common's static events still hold the windows of earlier tests (the program has one main window
+                // and home page): they would answer for the new ones.
+                foreach (FieldInfo f in typeof(Common).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        f.SetValue(null, null);
+                frmUpdate.state = 0;
                 Common.loginuser = null;
                 Common.LinkDevice = null;
                 Common.Devices = new List<Navi.Base.NetWork.DeviceInfo>();
@@ -275,10 +281,23 @@ namespace pcNaviOne.Tests
 
             public void Dispose()
             {
+                // an upgrade's download and install threads still write system.ini and frmUpdate.state: let them end
+                foreach (FieldInfo f in typeof(Common).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Thread)))
+                    for (int i = 0; i < 600 && f.GetValue(null) is Thread t && t.IsAlive; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                frmUpdate.state = 0;
                 foreach (string n in names.Except(existing))
                 {
-                    if (Directory.Exists(Path(n))) Directory.Delete(Path(n), true);
-                    else if (File.Exists(Path(n))) File.Delete(Path(n));
+                    // the program's own threads (the ad list's download) may still be writing here
+                    for (int i = 0; Directory.Exists(Path(n)); i++)
+                    {
+                        try { Directory.Delete(Path(n), true); }
+                        catch (IOException) { if (i == 50) throw; Thread.Sleep(100); }
+                    }
+                    if (File.Exists(Path(n))) File.Delete(Path(n));
                 }
                 if (iniText != null) File.WriteAllText(ini, iniText);
                 Common.loginuser = null;

@@ -19,7 +19,6 @@ namespace pcNaviOne.Tests
 
         public void Dispose()
         {
-            frmUpdate.state = 0;
             files.Dispose();
         }
 
@@ -105,6 +104,120 @@ namespace pcNaviOne.Tests
                 Assert.True(main.Visible);
                 Assert.Equal("0", IniFile.IniReadValue(ini, "SoftWare", "AppOpenFlag"));
             }
+        }
+
+        [Theory]
+        [InlineData("picTitle_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspace%26uid%3d1001")]
+        [InlineData("kmoney_LinkClicked", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspacecp%26ac%3dk")]
+        [InlineData("PicBoxKb_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspacecp%26ac%3dk")]
+        [InlineData("labHomeMsgNum_LinkClicked", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspace%26do%3dnotice")]
+        [InlineData("picHomeMessage_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspace%26do%3dnotice")]
+        [InlineData("labPersonMsgNum_LinkClicked", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspace%26do%3dpm")]
+        [InlineData("picPersonMessage_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspace%26do%3dpm")]
+        [InlineData("help_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fforum.php%3fmod%3dviewthread%26tid%3d70506%26page%3d1%26extra%3d%23pid477698")]
+        [InlineData("feedBack_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fforum.php%3fmod%3dviewthread%26tid%3d82220%26extra%3dpage%253D1")]
+        [InlineData("个人资料ToolStripMenuItem_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspacecp%26ac%3dprofile")]
+        [InlineData("tsmiSet_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspacecp%26ac%3dprofile")]
+        [InlineData("tsmiLiveUpdate_Click", "www.navi-portal.example", "http%3a%2f%2fwww.navi-portal.example%2fhome.php%3fmod%3dspacecp%26ac%3dprofile%26op%3dpassword")]
+        [InlineData("tsmiDevice_Click", "www.galnotec.example", "http%3a%2f%2fwww.galnotec.example%2fhome.php%3fmod%3dspacecp%26ac%3davatar")]
+        public void Menu_items_and_links_open_the_site_through_its_sso_jump(string handler, string host, string page)
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                Application.DoEvents();
+                HomeKit.HomeLogIn(main);
+
+                Assert.Equal(new[] { "http://" + host + "/sso.php?ac=jump&key=k-demo-1001&url=" + page },
+                    HomeKit.Opened(() => HomeKit.Call(main, handler, main, null)));
+            }
+        }
+
+        [Theory]
+        [InlineData("1.0.1.13", "存在新版本")]    // the stand-in lists 1.0.1.14
+        [InlineData("1.0.1.14", "当前为最新版本")]
+        public void Check_for_updates_reports_a_newer_or_the_current_version(string local, string message)
+        {
+            string list = Path.Combine(Application.StartupPath, "UpdateList.xml");
+            string text = File.ReadAllText(list);
+            try
+            {
+                File.WriteAllText(list, text.Replace("1.0.1.14", local));
+                using (frmMain main = new frmMain())
+                {
+                    main.Show();
+                    Application.DoEvents();
+
+                    List<string> shown = HomeKit.Boxes(() => HomeKit.Call(main, "tsmiUpdate_Click", main, EventArgs.Empty));
+
+                    Assert.Contains(message, Assert.Single(shown));
+                }
+            }
+            finally
+            {
+                File.WriteAllText(list, text);
+            }
+        }
+
+        [Fact]
+        public void Exit_dialog_remembers_its_choice_and_hides_to_the_tray()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                Application.DoEvents();
+
+                int asked = Dialogs("frmExit", () =>
+                {
+                    HomeKit.Call(main, "picMax_Click", main, EventArgs.Empty);
+                    HomeKit.Call(main, "picMax_Click", main, EventArgs.Empty);
+                }, exit =>
+                {
+                    HomeKit.Field<RadioButton>(exit, "rbTray").Checked = true;
+                    HomeKit.Field<CheckBox>(exit, "chkNoTip").Checked = true;
+                    HomeKit.Field<Button>(exit, "btnOK").PerformClick();
+                });
+                frmMain.isMin = false;
+
+                Assert.Equal(1, asked);
+                Assert.Equal(new[] { "true", "false" }, new[] { "istip", "isclose" }.Select(k => IniFile.IniReadValue(ini, "Config", k)));
+                Assert.False(main.Visible);
+                Assert.True(HomeKit.Field<NotifyIcon>(main, "notifyMain").Visible);
+            }
+        }
+
+        [Fact]
+        public void About_opens_from_the_system_menu()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                Application.DoEvents();
+
+                Assert.Equal(1, Dialogs("frmAbout", () => HomeKit.Call(main, "tsmiAbout_Click", main, EventArgs.Empty), f => f.Close()));
+            }
+        }
+
+        /// <summary>
+        /// Runs act, answering each dialog of the form class name it opens with answer; returns how many opened.
+        /// </summary>
+        static int Dialogs(string name, Action act, Action<Form> answer)
+        {
+            int count = 0;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == name && f.Visible).ToList())
+                    {
+                        count++;
+                        answer(f);
+                    }
+                };
+                timer.Start();
+                act();
+            }
+            return count;
         }
     }
 }

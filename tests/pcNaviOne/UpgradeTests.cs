@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Navi.Base.Control;
@@ -28,10 +27,6 @@ namespace pcNaviOne.Tests
 
         public UpgradeTests()
         {
-            // Common's static events still hold the main windows of earlier tests (the program has one): drop them.
-            foreach (FieldInfo f in typeof(Common).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-                if (typeof(Delegate).IsAssignableFrom(f.FieldType))
-                    f.SetValue(null, null);
             Process.Start("ln", "-sfn " + card.Root + " " + drive).WaitForExit();
             File.WriteAllText(Navi("old.dat"), "old navigation file");
             IniFile.IniWriteValue(Ini, "Config", "filedown", down);
@@ -50,7 +45,6 @@ namespace pcNaviOne.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmShowMsg || f is frmCancelUpdate || f is frmNoWinRar).ToList())
                 f.Dispose();
             main.Dispose();
-            frmUpdate.state = 0;
             Process.Start("rm", drive).WaitForExit();
             card.Dispose();
             files.Dispose();
