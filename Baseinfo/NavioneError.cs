@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Windows.Forms;
 
 namespace Fenrizo.Navione.Baseinfo
 {
@@ -36,31 +34,13 @@ namespace Fenrizo.Navione.Baseinfo
     }
 
     /// <summary>
-    /// Appends errors to the day's log file, Log\yyyyMMdd.log beside the program.
+    /// Appends errors to the program's day log (Navi.Base.Method.Common.SaveLog).
     /// </summary>
     public static class NavioneError
     {
-        private static readonly object _lock = new object();
-
-        private static string LogFile
-        {
-            get { return Path.Combine(Path.Combine(Application.StartupPath, "Log"), DateTime.Now.ToString("yyyyMMdd") + ".log"); }
-        }
-
         public static void SaveLog(ErrorArgs args)
         {
-            try
-            {
-                lock (_lock)
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(LogFile));
-                    File.AppendAllText(LogFile, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + args.Level + "\t" + args.Source + "\t" + args.Module + "\t" + args.Action
-                        + (args.Err != null ? "\t" + args.Err.ToString().Replace(Environment.NewLine, " | ") : "") + Environment.NewLine);
-                }
-            }
-            catch
-            {
-            }
+            Navi.Base.Method.Common.SaveLog(args.Source, args.Module, args.Level + " " + args.Action, args.Err);
         }
     }
 }
