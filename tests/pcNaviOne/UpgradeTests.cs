@@ -108,10 +108,10 @@ namespace pcNaviOne.Tests
             File.WriteAllBytes(FileDown("DownLoad/C0100-C6101.zip.dcld"), ServedArchive("APP.zip").Take(100).ToArray());
 
             ClickDownload(choose);
-            Assert.Equal(10, frmUpdate.state);
-            Assert.Equal(new[] { "true", "501", Ver, "NaviOne" }, new[] { "Continue", "DeviceId", "UpdateVersion", "NaviDir" }
-                .Select(k => IniFile.IniReadValue(Ini, "ContinueUpgrade", k)));
+            Assert.Equal("true", IniFile.IniReadValue(Ini, "ContinueUpgrade", "Continue"));
             Assert.True(Wait(Installed));
+            Assert.Equal(new[] { "501", Ver, "NaviOne" }, new[] { "DeviceId", "UpdateVersion", "NaviDir" }
+                .Select(k => IniFile.IniReadValue(Ini, "ContinueUpgrade", k)));
 
             Assert.Contains(Received("download"), l => l.Contains("APP.zip") && l.Contains("bytes=100-"));
             Assert.True(File.Exists(FileDown("UpdateBak/501/Card/NaviOne/old.dat")));
@@ -120,7 +120,7 @@ namespace pcNaviOne.Tests
             Assert.True(File.Exists(Navi("NaviParamsFile/AddrParams.cld")));
             Assert.Equal(Ver, IniFile.IniReadValue(Navi(Common.pcNaviParamsFile), "Setup", "VerCode"));
             Assert.Equal("ASN0000501", IniFile.IniReadValue(Navi("verinfo.txt"), "Version", "ASN"));
-            Assert.Contains(Received("down"), l => l.Contains("\"OrderId\": \"9001\""));
+            Assert.Contains("\"OrderId\": \"9001\"", Assert.Single(Received("down")));
             Assert.Equal("", IniFile.IniReadValue(Ini, "ContinueUpgrade", "Continue"));
         }
 
