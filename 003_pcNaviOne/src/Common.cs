@@ -198,10 +198,7 @@ namespace pcNaviOne
             try
             {
                 if (th != null && th.IsAlive)
-                {
-                    th.Interrupt();
                     th.Abort();
-                }
             }
             catch (Exception)
             {
@@ -806,10 +803,6 @@ namespace pcNaviOne
             }
             catch (ThreadAbortException)
             {
-            }
-            catch (ThreadInterruptedException)
-            {
-                // released by StopSetuping/Setuping (ReleaseThread): the cancel or the next install owns the page
             }
             catch (Exception ex)
             {
