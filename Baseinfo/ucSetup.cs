@@ -223,38 +223,12 @@ namespace Fenrizo.Navione.Baseinfo
         #region 事件
         protected virtual void OnSteupEvent(SetupEventArgs e)
         {
-            SteupEventHandler handler = SteupEvent;
-            if (handler == null) return;
-            foreach (SteupEventHandler h in handler.GetInvocationList())
-                Raise(h, e);
+            Navi.Base.Method.Common.Raise(SteupEvent, "Fenrizo.Navione.Baseinfo->ucSetup", this, e);
         }
 
         protected virtual void OnSteupErrEvent(SetupErrEventArgs e)
         {
-            SteupErrorEventHandler handler = SteupErrEvent;
-            if (handler == null) return;
-            foreach (SteupErrorEventHandler h in handler.GetInvocationList())
-                Raise(h, e);
-        }
-
-        /// <summary>
-        /// Calls one subscriber, on its own thread when its target is ISynchronizeInvoke; a failing
-        /// handler is logged and the others still run.
-        /// </summary>
-        private void Raise(Delegate h, EventArgs e)
-        {
-            System.ComponentModel.ISynchronizeInvoke sync = h.Target as System.ComponentModel.ISynchronizeInvoke;
-            try
-            {
-                if ((sync != null) && sync.InvokeRequired)
-                    sync.Invoke(h, new object[] { this, e });
-                else
-                    h.DynamicInvoke(this, e);
-            }
-            catch (Exception ee)
-            {
-                NavioneError.SaveLog(new ErrorArgs("Fenrizo.Navione.Baseinfo->ucSetup", "恢复", "事件处理", ee, true, ErrorLevel.Error));
-            }
+            Navi.Base.Method.Common.Raise(SteupErrEvent, "Fenrizo.Navione.Baseinfo->ucSetup", this, e);
         }
         #endregion
     }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using Navi.Base.Down.BlueLeez;
+using Navi.Base.Method;
 
 namespace Navi.Base.Down
 {
@@ -86,21 +86,7 @@ namespace Navi.Base.Down
         /// </summary>
         internal static void DownloadEnded(DownloadItem item)
         {
-            if (OnDownloadEnded == null) return;
-            foreach (Delegate d in OnDownloadEnded.GetInvocationList())
-            {
-                ISynchronizeInvoke syncer = d.Target as ISynchronizeInvoke;
-                try
-                {
-                    if (syncer != null && syncer.InvokeRequired)
-                        syncer.Invoke(d, new object[] { item });
-                    else
-                        d.DynamicInvoke(item);
-                }
-                catch (Exception ex)
-                {
-                }
-            }
+            Common.Raise(OnDownloadEnded, null, item);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -30,6 +31,30 @@ namespace Navi.Base.Method
             }
             catch (Exception)
             {
+            }
+        }
+
+        /// <summary>
+        /// 逐个调用订阅者：目标是控件或窗体且不在其线程时转到它的线程上 (同步 Invoke)，否则在当前线程上调用；出错时 where 不为 null 则写日志，否则忽略
+        /// </summary>
+        public static void Raise(Delegate handlers, string where, params object[] args)
+        {
+            if (handlers == null) return;
+            foreach (Delegate h in handlers.GetInvocationList())
+            {
+                ISynchronizeInvoke sync = h.Target as ISynchronizeInvoke;
+                try
+                {
+                    if (sync != null && sync.InvokeRequired)
+                        sync.Invoke(h, args);
+                    else
+                        h.DynamicInvoke(args);
+                }
+                catch (Exception ex)
+                {
+                    if (where != null)
+                        SaveLog(where, h.Method.Name, ex.Message, ex);
+                }
             }
         }
     }
