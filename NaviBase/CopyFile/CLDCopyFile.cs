@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Threading;
+using Navi.Base.Method;
 
 namespace Navi.Base.CopyFile
 {
@@ -70,28 +70,6 @@ namespace Navi.Base.CopyFile
         /// 拷贝出错事件
         /// </summary>
         public event CopyErrorEventHandler CopyError;
-
-        /// <summary>
-        /// 逐个调用处理者：目标是控件或窗体时转到它的线程上（同步 Invoke），否则在当前线程上调用
-        /// </summary>
-        protected void Raise(Delegate handlers, EventArgs e)
-        {
-            if (handlers == null) return;
-            foreach (Delegate d in handlers.GetInvocationList())
-            {
-                ISynchronizeInvoke syncer = d.Target as ISynchronizeInvoke;
-                try
-                {
-                    if (syncer != null && syncer.InvokeRequired)
-                        syncer.Invoke(d, new object[] { this, e });
-                    else
-                        d.DynamicInvoke(this, e);
-                }
-                catch (Exception ex)
-                {
-                }
-            }
-        }
         #endregion 事件
 
         #region 开始拷贝方法
@@ -110,15 +88,15 @@ namespace Navi.Base.CopyFile
             {
                 // 索引
                 if (File.Exists(srcDir))
-                    files.Add(new string[] { srcDir, destDir });
-                else
-                    IndexFolder(new DirectoryInfo(srcDir), destDir, files, folders);
-                foreach (string[] f in files)
                 {
-                    total += new FileInfo(f[0]).Length;
-                    Raise(ItemIndexed, new ItemIndexedEventArgs());
+                    files.Add(new string[] { srcDir, destDir });
+                    total = new FileInfo(srcDir).Length;
                 }
-                Raise(IndexComplete, new IndexCompleteEventArgs());
+                else
+                    total = IndexFolder(new DirectoryInfo(srcDir), destDir, files, folders);
+                foreach (string[] f in files)
+                    Common.Raise(ItemIndexed, null, this, new ItemIndexedEventArgs());
+                Common.Raise(IndexComplete, null, this, new IndexCompleteEventArgs());
 
                 // 拷贝
                 foreach (string folder in folders)
@@ -140,16 +118,16 @@ namespace Navi.Base.CopyFile
                         {
                             fsObj.Write(buff, 0, n);
                             fileSize += n;
-                            Raise(ItemCopied, new ItemCopiedEventArgs(src, dest, n, total));
+                            Common.Raise(ItemCopied, null, this, new ItemCopiedEventArgs(src, dest, n, total));
                         }
                     }
-                    Raise(ItemFileCopied, new ItemCopiedEventArgs(src, dest, fileSize, total));
+                    Common.Raise(ItemFileCopied, null, this, new ItemCopiedEventArgs(src, dest, fileSize, total));
                 }
-                Raise(CopyComplete, new CopyCompleteEventArgs());
+                Common.Raise(CopyComplete, null, this, new CopyCompleteEventArgs());
             }
             catch (Exception ex) when (!(ex is ThreadAbortException || ex is ThreadInterruptedException))
             {
-                Raise(CopyError, new CopyErrorEventArgs(src, dest, ex, ex.Message));
+                Common.Raise(CopyError, null, this, new CopyErrorEventArgs(src, dest, ex, ex.Message));
             }
             finally
             {
@@ -158,15 +136,20 @@ namespace Navi.Base.CopyFile
         }
 
         /// <summary>
-        /// 列出文件夹下所有的文件夹与文件，以及它们在目标文件夹下的路径
+        /// 列出文件夹下所有的文件夹与文件，以及它们在目标文件夹下的路径；返回这些文件的总字节数
         /// </summary>
-        private void IndexFolder(DirectoryInfo src, string dest, List<string[]> files, List<string> folders)
+        private long IndexFolder(DirectoryInfo src, string dest, List<string[]> files, List<string> folders)
         {
+            long size = 0;
             folders.Add(dest);
             foreach (FileInfo fi in src.GetFiles())
+            {
                 files.Add(new string[] { fi.FullName, Path.Combine(dest, fi.Name) });
+                size += fi.Length;
+            }
             foreach (DirectoryInfo di in src.GetDirectories())
-                IndexFolder(di, Path.Combine(dest, di.Name), files, folders);
+                size += IndexFolder(di, Path.Combine(dest, di.Name), files, folders);
+            return size;
         }
         #endregion 开始拷贝方法
     }
