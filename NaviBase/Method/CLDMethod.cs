@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Security.Cryptography;
@@ -60,6 +61,19 @@ namespace Navi.Base.Method
             catch (Exception)
             {
                 return "";
+            }
+        }
+
+        /// <summary>
+        /// POST 提交表单字段，按 codeName 编码取回应答文本，出错抛出
+        /// </summary>
+        internal static string postHtmlInfo(string url, NameValueCollection values, string codeName)
+        {
+            using (WebClient client = new WebClient())
+            {
+                Encoding encoding = Encoding.GetEncoding(codeName);
+                client.Encoding = encoding;
+                return encoding.GetString(client.UploadValues(url, "POST", values));
             }
         }
 

@@ -1,6 +1,4 @@
-using System;
-using System.Net;
-using System.Text;
+using Navi.Base.Method;
 
 namespace Navi.Base.NetWork
 {
@@ -16,18 +14,7 @@ namespace Navi.Base.NetWork
         /// </summary>
         public static string getNetTime()
         {
-            try
-            {
-                using (WebClient client = new WebClient())
-                {
-                    client.Encoding = Encoding.UTF8;
-                    return client.DownloadString(timeUrl).Trim();
-                }
-            }
-            catch (Exception)
-            {
-                return "";
-            }
+            return CLDMethod.getHtmlInfo(timeUrl).Trim();
         }
     }
 }

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Net;
-using System.Text;
 using System.Web.Script.Serialization;
+using Navi.Base.Method;
 
 namespace Navi.Base.NetWork
 {
@@ -169,12 +168,7 @@ namespace Navi.Base.NetWork
             text = "";
             try
             {
-                using (WebClient client = new WebClient())
-                {
-                    Encoding encoding = Encoding.GetEncoding(codeName);
-                    client.Encoding = encoding;
-                    text = encoding.GetString(client.UploadValues(url, "POST", values));
-                }
+                text = CLDMethod.postHtmlInfo(url, values, codeName);
                 return new JavaScriptSerializer().Deserialize<ResultInfo>(text) ?? new ResultInfo();
             }
             catch (Exception)

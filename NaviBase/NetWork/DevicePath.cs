@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Net;
-using System.Text;
 using System.Web.Script.Serialization;
+using Navi.Base.Method;
 
 namespace Navi.Base.NetWork
 {
@@ -42,13 +41,7 @@ namespace Navi.Base.NetWork
                 values.Add("uid", uid);
                 values.Add("productCode", productCode);
                 values.Add("drivePath", drivePath);
-                string text;
-                using (WebClient client = new WebClient())
-                {
-                    Encoding encoding = Encoding.GetEncoding(codeName);
-                    client.Encoding = encoding;
-                    text = encoding.GetString(client.UploadValues(url, "POST", values));
-                }
+                string text = CLDMethod.postHtmlInfo(url, values, codeName);
                 JavaScriptSerializer js = new JavaScriptSerializer();
                 Dictionary<string, object> answer = js.Deserialize<Dictionary<string, object>>(text);
                 if (answer.ContainsKey("paths"))

@@ -1,8 +1,7 @@
 using System;
-using System.Net;
-using System.Text;
 using System.Web;
 using System.Web.Script.Serialization;
+using Navi.Base.Method;
 
 namespace Navi.Base.NetWork
 {
@@ -21,11 +20,7 @@ namespace Navi.Base.NetWork
             {
                 string url = urlHead + "?mod=cldpnd&ctrl=navigator&ac=" + (bind ? "bind" : "unbind")
                     + "&key=" + HttpUtility.UrlEncode(key) + "&deviceId=" + HttpUtility.UrlEncode(deviceId);
-                using (WebClient client = new WebClient())
-                {
-                    client.Encoding = Encoding.UTF8;
-                    return new JavaScriptSerializer().Deserialize<ResultInfo>(client.DownloadString(url)).Result == 1;
-                }
+                return new JavaScriptSerializer().Deserialize<ResultInfo>(CLDMethod.getHtmlInfo(url)).Result == 1;
             }
             catch (Exception)
             {

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Specialized;
-using System.Net;
-using System.Text;
 using System.Web.Script.Serialization;
+using Navi.Base.Method;
 
 namespace Navi.Base.NetWork
 {
@@ -28,7 +27,7 @@ namespace Navi.Base.NetWork
                 NameValueCollection values = new NameValueCollection();
                 values.Add("account", account);
                 values.Add("password", password);
-                string answer = Post(url, values);
+                string answer = CLDMethod.postHtmlInfo(url, values, "utf-8");
                 JavaScriptSerializer js = new JavaScriptSerializer();
                 res = js.Deserialize<ResultInfo>(answer);
                 if (res.Result == 1)
@@ -60,20 +59,11 @@ namespace Navi.Base.NetWork
                 values.Add("os", os);
                 values.Add("cpid", cpid);
                 values.Add("reason", reason);
-                return new JavaScriptSerializer().Deserialize<ResultInfo>(Post(url, values)).Result == 1;
+                return new JavaScriptSerializer().Deserialize<ResultInfo>(CLDMethod.postHtmlInfo(url, values, "utf-8")).Result == 1;
             }
             catch (Exception)
             {
                 return false;
-            }
-        }
-
-        private static string Post(string url, NameValueCollection values)
-        {
-            using (WebClient client = new WebClient())
-            {
-                client.Encoding = Encoding.UTF8;
-                return Encoding.UTF8.GetString(client.UploadValues(url, "POST", values));
             }
         }
     }
