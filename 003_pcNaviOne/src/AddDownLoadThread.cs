@@ -1,7 +1,7 @@
 namespace pcNaviOne
 {
     /// <summary>
-    /// 下载任务线程 (升级模块)；isStop 置 true 时结束
+    /// 停止标志 isStop (Program 启动出错时置 true)；没有线程读取它，升级的下载由 Common 与 DownManage 进行
     /// </summary>
     public class AddDownLoadThread
     {

@@ -78,7 +78,7 @@ namespace pcNaviOne
         /// <summary>
         /// 卡上记录分辨率的文件 (相对导航目录)
         /// </summary>
-        public static string SysCfgFile = "\\SysCfg.dat";
+        public static string SysCfgFile = "\\" + autoVersion.sysCfgFile;
         public static string NaviSysInfoFile = "\\NaviSysInfo.dat";
         public static Queue<StatInfo> StatInfoQueue = new Queue<StatInfo>();
         /// <summary>
@@ -88,7 +88,7 @@ namespace pcNaviOne
         /// <summary>
         /// 卡上导航软件的版本文件 (导航目录下)
         /// </summary>
-        public static string NaviSubFile = "verinfo.txt";
+        public static string NaviSubFile = autoVersion.verFile;
 
         public static int userid
         {
@@ -214,6 +214,17 @@ namespace pcNaviOne
                 return arr[1];
             return "";
         }
+
+        /// <summary>
+        /// 请求 ApiUrl + query：应答的 Result 为 1 时按 T 解析返回，否则返回 null；应答无法解析 (如空) 时抛出
+        /// </summary>
+        private static T GetApi<T>(string query) where T : class
+        {
+            string answer = CLDMethod.getHtmlInfo(ApiUrl + query);
+            JavaScriptSerializer js = new JavaScriptSerializer();
+            if (js.Deserialize<ResultInfo>(answer).Result != 1) return null;
+            return js.Deserialize<T>(answer);
+        }
         #endregion
 
         #region 统计
@@ -271,10 +282,9 @@ namespace pcNaviOne
         {
             try
             {
-                string answer = CLDMethod.getHtmlInfo(ApiUrl + "ac=getscore&uid=" + uid + "&key=" + (loginuser == null ? "" : loginuser.key));
-                JavaScriptSerializer js = new JavaScriptSerializer();
-                if (js.Deserialize<ResultInfo>(answer).Result == 1)
-                    UserScoreInfo = js.Deserialize<UserScoreInfo>(answer);
+                UserScoreInfo score = GetApi<UserScoreInfo>("ac=getscore&uid=" + uid + "&key=" + (loginuser == null ? "" : loginuser.key));
+                if (score != null)
+                    UserScoreInfo = score;
             }
             catch (Exception ex)
             {
@@ -290,11 +300,9 @@ namespace pcNaviOne
             try
             {
                 if (loginuser == null) return;
-                string answer = CLDMethod.getHtmlInfo(ApiUrl + "ac=getuserinfo&uid=" + loginuser.id + "&key=" + loginuser.key);
-                JavaScriptSerializer js = new JavaScriptSerializer();
-                if (js.Deserialize<ResultInfo>(answer).Result == 1)
+                UserInfo user = GetApi<UserInfo>("ac=getuserinfo&uid=" + loginuser.id + "&key=" + loginuser.key);
+                if (user != null)
                 {
-                    UserInfo user = js.Deserialize<UserInfo>(answer);
                     loginuser.username = user.username;
                     loginuser.imageurl = user.imageurl;
                 }
@@ -315,10 +323,9 @@ namespace pcNaviOne
             try
             {
                 if (loginuser == null) return Devices;
-                string answer = CLDMethod.getHtmlInfo(ApiUrl + "ac=getdevices&uid=" + loginuser.id + "&key=" + loginuser.key);
-                JavaScriptSerializer js = new JavaScriptSerializer();
-                if (js.Deserialize<ResultInfo>(answer).Result != 1) return Devices;
-                List<DeviceInfo> list = js.Deserialize<DeviceList>(answer).devices;
+                DeviceList answer = GetApi<DeviceList>("ac=getdevices&uid=" + loginuser.id + "&key=" + loginuser.key);
+                if (answer == null) return Devices;
+                List<DeviceInfo> list = answer.devices;
                 if (list == null) list = new List<DeviceInfo>();
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -342,7 +349,6 @@ namespace pcNaviOne
 
         private class DeviceList
         {
-            public int Result;
             public List<DeviceInfo> devices;
         }
 
@@ -392,10 +398,9 @@ namespace pcNaviOne
             if (dataVerCode == null || dataVerCode == "") return "";
             try
             {
-                string answer = CLDMethod.getHtmlInfo(ApiUrl + "ac=getvername&ver=" + HttpUtility.UrlEncode(dataVerCode));
-                JavaScriptSerializer js = new JavaScriptSerializer();
-                if (js.Deserialize<ResultInfo>(answer).Result == 1)
-                    return js.Deserialize<DeviceInfo>(answer).Vername;
+                DeviceInfo ver = GetApi<DeviceInfo>("ac=getvername&ver=" + HttpUtility.UrlEncode(dataVerCode));
+                if (ver != null)
+                    return ver.Vername;
             }
             catch (Exception ex)
             {
@@ -479,19 +484,27 @@ namespace pcNaviOne
         private static compress unrar = null;
 
         /// <summary>
+        /// 下载根目录 (system.ini [Config] filedown，经 getDirPath 补上末尾的 "\"；未设置时为 "\")
+        /// </summary>
+        internal static string FileDownPath
+        {
+            get { return CLDMethod.getDirPath(IniFile.IniReadValue(iniPath, "Config", "filedown")); }
+        }
+
+        /// <summary>
         /// 下载目录 ([Config] filedown 下的 DownLoad)
         /// </summary>
         private static string DownloadPath
         {
-            get { return CLDMethod.getDirPath(IniFile.IniReadValue(iniPath, "Config", "filedown")) + "DownLoad\\"; }
+            get { return FileDownPath + "DownLoad\\"; }
         }
 
         /// <summary>
         /// 备份目录 ([Config] filedown 下的 UpdateBak)
         /// </summary>
-        private static string BakPath
+        internal static string BakPath
         {
-            get { return CLDMethod.getDirPath(IniFile.IniReadValue(iniPath, "Config", "filedown")) + "UpdateBak\\"; }
+            get { return FileDownPath + "UpdateBak\\"; }
         }
 
         public static void ShowChooseDown(bool show)
@@ -682,14 +695,13 @@ namespace pcNaviOne
         }
 
         /// <summary>
-        /// 升级中止：清除继续升级的信息，回到下载方式页面并提示
+        /// 升级中止：清除继续升级的信息，回到下载方式页面 (frmUpdate 隐藏 frmSetuping 时即显示下载方式页面) 并提示
         /// </summary>
         private static void UpgradeStop(string page)
         {
             IniFile.IniWriteValue(iniPath, "ContinueUpgrade", "Continue", "");
             ShowDowning(false);
             ShowSetuping(false);
-            ShowChooseDown(true);
             Raise(OnShowUpdatePage, page, true);
             frmUpdate.state = 0;
         }
@@ -723,7 +735,7 @@ namespace pcNaviOne
         public static void WriteNaviFile(string key)
         {
             if (LinkDevice == null) return;
-            IniFile.IniWriteValue(CLDMethod.getDirPath(LinkDevice.Path.Programpath) + "NaviConfig.ini", "Config", key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            IniFile.IniWriteValue(CLDMethod.getDirPath(LinkDevice.Path.Programpath) + autoVersion.configFile, "Config", key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         }
 
         /// <summary>
@@ -755,10 +767,11 @@ namespace pcNaviOne
             {
                 string prog = CLDMethod.getDirPath(item.Path.Programpath);
                 string data = item.Path.DataPath == "" ? prog : CLDMethod.getDirPath(item.Path.DataPath);
+                string down = DownloadPath;
                 string[,] archives = { { "APP", para.LocalAppFileName, prog }, { "DATA", para.LocalDataFileName, data }, { "MAP", para.LocalMapFileName, data } };
                 for (int i = 0; i < 3; i++)
                 {
-                    if (archives[i, 1].StartsWith(".") || !File.Exists(DownloadPath + archives[i, 1]))
+                    if (archives[i, 1].StartsWith(".") || !File.Exists(down + archives[i, 1]))
                         archives[i, 1] = "";
                     else if (!archives[i, 1].ToLower().EndsWith(".zip") && !File.Exists(Path.Combine(Application.StartupPath, "7z.dll")))
                     {
@@ -773,7 +786,7 @@ namespace pcNaviOne
                     if (archives[i, 1] != "")
                     {
                         CLDMethod.CreateDir(archives[i, 2]);
-                        UnPack(DownloadPath + archives[i, 1], archives[i, 2]);
+                        UnPack(down + archives[i, 1], archives[i, 2]);
                     }
                     frmSetuping.pcnt = 10 + (i + 1) * 25;
                 }
@@ -784,8 +797,9 @@ namespace pcNaviOne
                 IniFile.IniWriteValue(record, "Setup", "Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 for (int i = 0; i < 3; i++)
                     IniFile.IniWriteValue(record, "Setup", archives[i, 0], archives[i, 1]);
-                if (File.Exists(BakPath + item.id + "\\NaviParas\\" + NaviSubFile))
-                    CLDMethod.CopyFileTo(BakPath + item.id + "\\NaviParas\\" + NaviSubFile, prog + NaviSubFile);
+                string bakVer = BakPath + item.id + "\\NaviParas\\" + NaviSubFile;
+                if (File.Exists(bakVer))
+                    CLDMethod.CopyFileTo(bakVer, prog + NaviSubFile);
                 item.version = para.VerCode;
                 if (AutoVersion != null)
                 {

@@ -10,19 +10,17 @@ namespace pcNaviOne
     /// </summary>
     public partial class frmChooseNavi : Form
     {
-        /// <summary>
-        /// 盘符 ("E:") 对应导航版本
-        /// </summary>
-        private Hashtable navilist = null;
         private string[] drives = new string[2];
 
+        /// <summary>
+        /// list：盘符 ("E:") 对应导航版本
+        /// </summary>
         public frmChooseNavi(Hashtable list)
         {
             InitializeComponent();
-            navilist = list;
             frmMain.devNaviPath = "";
             int i = 0;
-            foreach (DictionaryEntry de in navilist)
+            foreach (DictionaryEntry de in list)
             {
                 if (i > 1) break;
                 drives[i] = de.Key.ToString();

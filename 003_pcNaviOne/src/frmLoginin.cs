@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -43,8 +42,6 @@ namespace pcNaviOne
                     user_Info.strPassWord = txtPassWord.Text.Trim();
                     user_Info.strCount = 20;
                     l_user.password = txtPassWord.Text.Trim();
-                    if (info.NaviInfo == null)
-                        info.NaviInfo = new List<MyNaviInfo.tagNAVI_Info>(20);
                     try
                     {
                         //保存当前登录用户信息，下次启动时自动登录读取

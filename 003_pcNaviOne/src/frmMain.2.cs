@@ -649,7 +649,7 @@ namespace pcNaviOne
                     _shellFenrizoDevice.AddParameter("key", Common.loginuser != null ? Common.loginuser.key : "");
                     _shellFenrizoDevice.AddParameter("userid", Common.loginuser != null ? Common.loginuser.id.ToString() : "");
                     _shellFenrizoDevice.AddParameter("username", Common.loginuser != null ? Common.loginuser.username : "");
-                    _shellFenrizoDevice.AddParameter("TempPath", CLDMethod.getDirPath(IniFile.IniReadValue(Application.StartupPath + "\\system.ini", "Config", "filedown")));
+                    _shellFenrizoDevice.AddParameter("TempPath", Common.FileDownPath);
                     _shellFenrizoDevice.AddParameter("name", formName);
                     AddDeviceParameter(Common.LinkDevice);
                     _shellFenrizoDevice.Shell(panel1);
@@ -711,7 +711,7 @@ namespace pcNaviOne
 
         private void Common_OnChangeMessage()
         {
-            ChangeMessageCount();
+            // Common 不触发 OnChangeMessage
         }
 
         /// <summary>
@@ -727,7 +727,7 @@ namespace pcNaviOne
 
         private void Common_OnAddDevice()
         {
-            SetAuthority();
+            // Common 不触发 OnAddDevice
         }
 
         /// <summary>
@@ -741,8 +741,7 @@ namespace pcNaviOne
             }
             else
             {
-                selectImage = "frmUpdate";
-                ShowForm_new("frmUpdate", true, false);
+                Common_OnShowUpgrade();
             }
         }
 
@@ -767,22 +766,12 @@ namespace pcNaviOne
 
         private void Common_OnFrmMainMaxMin()
         {
-            if (isMin)
-            {
-                this.Visible = true;
-                this.WindowState = FormWindowState.Normal;
-                isMin = false;
-            }
-            else
-            {
-                this.WindowState = FormWindowState.Minimized;
-                isMin = true;
-            }
+            // Common 不触发 OnFrmMainMaxMin
         }
 
         private void Common_OnChangeTimer(bool enabled)
         {
-            timer1.Enabled = enabled;
+            // Common 不触发 OnChangeTimer
         }
 
         private void Common_OnInNavione(DeviceInfo item)

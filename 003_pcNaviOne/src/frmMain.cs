@@ -1069,7 +1069,6 @@ namespace pcNaviOne
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             StatThread.isStop = true;
-            AddDownLoadThread.isStop = true;
         }
 
         private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
@@ -1078,13 +1077,11 @@ namespace pcNaviOne
         }
 
         /// <summary>
-        /// 退出程序
+        /// 退出程序 (Application.Exit 引发 frmMain_FormClosing，在那里停止统计线程)
         /// </summary>
         private void ExitForm()
         {
             notifyMain.Visible = false;
-            StatThread.isStop = true;
-            AddDownLoadThread.isStop = true;
             Application.Exit();
         }
 

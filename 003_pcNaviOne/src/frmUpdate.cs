@@ -28,7 +28,6 @@ namespace pcNaviOne
         public frmUpdate()
         {
             InitializeComponent();
-            this.Name = "frmUpdate";
             chooseDown = (frmChooseDownType)AddPage(new frmChooseDownType(), 0);
             importData = (frmImportData)AddPage(new frmImportData(), chooseDown.Height - pnlDowning.Height);
             setuping = (frmSetuping)AddPage(new frmSetuping(), 0);

@@ -12,9 +12,9 @@ namespace Navi.Base.Navione
     /// </summary>
     public class autoVersion
     {
-        private const string verFile = "verinfo.txt";
-        private const string configFile = "NaviConfig.ini";
-        private const string sysCfgFile = "SysCfg.dat";
+        public const string verFile = "verinfo.txt";
+        public const string configFile = "NaviConfig.ini";
+        public const string sysCfgFile = "SysCfg.dat";
 
         public string NaviPath = "";
         public int DevId;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Fenrizo.Navione.Baseinfo;
@@ -24,7 +23,6 @@ namespace Fenrizo.Navione.Back
         long TotalFileSize = 0;
         long CopiedSize = 0;
         bool isErr = false;
-        Thread backTh = null;
         CLDCopyFile backCopyFile = new CLDCopyFile();
         #endregion
 
@@ -54,7 +52,7 @@ namespace Fenrizo.Navione.Back
                 CLDMessageBox.Show("设备中没有地址簿和历史轨迹文件，无需备份。", "备份", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            BakPath = CLDMethod.getDirPath(IniFile.IniReadValue(Path.Combine(Application.StartupPath, "system.ini"), "Config", "filedown")) + "UpdateBak\\" + device.id + "\\AddrHisTrak\\";
+            BakPath = pcNaviOne.Common.BakPath + device.id + "\\AddrHisTrak\\";
 
             if (this.onComponentEvent != null)
                 this.onComponentEvent(EventName.PortStop, null, new StatusInfo(StatusInfo.emStatus.Ready, "备份", true));
@@ -63,7 +61,7 @@ namespace Fenrizo.Navione.Back
             isErr = false;
             progressBarSetup.Value = 0;
             lblPcnt.Text = "已完成：0%";
-            backTh = new Thread(BackUp);
+            Thread backTh = new Thread(BackUp);
             backTh.Start(dirs);
         }
 
@@ -87,7 +85,6 @@ namespace Fenrizo.Navione.Back
         //概述：完成备份，解除锁定
         void BackEnd()
         {
-            backTh = null;
             btnBack.Enabled = true;
             if (this.onComponentEvent != null)
                 this.onComponentEvent(EventName.PortStop, null, new StatusInfo(StatusInfo.emStatus.Success, "", false));
