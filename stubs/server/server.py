@@ -4,8 +4,8 @@
 It listens on 127.0.0.1:$NAVI_SERVER_PORT (default 8765) and is used as the programs' HTTP proxy, so every
 `*.example` address the code names reaches it; it answers by host and path. Each module in handlers/ defines
 `handle(req)` and answers a request it knows (or returns None); what none answers is served as a plain file from
-files/<host>/<path> (with Range, for resumed downloads). Data comes from data.json; what the programs send is kept
-in memory and appended to $NAVI_SERVER_LOG (received.log).
+files/<host>/<path> (with Range, for resumed downloads; FILE_HOSTS names hosts that serve another host's files).
+Data comes from data.json; what the programs send is kept in memory and appended to $NAVI_SERVER_LOG (received.log).
 """
 import importlib, json, mimetypes, os, pkgutil, sys, threading, time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -17,6 +17,8 @@ LOG = os.environ.get("NAVI_SERVER_LOG", os.path.join(HERE, "received.log"))
 with open(os.path.join(HERE, "data.json"), encoding="utf-8") as f:
     DATA = json.load(f)
 LOCK = threading.Lock()
+# The home page's ad list is first fetched from www.ads.example, later from the list's own <Url>, ads.example.
+FILE_HOSTS = {"www.ads.example": "ads.example"}
 
 sys.path.insert(0, HERE)
 HANDLERS = [importlib.import_module("handlers." + m.name)
@@ -50,6 +52,11 @@ class Request:
                 return v
         return default
 
+    def user(self, uid=None):
+        """The account whose key is the key field, or None; when uid is given it must be that account's id."""
+        user = next((u for u in self.data["users"] if u["key"] == self.field("key")), None)
+        return user if user is not None and (uid is None or uid == str(user["id"])) else None
+
     def received(self, kind, **values):
         """Keeps what a program sent: appended as one JSON line to received.log."""
         line = json.dumps(dict(kind=kind, time=time.strftime("%Y-%m-%d %H:%M:%S"), host=self.host, **values),
@@ -64,6 +71,15 @@ def json_answer(obj, status=200):
 
 def text_answer(text, ctype="text/html; charset=utf-8", status=200):
     return status, ctype, text.encode("utf-8")
+
+
+def html_page(title, body):
+    return "<html><head><meta charset=\"utf-8\"><title>%s</title></head><body>%s</body></html>" % (title, body)
+
+
+def cld_command(url, cmd, value="", **items):
+    """A page link carrying a client command: <url>?CLD://cmd=<cmd>@@value=<value>@@k1=v1@k2=v2..."""
+    return url + "?CLD://cmd=%s@@value=%s@@%s" % (cmd, value, "@".join("%s=%s" % kv for kv in items.items()))
 
 
 def file_path(host, path):
@@ -88,7 +104,7 @@ class Proxy(BaseHTTPRequestHandler):
             if result is not None:
                 status, ctype, payload = result
                 return self.send(status, ctype, payload)
-        full = file_path(req.host, req.path)
+        full = file_path(FILE_HOSTS.get(req.host, req.host), req.path)
         if full is None:
             return self.send(404, "text/plain", b"not found")
         self.send_file(full)

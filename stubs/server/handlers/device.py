@@ -62,8 +62,8 @@ def handle(req):
         return server.json_answer({"Result": 1, "paths": [paths(p, req.field("drivePath"))]})
     if ac not in ("adddevice", "checkstate", "newverinfo", "savecontact"):
         return None
-    user = next((u for u in req.data["users"] if u["key"] == req.field("key")), None)
-    if user is None or (req.field("uid") and req.field("uid") != str(user["id"])):
+    user = req.user(req.field("uid") or None)
+    if user is None:
         return server.json_answer({"Result": 0})
     if ac == "adddevice":
         answer = []

@@ -15,11 +15,6 @@ from handlers import device
 STAT_FIELDS = ("CpId", "DeviceId", "Uid", "OpType", "OpButton")
 
 
-def user_of(req):
-    return next((u for u in req.data["users"]
-                 if str(u["id"]) == req.field("uid") and u["key"] == req.field("key")), None)
-
-
 def handle(req):
     if req.host == "stat.navi-portal.example" and req.path == "/stat.php":
         req.received("stat", **{k: req.field(k) for k in STAT_FIELDS})
@@ -40,7 +35,7 @@ def handle(req):
         return server.json_answer({"Result": 0})
     if ac not in ("getscore", "getuserinfo", "getdevices"):
         return None
-    user = user_of(req)
+    user = req.user(req.field("uid"))
     if user is None:
         return server.json_answer({"Result": 0})
     if ac == "getscore":

@@ -14,7 +14,7 @@ def handle(req):
     if req.host != "www.navi-portal.example" or req.path != "/" or req.field("mod") != "cldpnd" \
             or req.field("ctrl") != "navigator":
         return None
-    user = next((u for u in req.data["users"] if u["key"] == req.field("key")), None) if req.field("key") else None
+    user = req.user() if req.field("key") else None
     device = next((d for d in req.data["devices"] if str(d["id"]) == req.field("deviceId")), None)
     ac = req.field("ac")
     if ac in ("bind", "unbind"):
@@ -37,7 +37,7 @@ def bind(req, user, device, on):
 
 
 def command(oper, value="", **items):
-    return BASE + "?CLD://cmd=%s@@value=%s@@%s" % (oper, value, "@".join("%s=%s" % kv for kv in items.items()))
+    return server.cld_command(BASE, oper, value, **items)
 
 
 def link(text, url):
@@ -45,9 +45,8 @@ def link(text, url):
 
 
 def page(req, user, device):
-    head = "<html><head><meta charset=\"utf-8\"><title>我的导航</title></head><body>%s</body></html>"
     if device is None:
-        return head % "<p>未连接导航设备。</p>"
+        return server.html_page("我的导航", "<p>未连接导航设备。</p>")
     body = "<p>设备 %s (%s) 版本 %s</p>" % (html.escape(device.get("product", "")), html.escape(device.get("SN", "")),
                                         html.escape(req.field("verno") or device.get("version", "")))
     if device.get("binduid"):
@@ -62,4 +61,4 @@ def page(req, user, device):
     if r:
         body += link("一键恢复", command("restore", "down", databturl=r["databturl"], mapbturl=r["mapbturl"],
                                       appbturl=r["appbturl"], filesize=r["filesize"], deviceid=device["id"], ano=r["ano"]))
-    return head % body
+    return server.html_page("我的导航", body)

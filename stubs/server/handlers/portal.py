@@ -1,43 +1,32 @@
 """Stand-in for the vendor's portal pages that pcNaviOne's home and my-devices pages load (shared/DESIGN.md):
-the home page's ad list (first fetched from www.ads.example, later from the list's own <Url>, ads.example; both
-answer with files/ads.example/...), the "my devices" page (pcinfo.php?mod=mymachine) listing the account's devices
-with the `?CLD://` command links frmMyNaviEquipment parses, and the site's register page."""
+the "my devices" page (pcinfo.php?mod=mymachine) listing the account's devices with the `?CLD://` command links
+frmMyNaviEquipment parses, and the site's register page. The home page's ad list (first fetched from www.ads.example,
+later from the list's own <Url>, ads.example) is served by the core from files/ads.example/ (server.FILE_HOSTS)."""
 import html
 
 import __main__ as server
 
-ADS = "/template/default/pcinfo/image/"
-
 
 def handle(req):
-    if req.host == "www.ads.example" and req.path.startswith(ADS):
-        full = server.file_path("ads.example", req.path)
-        if full:
-            with open(full, "rb") as f:
-                return 200, "text/xml", f.read()
     if req.host != "www.navi-portal.example":
         return None
     if req.path == "/pcinfo.php" and req.field("mod") == "mymachine":
         return server.text_answer(my_machine(req))
     if req.path == "/member.php" and req.field("mod") == "register":
-        return server.text_answer(page("注册", "<p>注册示例导航家园网帐号（示例页面）。</p>"))
+        return server.text_answer(server.html_page("注册",
+                                                   "<p>注册示例导航家园网帐号（示例页面）。</p>"))
     return None
 
 
-def page(title, body):
-    return "<html><head><meta charset=\"utf-8\"><title>%s</title></head><body>%s</body></html>" % (title, body)
-
-
 def command(name, value, device_id):
-    """A page command in the form frmMyNaviEquipment parses: ?CLD://type=..@@value=..@@DeviceId=.."""
-    return "http://www.navi-portal.example/pcinfo.php?CLD://cmd=%s@@value=%s@@DeviceId=%d" % (name, value, device_id)
+    """A page command in the form frmMyNaviEquipment parses: ?CLD://cmd=..@@value=..@@DeviceId=.."""
+    return server.cld_command("http://www.navi-portal.example/pcinfo.php", name, value, DeviceId=device_id)
 
 
 def my_machine(req):
-    uid, key = req.field("UID"), req.field("key")
-    user = next((u for u in req.data["users"] if str(u["id"]) == uid and u["key"] == key), None)
+    user = req.user(req.field("UID"))
     if user is None:
-        return page("我的设备", "<p>请先登录。</p>")
+        return server.html_page("我的设备", "<p>请先登录。</p>")
     linked = req.field("LinkDeviceId")
     rows = []
     for d in req.data["devices"]:
@@ -51,4 +40,4 @@ def my_machine(req):
                        html.escape(command("update", "start", d["id"])),
                        html.escape(command("update", "updatesub", d["id"]))))
     body = "<h3>%s 的设备</h3><table>%s</table>" % (html.escape(user["username"]), "".join(rows) or "<tr><td>暂无设备</td></tr>")
-    return page("我的设备", body)
+    return server.html_page("我的设备", body)

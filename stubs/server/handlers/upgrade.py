@@ -39,8 +39,8 @@ def handle(req):
         return None
     if req.host != "api.navi-portal.example" or req.path != "/update.php":
         return None
-    user = next((u for u in req.data["users"] if u["key"] == req.field("key")), None)
-    if user is None or req.field("UID") != str(user["id"]):
+    user = req.user(req.field("UID"))
+    if user is None:
         return server.json_answer({"Result": 0})
     cmd, device_id = req.field("CMD"), req.field("DeviceId")
     order = next((o for o in req.data.get("orders", []) if str(o["DeviceId"]) == device_id
