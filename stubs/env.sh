@@ -12,27 +12,30 @@ export PATH="$STUBS/bin:$PATH"
 export NAVI_BROWSER_LOG="${NAVI_BROWSER_LOG:-$STUBS/browser.log}"
 export NAVI_SERVER_LOG="${NAVI_SERVER_LOG:-$STUBS/server/received.log}"
 
-# Builds the wininet stand-in when it is missing.
-navi_build_wininet() {
-  [ -f "$STUBS/wininet/libwininet.so" ] || gcc -shared -fPIC -O2 -o "$STUBS/wininet/libwininet.so" "$STUBS/wininet/wininet.c"
+# Builds stubs/<name>/lib<name>.so from stubs/<name>/<name>.c when it is missing; further arguments go to gcc.
+navi_build_lib() {
+  [ -f "$STUBS/$1/lib$1.so" ] || gcc -shared -fPIC -O2 -o "$STUBS/$1/lib$1.so" "$STUBS/$1/$1.c" "${@:2}"
 }
 
+# Builds the wininet stand-in when it is missing.
+navi_build_wininet() { navi_build_lib wininet; }
+
 # Builds the glue that lets Mono's Process.Start(url) reach the browser stand-in (stubs/urlopen/urlopen.c).
-navi_build_urlopen() {
-  [ -f "$STUBS/urlopen/liburlopen.so" ] || gcc -shared -fPIC -O2 -o "$STUBS/urlopen/liburlopen.so" "$STUBS/urlopen/urlopen.c" -ldl
+navi_build_urlopen() { navi_build_lib urlopen -ldl; }
+
+# Whether something answers on the server stand-in's port.
+navi_server_up() {
+  python3 -c "import socket,sys; socket.create_connection(('127.0.0.1', int(sys.argv[1])), timeout=1).close()" \
+    "$NAVI_SERVER_PORT" 2>/dev/null
 }
 
 # Starts the server stand-in unless one already answers on the port.
 navi_start_server() {
-  if ! python3 - "$NAVI_SERVER_PORT" <<'PY' 2>/dev/null
-import socket, sys
-socket.create_connection(("127.0.0.1", int(sys.argv[1])), timeout=1).close()
-PY
-  then
+  if ! navi_server_up; then
     python3 "$STUBS/server/server.py" >"$STUBS/server/server.out" 2>&1 &
     echo $! >"$STUBS/server/server.pid"
     for _ in $(seq 50); do
-      python3 -c "import socket,sys; socket.create_connection(('127.0.0.1', $NAVI_SERVER_PORT), timeout=1).close()" 2>/dev/null && return 0
+      navi_server_up && return 0
       sleep 0.1
     done
   fi
