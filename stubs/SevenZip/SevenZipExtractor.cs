@@ -1,6 +1,7 @@
 // Stand-in for the SevenZipSharp fork and its native 7z.dll (shared/DESIGN.md "7-Zip"): only the members
 // 002 compress.cs calls. It unpacks .zip, .7z and .rar archives with SharpCompress and raises the extractor's
-// events for real; errors (missing archive or folder, broken archive) arrive through ExtractionError.
+// events for real; errors (an archive it cannot read) arrive through ExtractionError. compress.dowork checks
+// that the archive and the target folder exist before it extracts.
 using System;
 using System.IO;
 using SharpCompress.Archives;
@@ -11,14 +12,11 @@ namespace SevenZip
 {
     public abstract class SevenZipBase
     {
-        private static string _libraryPath;
-
         /// <summary>
-        /// Only kept: the stand-in needs no native library.
+        /// Does nothing: the stand-in needs no native library.
         /// </summary>
         public static void SetLibraryPath(string libraryPath)
         {
-            _libraryPath = libraryPath;
         }
     }
 
@@ -76,16 +74,6 @@ namespace SevenZip
         /// </summary>
         public void ExtractArchive(string directory)
         {
-            if (!File.Exists(_archiveFullName))
-            {
-                Raise(ExtractionError, new ExtractErrorEventArgs("The archive does not exist: " + _archiveFullName));
-                return;
-            }
-            if (!Directory.Exists(directory))
-            {
-                Raise(ExtractionError, new ExtractErrorEventArgs("The folder does not exist: " + directory));
-                return;
-            }
             try
             {
                 using (IArchive archive = ArchiveFactory.Open(_archiveFullName))
