@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Threading;
 using System.Web;
@@ -137,22 +136,7 @@ namespace pcNaviOne
         /// </summary>
         private static void Raise(Delegate handler, params object[] args)
         {
-            if (handler == null) return;
-            foreach (Delegate h in handler.GetInvocationList())
-            {
-                ISynchronizeInvoke sync = h.Target as ISynchronizeInvoke;
-                try
-                {
-                    if (sync != null && sync.InvokeRequired)
-                        sync.Invoke(h, args);
-                    else
-                        h.DynamicInvoke(args);
-                }
-                catch (Exception ex)
-                {
-                    SaveLog("Common->Raise", h.Method.Name, ex.Message, ex);
-                }
-            }
+            Navi.Base.Method.Common.Raise(handler, "Common->Raise", args);
         }
         #endregion
 
