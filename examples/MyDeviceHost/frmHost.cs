@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Windows.Forms;
 using Fenrizo.Navione.Baseinfo;
 
@@ -23,6 +24,33 @@ namespace MyDeviceHost
             _shell.onComponentEvent += new EventComponentEvent(_shell_onComponentEvent);
             _shell.onGotoModule += new EventGotoModule(_shell_onGotoModule);
             _shell.Shell(pnlShell);
+        }
+
+        /// <summary>
+        /// The demo parameters (the demo account and device 501 of the server stand-in; appPath/DataPath/TempPath in
+        /// work) with the given ones (any case) over them; DataPath and TempPath are created.
+        /// </summary>
+        public static Hashtable DemoParameters(string work, IDictionary given)
+        {
+            Hashtable parameters = new Hashtable(StringComparer.OrdinalIgnoreCase);
+            parameters["urlHead"] = "http://www.navi-portal.example/";
+            parameters["userid"] = 1001;
+            parameters["username"] = "demo";
+            parameters["key"] = "k-demo-1001";
+            parameters["linkDeviceId"] = 501;
+            parameters["sn"] = "SN0001";
+            parameters["ver"] = "1.0.0";
+            parameters["asn"] = "";
+            parameters["binduid"] = "";
+            parameters["bindusername"] = "";
+            parameters["appPath"] = Path.Combine(work, "card", "NaviOne");
+            parameters["DataPath"] = Path.Combine(work, "card", "NaviOne", "Data");
+            parameters["TempPath"] = Path.Combine(work, "temp") + Path.DirectorySeparatorChar;
+            foreach (DictionaryEntry p in given)
+                parameters[p.Key] = p.Value;
+            Directory.CreateDirectory((string)parameters["DataPath"]);
+            Directory.CreateDirectory((string)parameters["TempPath"]);
+            return parameters;
         }
 
         public ShellInterface Shell

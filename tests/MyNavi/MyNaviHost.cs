@@ -3,10 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Reflection;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Fenrizo.Navione.Baseinfo;
 using MyDeviceHost;
@@ -32,24 +28,10 @@ namespace pcNaviOne.Tests.MyNavi
 
         public MyNaviHost(ShellInterface shell, params object[] parameters)
         {
-            Hashtable p = new Hashtable(StringComparer.OrdinalIgnoreCase);
-            p["urlHead"] = UrlHead;
-            p["userid"] = 1001;
-            p["username"] = "demo";
-            p["key"] = "k-demo-1001";
-            p["binduid"] = "";
-            p["bindusername"] = "";
-            p["linkDeviceId"] = 501;
-            p["sn"] = "SN0001";
-            p["ver"] = "1.0.0";
-            p["asn"] = "";
-            p["appPath"] = Path.Combine(Work, "card", "NaviOne");
-            p["DataPath"] = Path.Combine(Work, "card", "NaviOne", "Data");
-            p["TempPath"] = Path.Combine(Work, "temp") + Path.DirectorySeparatorChar;
+            Hashtable given = new Hashtable(StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i + 1 < parameters.Length; i += 2)
-                p[(string)parameters[i]] = parameters[i + 1];
-            Directory.CreateDirectory((string)p["DataPath"]);
-            Directory.CreateDirectory((string)p["TempPath"]);
+                given[(string)parameters[i]] = parameters[i + 1];
+            Hashtable p = frmHost.DemoParameters(Work, given);
 
             _timer.Tick += delegate { AnswerDialogs(); };
             _timer.Start();
@@ -62,7 +44,7 @@ namespace pcNaviOne.Tests.MyNavi
 
         public Form Page
         {
-            get { return (Form)Find<Form>(Host, x => true); }
+            get { return HomeKit.Find<Form>(Host); }
         }
 
         /// <summary>
@@ -70,10 +52,7 @@ namespace pcNaviOne.Tests.MyNavi
         /// </summary>
         public bool Navigate(string url)
         {
-            WebBrowser web = (WebBrowser)Find<WebBrowser>(Host, x => true);
-            WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(url), "");
-            typeof(WebBrowser).GetMethod("OnNavigating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(web, new object[] { e });
-            return e.Cancel;
+            return HomeKit.Navigating(HomeKit.Find<WebBrowser>(Host), url);
         }
 
         /// <summary>
@@ -81,34 +60,17 @@ namespace pcNaviOne.Tests.MyNavi
         /// </summary>
         public static string Link(string text, string key)
         {
-            using (WebClient client = new WebClient { Encoding = Encoding.UTF8 })
-            {
-                string html = client.DownloadString(UrlHead + "?mod=cldpnd&ctrl=navigator&deviceId=501&key=" + key);
-                Match m = Regex.Match(html, "<a href=\"([^\"]+)\">" + text + "</a>");
-                return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
-            }
+            return HomeKit.PageLink(UrlHead + "?mod=cldpnd&ctrl=navigator&deviceId=501&key=" + key, "<a href=\"([^\"]+)\">" + text + "</a>");
         }
 
         public void Click(string name)
         {
-            System.Windows.Forms.Control c = Find<System.Windows.Forms.Control>(Page, x => x.Name == name);
-            typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+            HomeKit.Call(HomeKit.Find<System.Windows.Forms.Control>(Page, x => x.Name == name), "OnClick", EventArgs.Empty);
         }
 
         public bool Visible(string name)
         {
-            return Find<System.Windows.Forms.Control>(Page, x => x.Name == name).Visible;
-        }
-
-        public bool WaitFor(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            return done();
+            return HomeKit.Find<System.Windows.Forms.Control>(Page, x => x.Name == name).Visible;
         }
 
         private void AnswerDialogs()
@@ -117,25 +79,12 @@ namespace pcNaviOne.Tests.MyNavi
             {
                 Dialogs.Add(f.Text);
                 string text = Answer(f.Text);
-                Button b = text == null ? f.AcceptButton as Button : Find<Button>(f, x => x.Text == text) as Button;
+                Button b = text == null ? f.AcceptButton as Button : HomeKit.Find<Button>(f, x => x.Text == text);
                 if (b != null)
                     b.PerformClick();
                 else
                     f.Close();
             }
-        }
-
-        private static System.Windows.Forms.Control Find<T>(System.Windows.Forms.Control parent, Func<System.Windows.Forms.Control, bool> match)
-        {
-            foreach (System.Windows.Forms.Control c in parent.Controls)
-            {
-                if (c is T && match(c))
-                    return c;
-                System.Windows.Forms.Control found = Find<T>(c, match);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         public void Dispose()

@@ -134,7 +134,7 @@ namespace pcNaviOne.Tests.MyNavi
 
                 h.Click("picRestore");
                 Assert.True(h.Host.IsLocked);
-                Assert.True(h.WaitFor(() => h.Visible("picReturn")));
+                Assert.True(HomeKit.Wait(() => h.Visible("picReturn"), 30));
                 string data = Path.Combine(h.Work, "card", "NaviOne", "Data");
                 Assert.Equal("restored data", File.ReadAllText(Path.Combine(data, "NaviData", "poi.dat")));
                 Assert.Equal("restored map", File.ReadAllText(Path.Combine(data, "NaviMap", "map.dat")));
@@ -157,7 +157,7 @@ namespace pcNaviOne.Tests.MyNavi
                 h.Navigate(MyNaviHost.Link("一键恢复", Demo).Replace("/app/pkg.zip", "/app/missing.zip"));
                 h.Click("picRestore");
 
-                Assert.True(h.WaitFor(() => h.Dialogs.Count > 0 && !h.Host.IsLocked));
+                Assert.True(HomeKit.Wait(() => h.Dialogs.Count > 0 && !h.Host.IsLocked, 30));
                 Assert.Equal(new[] { "导航恢复失败" }, h.Dialogs);
                 Assert.Equal("PortStop Success False", h.Events[h.Events.Count - 1]);
                 Assert.False(h.Visible("picTip") || h.Visible("picRestore"));

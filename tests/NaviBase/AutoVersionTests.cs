@@ -11,28 +11,16 @@ namespace pcNaviOne.Tests.NaviBase
     public class AutoVersionTests : IDisposable
     {
         internal const string ApiUrl = "http://api.navi-portal.example/api.php?";
-        internal readonly string Card = Path.Combine(Path.GetTempPath(), "navicard-" + Guid.NewGuid().ToString("N"));
+        private readonly HomeKit.Card _card = new HomeKit.Card();
 
-        public AutoVersionTests()
+        internal string Card
         {
-            string dir = Path.GetDirectoryName(typeof(AutoVersionTests).Assembly.Location);
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "card")))
-                dir = Path.GetDirectoryName(dir);
-            Copy(Path.Combine(dir, "stubs", "card"), Card);
-        }
-
-        private static void Copy(string src, string dst)
-        {
-            Directory.CreateDirectory(dst);
-            foreach (string f in Directory.GetFiles(src))
-                File.Copy(f, Path.Combine(dst, Path.GetFileName(f)));
-            foreach (string d in Directory.GetDirectories(src))
-                Copy(d, Path.Combine(dst, Path.GetFileName(d)));
+            get { return _card.Root; }
         }
 
         public void Dispose()
         {
-            Directory.Delete(Card, true);
+            _card.Dispose();
         }
 
         [Fact]

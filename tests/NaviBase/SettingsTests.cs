@@ -11,9 +11,8 @@ namespace pcNaviOne.Tests.NaviBase
         [Fact]
         public void SettingsDialogWritesTheConfigKeysTheProgramReads()
         {
-            string ini = Application.StartupPath + "\\system.ini";
-            string saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
-            try
+            string ini = HomeKit.Ini;
+            using (new HomeKit.StartupFiles())
             {
                 File.WriteAllText(ini, "[Config]\r\nistip=\r\nisclose=false\r\n");
                 bool askedBefore = false;
@@ -34,13 +33,6 @@ namespace pcNaviOne.Tests.NaviBase
                 Assert.Equal("true", IniFile.IniReadValue(ini, "Config", "isclose"));
                 Assert.Equal("true", IniFile.IniReadValue(ini, "Config", "itemlogin"));
                 Assert.Equal("/tmp/navi-down", IniFile.IniReadValue(ini, "Config", "filedown"));
-            }
-            finally
-            {
-                if (saved == null)
-                    File.Delete(ini);
-                else
-                    File.WriteAllText(ini, saved);
             }
         }
     }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using Microsoft.CSharp;
@@ -39,24 +38,19 @@ static class Driver {
                 Directory.Delete(_dir, true);
         }
 
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         [Fact]
         public void ConfirmPictureIsEnabledOnlyWhileAReasonIsGiven()
         {
             using (Form form = new UninstallReason.frmUninstReason())
             {
-                PictureBox sure = Field<PictureBox>(form, "picSure");
+                PictureBox sure = HomeKit.Field<PictureBox>(form, "picSure");
                 Assert.False(sure.Enabled);
-                Field<CheckBox>(form, "chbox2").Checked = true;
+                HomeKit.Field<CheckBox>(form, "chbox2").Checked = true;
                 Assert.True(sure.Enabled);
-                Field<CheckBox>(form, "chbox2").Checked = false;
-                Field<TextBox>(form, "reason").Text = "   ";
+                HomeKit.Field<CheckBox>(form, "chbox2").Checked = false;
+                HomeKit.Field<TextBox>(form, "reason").Text = "   ";
                 Assert.False(sure.Enabled);
-                Field<TextBox>(form, "reason").Text = "slow";
+                HomeKit.Field<TextBox>(form, "reason").Text = "slow";
                 Assert.True(sure.Enabled);
             }
         }

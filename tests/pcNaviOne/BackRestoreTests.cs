@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Fenrizo.Navione.Baseinfo;
 using Fenrizo.Navione.MyNavi;
@@ -22,15 +20,13 @@ namespace pcNaviOne.Tests
         const string Key = "k-demo-1001";
         readonly HomeKit.StartupFiles files = new HomeKit.StartupFiles();
         readonly HomeKit.Card card = new HomeKit.Card();
-        readonly frmMain main = new frmMain();
+        readonly frmMain main;
 
         public BackRestoreTests()
         {
             try
             {
-                main.Show();
-                Application.DoEvents();
-                HomeKit.HomeLogIn(main);
+                main = HomeKit.ShowMain(true);
                 card.Link(main);
             }
             catch
@@ -42,7 +38,7 @@ namespace pcNaviOne.Tests
 
         public void Dispose()
         {
-            main.Dispose();
+            main?.Dispose();
             FenrizoDevice.Bind_navigator(Common.urlhead, Key, "501", false);
             if (Directory.Exists(MyNaviHost.AppFolder))
                 Directory.Delete(MyNaviHost.AppFolder, true);
@@ -68,11 +64,7 @@ namespace pcNaviOne.Tests
                 act();
                 Assert.True(main.status.isLock);
                 HomeKit.Call(main, "picMyDevice_Click", main, EventArgs.Empty);
-                for (int i = 0; i < 1500 && main.status.isLock; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(20);
-                }
+                HomeKit.Wait(() => !main.status.isLock, 30);
                 Application.DoEvents();
             });
         }
@@ -135,16 +127,11 @@ namespace pcNaviOne.Tests
         {
             Open("picUpload_Click", "frmRestore");
             parameterEventArgs args = new parameterEventArgs(false, new Hashtable { { "Source", "shellFenrizoDevice" } });
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
+            HomeKit.Dialogs("frmLogin", () => HomeKit.Boxes(() => HomeKit.Call(main, "_shell_onGotoModule", "Login", args)), f =>
             {
-                foreach (frmLogin f in Application.OpenForms.OfType<frmLogin>().Where(f => f.Visible).ToList())
-                    if (login) HomeKit.LogIn(f, "other", "other123", false);
-                    else f.DialogResult = DialogResult.Cancel;
-            };
-            timer.Start();
-            HomeKit.Boxes(() => HomeKit.Call(main, "_shell_onGotoModule", "Login", args));
-            timer.Dispose();
+                if (login) HomeKit.LogIn(f, "other", "other123", false);
+                else f.DialogResult = DialogResult.Cancel;
+            });
 
             Assert.Equal(login, args.Cancel);
             Assert.Equal(login ? new[] { "k-other-1002", "1002" } : new[] { Key, "1001" },

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using Navi.Base.Control;
 using Xunit;
 
 namespace pcNaviOne.Tests
@@ -25,10 +27,8 @@ namespace pcNaviOne.Tests
         [Fact]
         public void Home_login_shows_user_kmoney_and_device_page()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
                 frmLoginMain home = HomeKit.Find<frmLoginMain>(main);
                 HomeKit.LogIn(HomeKit.Find<frmLoginin>(home), "demo", "demo123", false);
 
@@ -126,14 +126,32 @@ namespace pcNaviOne.Tests
             return o.GetType().GetMethod(name, Any).Invoke(o, args);
         }
 
-        public static T Find<T>(Control root) where T : Control
+        /// <summary>
+        /// The first control of type T (and match, when given) below root, each control before its children.
+        /// </summary>
+        public static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
         {
             foreach (Control c in root.Controls)
             {
-                T found = c as T ?? Find<T>(c);
+                T found = c as T;
+                if (found == null || (match != null && !match(found)))
+                    found = Find(c, match);
                 if (found != null) return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Pumps messages until done or seconds have passed; returns done().
+        /// </summary>
+        public static bool Wait(Func<bool> done, int seconds = 60)
+        {
+            for (int i = 0; i < seconds * 20 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
         }
 
         /// <summary>
@@ -155,20 +173,34 @@ namespace pcNaviOne.Tests
         public static List<string> Boxes(Action act, DialogResult answer = DialogResult.OK)
         {
             List<string> texts = new List<string>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
+            Dialogs("frmMessageBox", act, f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.GetType().Name == "frmMessageBox" && f.Visible)
-                    {
-                        texts.Add(string.Join(" ", Texts(f)));
-                        f.DialogResult = answer;
-                    }
-            };
-            timer.Start();
-            try { act(); }
-            finally { timer.Dispose(); }
+                texts.Add(string.Join(" ", Texts(f)));
+                f.DialogResult = answer;
+            });
             return texts;
+        }
+
+        /// <summary>
+        /// Runs act, answering each dialog of the form class name it opens with answer; returns how many opened.
+        /// </summary>
+        public static int Dialogs(string name, Action act, Action<Form> answer)
+        {
+            int count = 0;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == name && f.Visible).ToList())
+                    {
+                        count++;
+                        answer(f);
+                    }
+                };
+                timer.Start();
+                act();
+            }
+            return count;
         }
 
         static IEnumerable<string> Texts(Control c)
@@ -177,15 +209,15 @@ namespace pcNaviOne.Tests
         }
 
         /// <summary>
-        /// The addresses act opens through the browser stand-in ($NAVI_BROWSER_LOG), waiting for count of them.
+        /// The addresses act opens through the browser stand-in ($NAVI_BROWSER_LOG), waiting for the first.
         /// </summary>
-        public static List<string> Opened(Action act, int count = 1)
+        public static List<string> Opened(Action act)
         {
             string log = Environment.GetEnvironmentVariable("NAVI_BROWSER_LOG");
             int before = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
             act();
             List<string> lines = new List<string>();
-            for (int i = 0; i < 100 && lines.Count < count; i++)
+            for (int i = 0; i < 100 && lines.Count == 0; i++)
             {
                 Thread.Sleep(50);
                 if (File.Exists(log)) lines = File.ReadAllLines(log).Skip(before).ToList();
@@ -194,11 +226,46 @@ namespace pcNaviOne.Tests
         }
 
         /// <summary>
-        /// Raises the browser's Navigating event with url, as a page's link would.
+        /// Raises the browser's Navigating event with url, as a page's link would; returns whether the page cancelled it.
         /// </summary>
-        public static void Navigating(WebBrowser browser, string url)
+        public static bool Navigating(WebBrowser browser, string url)
         {
-            Call(browser, "OnNavigating", new WebBrowserNavigatingEventArgs(new Uri(url), ""));
+            WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(url), "");
+            Call(browser, "OnNavigating", e);
+            return e.Cancel;
+        }
+
+        /// <summary>
+        /// The first link on the page at url that pattern's group 1 takes (decoded), null when there is none.
+        /// </summary>
+        public static string PageLink(string url, string pattern)
+        {
+            using (WebClient client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                Match m = Regex.Match(client.DownloadString(url), pattern);
+                return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+            }
+        }
+
+        /// <summary>
+        /// The main window, shown (and logged in from its home page when login).
+        /// </summary>
+        public static frmMain ShowMain(bool login = false)
+        {
+            frmMain main = new frmMain();
+            try
+            {
+                main.Show();
+                Application.DoEvents();
+                if (login)
+                    HomeLogIn(main);
+                return main;
+            }
+            catch
+            {
+                main.Dispose();
+                throw;
+            }
         }
 
         /// <summary>
@@ -212,6 +279,25 @@ namespace pcNaviOne.Tests
         }
 
         /// <summary>
+        /// The program's system.ini beside it.
+        /// </summary>
+        public static readonly string Ini = System.IO.Path.Combine(Application.StartupPath, "system.ini");
+
+        /// <summary>
+        /// The stand-ins' folder (stubs/) of the repository: the first one holding stubs/card from the test assembly's folder up.
+        /// </summary>
+        public static string Stubs
+        {
+            get
+            {
+                string dir = System.IO.Path.GetDirectoryName(typeof(HomeKit).Assembly.Location);
+                while (!Directory.Exists(System.IO.Path.Combine(dir, "stubs", "card")))
+                    dir = System.IO.Path.GetDirectoryName(dir);
+                return System.IO.Path.Combine(dir, "stubs");
+            }
+        }
+
+        /// <summary>
         /// A copy of the card stand-in (stubs/card), the root of a linked card's drive.
         /// </summary>
         public sealed class Card : IDisposable
@@ -220,10 +306,7 @@ namespace pcNaviOne.Tests
 
             public Card()
             {
-                string dir = System.IO.Path.GetDirectoryName(typeof(HomeKit).Assembly.Location);
-                while (!Directory.Exists(System.IO.Path.Combine(dir, "stubs", "card")))
-                    dir = System.IO.Path.GetDirectoryName(dir);
-                string src = System.IO.Path.Combine(dir, "stubs", "card");
+                string src = System.IO.Path.Combine(Stubs, "card");
                 foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
                 {
                     string to = Root + f.Substring(src.Length);
@@ -256,7 +339,7 @@ namespace pcNaviOne.Tests
             static readonly string[] names = { "navi.cld", "naviInfo.cld", "system.ini", "mis", "FileDown",
                 System.IO.Path.Combine(System.IO.Path.GetTempPath(), "_Fenrizo_PC_x_y_") };
             readonly string[] existing;
-            readonly string ini = Path("system.ini");
+            readonly string ini = Ini;
             readonly string iniText;
 
             public StartupFiles()
@@ -283,11 +366,7 @@ namespace pcNaviOne.Tests
             {
                 // an upgrade's download and install threads still write system.ini and frmUpdate.state: let them end
                 foreach (FieldInfo f in typeof(Common).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Thread)))
-                    for (int i = 0; i < 600 && f.GetValue(null) is Thread t && t.IsAlive; i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
-                    }
+                    Wait(() => !(f.GetValue(null) is Thread t && t.IsAlive), 30);
                 frmUpdate.state = 0;
                 foreach (string n in names.Except(existing))
                 {

@@ -13,10 +13,8 @@ namespace pcNaviOne.Tests
         {
             using (new HomeKit.StartupFiles())
             using (HomeKit.Card card = new HomeKit.Card())
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
                 frmMacInfo mac = HomeKit.Find<frmMacInfo>(HomeKit.HomeLogIn(main));
                 card.Link(main);
 

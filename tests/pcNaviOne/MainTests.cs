@@ -15,7 +15,7 @@ namespace pcNaviOne.Tests
     public class MainTests : IDisposable
     {
         readonly HomeKit.StartupFiles files = new HomeKit.StartupFiles();
-        readonly string ini = Path.Combine(Application.StartupPath, "system.ini");
+        readonly string ini = HomeKit.Ini;
 
         public void Dispose()
         {
@@ -25,11 +25,8 @@ namespace pcNaviOne.Tests
         [Fact]
         public void Start_runs_Inits_and_LoadData()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
-
                 Assert.Equal("frmIndex", HomeKit.Find<frmLoginMain>(main).Name);
                 Assert.Equal("1.0.1.14", HomeKit.Field<Label>(main, "lblVer").Text);
                 Assert.NotEqual("", IniFile.IniReadValue(ini, "Config", "filedown"));
@@ -42,12 +39,8 @@ namespace pcNaviOne.Tests
         public void Linked_card_shows_the_device_and_sets_the_modules_until_it_goes(bool login)
         {
             using (HomeKit.Card card = new HomeKit.Card())
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain(login))
             {
-                main.Show();
-                Application.DoEvents();
-                if (login)
-                    HomeKit.HomeLogIn(main);
                 card.Link(main);
 
                 Assert.NotNull(Common.LinkDevice);
@@ -75,10 +68,8 @@ namespace pcNaviOne.Tests
         [InlineData(0, true, "该设备正在进行【备份】")]
         public void Module_switching_is_refused_while_busy(int state, bool locked, string message)
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
                 frmUpdate.state = state;
                 main.status = new StatusInfo(StatusInfo.emStatus.None, "备份", locked);
 
@@ -92,10 +83,8 @@ namespace pcNaviOne.Tests
         [Fact]
         public void Second_start_brings_the_window_back()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
                 main.Visible = false;
                 IniFile.IniWriteValue(ini, "SoftWare", "AppOpenFlag", "1");
 
@@ -122,12 +111,8 @@ namespace pcNaviOne.Tests
         [InlineData("tsmiDevice_Click", "www.galnotec.example", "http%3a%2f%2fwww.galnotec.example%2fhome.php%3fmod%3dspacecp%26ac%3davatar")]
         public void Menu_items_and_links_open_the_site_through_its_sso_jump(string handler, string host, string page)
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain(true))
             {
-                main.Show();
-                Application.DoEvents();
-                HomeKit.HomeLogIn(main);
-
                 Assert.Equal(new[] { "http://" + host + "/sso.php?ac=jump&key=k-demo-1001&url=" + page },
                     HomeKit.Opened(() => HomeKit.Call(main, handler, main, null)));
             }
@@ -143,11 +128,8 @@ namespace pcNaviOne.Tests
             try
             {
                 File.WriteAllText(list, text.Replace("1.0.1.14", local));
-                using (frmMain main = new frmMain())
+                using (frmMain main = HomeKit.ShowMain())
                 {
-                    main.Show();
-                    Application.DoEvents();
-
                     List<string> shown = HomeKit.Boxes(() => HomeKit.Call(main, "tsmiUpdate_Click", main, EventArgs.Empty));
 
                     Assert.Contains(message, Assert.Single(shown));
@@ -162,12 +144,9 @@ namespace pcNaviOne.Tests
         [Fact]
         public void Exit_dialog_remembers_its_choice_and_hides_to_the_tray()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
-
-                int asked = Dialogs("frmExit", () =>
+                int asked = HomeKit.Dialogs("frmExit", () =>
                 {
                     HomeKit.Call(main, "picMax_Click", main, EventArgs.Empty);
                     HomeKit.Call(main, "picMax_Click", main, EventArgs.Empty);
@@ -189,35 +168,10 @@ namespace pcNaviOne.Tests
         [Fact]
         public void About_opens_from_the_system_menu()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                main.Show();
-                Application.DoEvents();
-
-                Assert.Equal(1, Dialogs("frmAbout", () => HomeKit.Call(main, "tsmiAbout_Click", main, EventArgs.Empty), f => f.Close()));
+                Assert.Equal(1, HomeKit.Dialogs("frmAbout", () => HomeKit.Call(main, "tsmiAbout_Click", main, EventArgs.Empty), f => f.Close()));
             }
-        }
-
-        /// <summary>
-        /// Runs act, answering each dialog of the form class name it opens with answer; returns how many opened.
-        /// </summary>
-        static int Dialogs(string name, Action act, Action<Form> answer)
-        {
-            int count = 0;
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == name && f.Visible).ToList())
-                    {
-                        count++;
-                        answer(f);
-                    }
-                };
-                timer.Start();
-                act();
-            }
-            return count;
         }
     }
 }

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.Net;
-using System.Text.RegularExpressions;
-using System.Web;
 using System.Windows.Forms;
 using Xunit;
 
@@ -19,16 +16,12 @@ namespace pcNaviOne.Tests
         {
             using (new HomeKit.StartupFiles())
             using (HomeKit.Card card = new HomeKit.Card())
-            using (frmMain main = new frmMain())
+            using (frmMain main = HomeKit.ShowMain(true))
             {
-                main.Show();
-                Application.DoEvents();
-                HomeKit.HomeLogIn(main);
                 if (linked)
                     card.Link(main);
-                string page = new WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(
-                    Common.MyMachineUrl + "UID=1001&key=k-demo-1001&SoftVer=1.0.1.14&LinkDeviceId=");
-                string start = HttpUtility.HtmlDecode(Regex.Match(page, "href=\"([^\"]*value=start[^\"]*)\"").Groups[1].Value);
+                string start = HomeKit.PageLink(Common.MyMachineUrl + "UID=1001&key=k-demo-1001&SoftVer=1.0.1.14&LinkDeviceId=",
+                    "href=\"([^\"]*value=start[^\"]*)\"");
 
                 using (frmMyNaviEquipment devices = new frmMyNaviEquipment())
                 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Navi.Base.Control;
 using Xunit;
@@ -31,17 +30,14 @@ namespace pcNaviOne.Tests
             File.WriteAllText(Navi("old.dat"), "old navigation file");
             IniFile.IniWriteValue(Ini, "Config", "filedown", down);
             logStart = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
-            main = new frmMain();
-            main.Show();
-            Application.DoEvents();
-            HomeKit.HomeLogIn(main);
+            main = HomeKit.ShowMain(true);
             HomeKit.Call(main, "CheckNaviOne", drive);
             Application.DoEvents();
         }
 
         public void Dispose()
         {
-            Wait(() => frmUpdate.state == 0 || frmUpdate.state > 60, 10);
+            HomeKit.Wait(() => frmUpdate.state == 0 || frmUpdate.state > 60, 10);
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmShowMsg || f is frmCancelUpdate || f is frmNoWinRar).ToList())
                 f.Dispose();
             main.Dispose();
@@ -56,21 +52,11 @@ namespace pcNaviOne.Tests
             return Path.Combine(card.Root, "NaviOne", name);
         }
 
-        static readonly string Ini = Path.Combine(Application.StartupPath, "system.ini");
+        static readonly string Ini = HomeKit.Ini;
 
         string FileDown(string path)
         {
             return down + path;
-        }
-
-        static bool Wait(Func<bool> done, int seconds = 60)
-        {
-            for (int i = 0; i < seconds * 20 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return done();
         }
 
         /// <summary>
@@ -109,7 +95,7 @@ namespace pcNaviOne.Tests
 
             ClickDownload(choose);
             Assert.Equal("true", IniFile.IniReadValue(Ini, "ContinueUpgrade", "Continue"));
-            Assert.True(Wait(Installed));
+            Assert.True(HomeKit.Wait(Installed));
             Assert.Equal(new[] { "501", Ver, "NaviOne" }, new[] { "DeviceId", "UpdateVersion", "NaviDir" }
                 .Select(k => IniFile.IniReadValue(Ini, "ContinueUpgrade", k)));
 
@@ -126,10 +112,7 @@ namespace pcNaviOne.Tests
 
         static byte[] ServedArchive(string name)
         {
-            string dir = Application.StartupPath;
-            while (!Directory.Exists(Path.Combine(dir, "stubs")))
-                dir = Path.GetDirectoryName(dir);
-            return File.ReadAllBytes(Path.Combine(dir, "stubs/server/files/www.navi-portal.example/upgrade", Ver, name));
+            return File.ReadAllBytes(Path.Combine(HomeKit.Stubs, "server/files/www.navi-portal.example/upgrade", Ver, name));
         }
 
         [Theory]
@@ -138,7 +121,7 @@ namespace pcNaviOne.Tests
         public void Cancel_during_install_restores_the_card_or_goes_on(bool goOn)
         {
             ClickDownload(OpenUpgrade());
-            Assert.True(Wait(() => frmUpdate.state == 50 || Installed()));
+            Assert.True(HomeKit.Wait(() => frmUpdate.state == 50 || Installed()));
             frmSetuping setuping = HomeKit.Find<frmSetuping>(main);
             HomeKit.Field<TextBox>(setuping, "txtReason").Text = "太慢了";
             HomeKit.Field<TextBox>(setuping, "txtQQ").Text = "12345";
@@ -152,14 +135,14 @@ namespace pcNaviOne.Tests
 
             if (goOn)
             {
-                Assert.True(Wait(() => Installed() && Received("down").Count > downs));
+                Assert.True(HomeKit.Wait(() => Installed() && Received("down").Count > downs));
                 Assert.True(File.Exists(Navi("NaviOne.exe")));
                 Assert.False(File.Exists(Navi("old.dat")));
                 Assert.Empty(Received("cancel"));
             }
             else
             {
-                Assert.True(Wait(() => frmUpdate.state == 0 && Received("cancel").Count > 0));
+                Assert.True(HomeKit.Wait(() => frmUpdate.state == 0 && Received("cancel").Count > 0));
                 Assert.True(File.Exists(Navi("old.dat")));
                 Assert.False(File.Exists(Navi("NaviOne.exe")));
                 Assert.Contains(Application.OpenForms.OfType<frmShowMsg>(), f => HomeKit.Field<Label>(f, "lblMsg").Text == "还原成功");
@@ -177,7 +160,7 @@ namespace pcNaviOne.Tests
             List<string> shown = HomeKit.Boxes(() =>
             {
                 ClickDownload(choose);
-                Wait(() => frmUpdate.state == 0);
+                HomeKit.Wait(() => frmUpdate.state == 0);
             });
 
             Assert.Contains(shown, t => t.Contains("下载升级文件失败"));
@@ -195,7 +178,7 @@ namespace pcNaviOne.Tests
             try
             {
                 ClickDownload(OpenUpgrade());
-                Assert.True(Wait(() => Application.OpenForms.OfType<frmNoWinRar>().Any() && frmUpdate.state == 0));
+                Assert.True(HomeKit.Wait(() => Application.OpenForms.OfType<frmNoWinRar>().Any() && frmUpdate.state == 0));
             }
             finally
             {
