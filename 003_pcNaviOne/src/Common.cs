@@ -300,25 +300,29 @@ namespace pcNaviOne
 
         #region 设备
         /// <summary>
-        /// 从服务器重取登录用户的设备；已连接的设备 (按编号或序列号) 保留原对象，取服务器的编号、名称与升级状态
+        /// 从服务器重取登录用户 (尚未记下时为刚登录的用户) 的设备；已连接的设备保留原对象，取服务器的编号、名称、升级状态、绑定与专题升级状态
         /// </summary>
         public static List<DeviceInfo> RefreshDevice()
         {
             try
             {
-                if (loginuser == null) return Devices;
-                DeviceList answer = GetApi<DeviceList>("ac=getdevices&uid=" + loginuser.id + "&key=" + loginuser.key);
+                UserInfo user = loginuser ?? UserInfo.lastLogin;
+                if (user == null) return Devices;
+                DeviceList answer = GetApi<DeviceList>("ac=getdevices&uid=" + user.id + "&key=" + user.key);
                 if (answer == null) return Devices;
                 List<DeviceInfo> list = answer.devices;
                 if (list == null) list = new List<DeviceInfo>();
                 for (int i = 0; i < list.Count; i++)
                 {
-                    if (LinkDevice != null && (list[i].id == LinkDevice.id ||
-                        (!string.IsNullOrEmpty(list[i].SN) && list[i].SN == LinkDevice.SN)))
+                    if (IsLinkDevice(list[i]))
                     {
                         LinkDevice.id = list[i].id;
                         if (!string.IsNullOrEmpty(list[i].name)) LinkDevice.name = list[i].name;
                         if (!string.IsNullOrEmpty(list[i].upstatus)) LinkDevice.upstatus = list[i].upstatus;
+                        LinkDevice.binduid = list[i].binduid;
+                        LinkDevice.bindusername = list[i].bindusername;
+                        LinkDevice.subupstatus = list[i].subupstatus;
+                        LinkDevice.SubVerUrl = list[i].SubVerUrl;
                         list[i] = LinkDevice;
                     }
                 }
@@ -337,15 +341,24 @@ namespace pcNaviOne
         }
 
         /// <summary>
-        /// 连接的设备是否为登录用户的设备：按编号或序列号在设备列表中查找，找到时取其编号与名称
+        /// item 是否为连接的设备：编号相同，或序列号、板子序列号 (非空) 相同
+        /// </summary>
+        private static bool IsLinkDevice(DeviceInfo item)
+        {
+            return LinkDevice != null && ((LinkDevice.id > 0 && item.id == LinkDevice.id) ||
+                (!string.IsNullOrEmpty(item.SN) && item.SN == LinkDevice.SN) ||
+                (!string.IsNullOrEmpty(item.ASN) && item.ASN == LinkDevice.ASN));
+        }
+
+        /// <summary>
+        /// 连接的设备是否为登录用户的设备：在设备列表中查找，找到时取其编号与名称
         /// </summary>
         public static bool MatchDevice()
         {
             if (LinkDevice == null || Devices == null) return false;
             foreach (DeviceInfo item in Devices)
             {
-                if ((LinkDevice.id > 0 && item.id == LinkDevice.id) ||
-                    (!string.IsNullOrEmpty(item.SN) && item.SN == LinkDevice.SN))
+                if (IsLinkDevice(item))
                 {
                     if (item != LinkDevice)
                     {
@@ -359,7 +372,7 @@ namespace pcNaviOne
         }
 
         /// <summary>
-        /// 重取连接设备的序列号与升级状态
+        /// 重取连接设备的序列号、升级状态与专题升级状态
         /// </summary>
         public static void GetSNandUpdate()
         {
@@ -371,6 +384,8 @@ namespace pcNaviOne
             {
                 if (!string.IsNullOrEmpty(info.SN)) LinkDevice.SN = info.SN;
                 if (!string.IsNullOrEmpty(info.upstatus)) LinkDevice.upstatus = info.upstatus;
+                LinkDevice.subupstatus = info.subupstatus;
+                LinkDevice.SubVerUrl = info.SubVerUrl;
             }
         }
 

@@ -17,6 +17,11 @@ namespace Navi.Base.NetWork
         public string password = "";
 
         /// <summary>
+        /// 最近一次登录成功的用户
+        /// </summary>
+        public static UserInfo lastLogin;
+
+        /// <summary>
         /// 登录 (password 为 CLDMethod.GetPassword 处理后的密码)；成功时填入 id, username, key, imageurl
         /// </summary>
         public ResultInfo Login(string url, string account, string password)
@@ -37,6 +42,7 @@ namespace Navi.Base.NetWork
                     username = user.username;
                     key = user.key;
                     imageurl = user.imageurl;
+                    lastLogin = this;
                 }
             }
             catch (Exception)

@@ -95,10 +95,11 @@ namespace pcNaviOne.Tests.MyNavi
                 h.OnGoto = (name, e) =>
                 {
                     Assert.Equal("1", e.parameters["ischeckuser"]);
-                    // The host's Login: on success it hands the shell the new login and sets Cancel.
+                    // The host's Login: when the bound account's password is right it hands the shell the current
+                    // login again and sets Cancel.
                     if (!loginSucceeds) return;
-                    shell.AddParameter("key", Demo);
-                    shell.AddParameter("userid", 1001);
+                    shell.AddParameter("key", Other);
+                    shell.AddParameter("userid", 1002);
                     shell.ShellEvent(EventName.onShow);
                     e.Cancel = true;
                 };

@@ -65,13 +65,14 @@ namespace pcNaviOne.Tests
             }
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "navi.cld")));
             Common.loginuser = null;
+            Common.Devices = new List<Navi.Base.NetWork.DeviceInfo>();
 
-            using (frmLoginMain home = new frmLoginMain())
+            using (frmMain main = HomeKit.ShowMain())
             {
-                home.Show();
-                Application.DoEvents();
                 Assert.Equal("demo", Common.loginuser.username);
-                Assert.NotNull(HomeKit.Find<frmMacInfo>(home));
+                Assert.NotNull(HomeKit.Find<frmMacInfo>(HomeKit.Find<frmLoginMain>(main)));
+                // the account's devices are fetched during the login, so 我的设备 opens
+                Assert.True(HomeKit.Field<PictureBox>(main, "picMyDevice").Enabled);
             }
         }
         [Fact]
@@ -183,10 +184,13 @@ namespace pcNaviOne.Tests
 
         /// <summary>
         /// Runs act, answering each dialog of the form class name it opens with answer; returns how many opened.
+        /// The dialogs are disposed afterwards: Mono's engine-less WebBrowser (frmLogin has one), finalized later on
+        /// its own thread, would leave every browser that has not navigated yet unable to (its Navigate throws).
         /// </summary>
         public static int Dialogs(string name, Action act, Action<Form> answer)
         {
             int count = 0;
+            List<Form> answered = new List<Form>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += delegate
@@ -194,12 +198,14 @@ namespace pcNaviOne.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == name && f.Visible).ToList())
                     {
                         count++;
+                        answered.Add(f);
                         answer(f);
                     }
                 };
                 timer.Start();
                 act();
             }
+            answered.ForEach(f => f.Dispose());
             return count;
         }
 
@@ -353,6 +359,7 @@ namespace pcNaviOne.Tests
                         f.SetValue(null, null);
                 frmUpdate.state = 0;
                 Common.loginuser = null;
+                Navi.Base.NetWork.UserInfo.lastLogin = null;
                 Common.LinkDevice = null;
                 Common.Devices = new List<Navi.Base.NetWork.DeviceInfo>();
             }

@@ -1,10 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
+using Navi.Base.NetWork;
+using pcNaviOne.Tests.MyNavi;
 using Xunit;
 
 namespace pcNaviOne.Tests
 {
     /// <summary>
-    /// The home page's device panel (frmMacInfo) for a linked card.
+    /// The home page's device panel (frmMacInfo) for a linked card, and what the linked device and the account carry to
+    /// the restore page.
     /// </summary>
     public class MacInfoTests
     {
@@ -27,6 +33,91 @@ namespace pcNaviOne.Tests
 
                 Common.OutNavione(Common.LinkDevice);
                 Assert.True(HomeKit.Field<PictureBox>(mac, "picNoConn").Visible);
+            }
+        }
+
+        [Fact]
+        public void A_card_linked_before_login_carries_its_binding_to_the_restore_page()
+        {
+            Assert.True(FenrizoDevice.Bind_navigator(Common.urlhead, "k-demo-1001", "501", true));
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                try
+                {
+                    card.Link(main);
+                    HomeKit.HomeLogIn(main);
+                    HomeKit.Call(main, "picUpload_Click", main, EventArgs.Empty);
+                    Application.DoEvents();
+
+                    Assert.Equal(new[] { "1001", "demo" }, new[] { Fenrizo.Navione.Baseinfo.Common.binduid, Fenrizo.Navione.Baseinfo.Common.bindusername });
+                }
+                finally
+                {
+                    FenrizoDevice.Bind_navigator(Common.urlhead, "k-demo-1001", "501", false);
+                }
+            }
+        }
+
+        [Fact]
+        public void Unbinding_as_another_account_goes_on_after_the_bound_accounts_password()
+        {
+            Assert.True(FenrizoDevice.Bind_navigator(Common.urlhead, "k-demo-1001", "501", true));
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                HomeKit.LogIn(HomeKit.Find<frmLoginin>(HomeKit.Find<frmLoginMain>(main)), "other", "other123", false);
+                card.Link(main);
+                HomeKit.Call(main, "picUpload_Click", main, EventArgs.Empty);
+                Application.DoEvents();
+                WebBrowser page = HomeKit.Find<WebBrowser>(HomeKit.Field<Panel>(main, "panel1").Controls["frmRestore"]);
+
+                List<string> shown = null;
+                HomeKit.Dialogs("frmLogin", () => shown = HomeKit.Boxes(() => HomeKit.Navigating(page, MyNaviHost.Link("解绑", "k-other-1002")),
+                    DialogResult.Yes), f => HomeKit.LogIn(f, "demo", "demo123", false));
+
+                Assert.Contains(shown, t => t.StartsWith("解绑成功"));
+                Assert.NotNull(MyNaviHost.Link("绑定", "k-other-1002"));
+            }
+        }
+
+        [Fact]
+        public void A_card_the_server_does_not_know_is_registered_and_linked_under_its_new_id()
+        {
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                string verinfo = Path.Combine(card.Root, "NaviOne", "verinfo.txt");
+                File.WriteAllText(verinfo, File.ReadAllText(verinfo).Replace("ASN0000501", "ASN" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+                card.Link(main);
+                HomeKit.LogIn(HomeKit.Find<frmLoginin>(HomeKit.Find<frmLoginMain>(main)), "other", "other123", false);
+
+                Assert.Contains(Common.LinkDevice, Common.Devices);
+                Assert.NotNull(HomeKit.PageLink(Common.MyMachineUrl + "UID=1002&key=k-other-1002&LinkDeviceId=" + Common.LinkDevice.id, "(已连接)"));
+            }
+        }
+
+        [Fact]
+        public void The_theme_update_writes_the_newer_theme_into_the_card()
+        {
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                card.Link(main);
+                HomeKit.HomeLogIn(main);
+                Button spec = HomeKit.Field<Button>(HomeKit.Find<frmMacInfo>(main), "btnSpec");
+                Assert.True(spec.Enabled);
+
+                HomeKit.Dialogs("frmUpdateSpec", () => spec.PerformClick(), f =>
+                {
+                    if (HomeKit.Field<Label>(f, "labInfo").Text.StartsWith("专题更新")) f.Close();
+                });
+                Assert.Equal(File.ReadAllText(Path.Combine(HomeKit.Stubs, "server", "files", "www.navi-portal.example", "theme", "0100", "Subject4.dat")),
+                    File.ReadAllText(Path.Combine(card.Root, "NaviOne", "Subject4.dat")));
             }
         }
     }

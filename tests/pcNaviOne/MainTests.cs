@@ -166,11 +166,23 @@ namespace pcNaviOne.Tests
         }
 
         [Fact]
-        public void About_opens_from_the_system_menu()
+        public void About_opens_from_the_system_menu_with_the_programs_version()
         {
+            // the version Program.Main stamps into system.ini before the main window opens
+            IniFile.IniWriteValue(ini, "SoftWare", "SoftVer", "1.0.1.14");
             using (frmMain main = HomeKit.ShowMain())
             {
-                Assert.Equal(1, HomeKit.Dialogs("frmAbout", () => HomeKit.Call(main, "tsmiAbout_Click", main, EventArgs.Empty), f => f.Close()));
+                string version = null;
+                bool whole = false;
+                Assert.Equal(1, HomeKit.Dialogs("frmAbout", () => HomeKit.Call(main, "tsmiAbout_Click", main, EventArgs.Empty), f =>
+                {
+                    Label label = HomeKit.Field<Label>(f, "lblVersion");
+                    version = label.Text;
+                    whole = label.PreferredWidth <= label.Width;
+                    f.Close();
+                }));
+                Assert.Equal("版本 1.0.1.14", version);
+                Assert.True(whole);
             }
         }
     }

@@ -4,6 +4,7 @@ All on api.navi-portal.example/api.php, form fields named like the C# parameters
 members they fill; an unknown device, product or key gets {Result: 0}. Data: data.json "devices" (found by ASN or
 id) and "products" (found by product name or by the product code, characters 1-4 of a version).
 - ac=getupinfo (uid, ver, asn, subjectFileVer): {Result, id, SN, version, upstatus, newversion, subupstatus, SubVerUrl}
+  (subupstatus from the card's theme version subjectFileVer, see sub_state)
 - ac=getnaviway (uid, productCode, drivePath): {Result, paths: [DevicePath]} under the install folder on drivePath
 - ac=adddevice&key (uid, list = JSON list of devices): adds/names them for the user; {Result, list: [{id, name, flag}]}
 - ac=checkstate&key (deviceId): {Result, upstatus}
@@ -26,6 +27,14 @@ def state(req, d):
     p = product_of(req, name=d.get("product", ""))
     newer = p["Verno"] if p and p["Verno"] != d.get("version", "") else ""
     return d.get("upstatus") or ("2" if newer else "1"), newer
+
+
+def sub_state(d, p, card):
+    """subupstatus: kept on the device, else "2" when its product p has a theme (SubVer, file at SubVerUrl) newer
+    than the card's theme version card, else "3"."""
+    card = str(card)
+    newer = p and p.get("SubVerUrl") and p.get("SubVer", 0) > (int(card) if card.isdigit() else 0)
+    return d.get("subupstatus") or ("2" if newer else "3")
 
 
 def paths(p, drive_path):
@@ -54,7 +63,7 @@ def handle(req):
         p = product_of(req, name=d.get("product", ""))
         return server.json_answer({"Result": 1, "id": d["id"], "SN": d.get("SN", ""), "version": d.get("version", ""),
                                    "upstatus": upstatus, "newversion": newer,
-                                   "subupstatus": d.get("subupstatus", "3"), "SubVerUrl": p["SubVerUrl"] if p else ""})
+                                   "subupstatus": sub_state(d, p, req.field("subjectFileVer")), "SubVerUrl": p["SubVerUrl"] if p else ""})
     if ac == "getnaviway":
         p = product_of(req, code=req.field("productCode"))
         if p is None:

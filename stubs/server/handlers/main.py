@@ -3,7 +3,8 @@
 - api.navi-portal.example/api.php?ac=getscore (uid, key): {Result, KMoney, HomeMsgNum, PersonMsgNum}
   (K-money and the unread counts: data.json users[].KMoney, "notices"[uid], users[].messages)
 - ac=getuserinfo (uid, key): {Result, id, username, imageurl}
-- ac=getdevices (uid, key): {Result, devices: [DeviceInfo]} the account's devices (data.json devices[].userid)
+- ac=getdevices (uid, key): {Result, devices: [DeviceInfo]} the account's devices (data.json devices[].userid; their
+  theme state from the theme version the server knows of the card, devices[].SubjectFileVer)
 - ac=getvername (ver): {Result, Vername} the name of a data version code (products' Verno, "datavernames")
   A wrong uid/key or an unknown code gets {Result: 0}.
 - stat.navi-portal.example/stat.php (CpId, DeviceId, Uid, OpType, OpButton): kept in received.log (kind "stat")
@@ -50,8 +51,11 @@ def handle(req):
         if d.get("userid") != user["id"]:
             continue
         upstatus, newer = device.state(req, d)
+        p = device.product_of(req, name=d.get("product", ""))
         devices.append({"id": d["id"], "name": d.get("name") or d.get("product", ""), "SN": d.get("SN", ""),
                         "ASN": d.get("ASN", ""), "version": d.get("version", ""), "upstatus": upstatus,
                         "newversion": newer, "binduid": d.get("binduid", ""),
-                        "bindusername": d.get("bindusername", "")})
+                        "bindusername": d.get("bindusername", ""),
+                        "subupstatus": device.sub_state(d, p, d.get("SubjectFileVer", "")),
+                        "SubVerUrl": p["SubVerUrl"] if p else ""})
     return server.json_answer({"Result": 1, "devices": devices})

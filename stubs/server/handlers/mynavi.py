@@ -1,7 +1,8 @@
 """Stand-in for the vendor's "my device" page of the MyNavi plug-in (shared/DESIGN.md), host www.navi-portal.example:
 `/?mod=cldpnd&ctrl=navigator&deviceId=..&UID=..&key=..` answers an HTML page whose links are the `?CLD://` command
-URLs frmFenrizo parses (cmd=<OperType>@@value=<DataType>@@k1=v1@k2=v2...); `ac=bind` / `ac=unbind` with key and
-deviceId bind or unbind the device to the key's account in the data (answer {"Result": 1|0}). The restore packages
+URLs frmFenrizo parses (cmd=<OperType>@@value=<DataType>@@k1=v1@k2=v2...); `ac=bind` with key and deviceId binds an
+unbound device to the key's account, `ac=unbind` unbinds a bound one for any logged-in key (the client confirms the
+bound account's password before it unbinds as another account), in the data; answer {"Result": 1|0}. The restore packages
 named by data.json "restores" are plain files under files/www.navi-portal.example/restore/."""
 import html
 
@@ -28,7 +29,7 @@ def bind(req, user, device, on):
     with req.lock:
         if on and device.get("binduid") in ("", None):
             device["binduid"], device["bindusername"] = str(user["id"]), user["username"]
-        elif not on and device.get("binduid") == str(user["id"]):
+        elif not on and device.get("binduid") not in ("", None):
             device["binduid"], device["bindusername"] = "", ""
         else:
             return False
