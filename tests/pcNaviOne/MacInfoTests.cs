@@ -90,13 +90,36 @@ namespace pcNaviOne.Tests
             using (HomeKit.Card card = new HomeKit.Card())
             using (frmMain main = HomeKit.ShowMain())
             {
-                string verinfo = Path.Combine(card.Root, "NaviOne", "verinfo.txt");
-                File.WriteAllText(verinfo, File.ReadAllText(verinfo).Replace("ASN0000501", "ASN" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+                Verinfo(card, "ASN0000501", NewAsn());
                 card.Link(main);
                 HomeKit.LogIn(HomeKit.Find<frmLoginin>(HomeKit.Find<frmLoginMain>(main)), "other", "other123", false);
 
                 Assert.Contains(Common.LinkDevice, Common.Devices);
                 Assert.NotNull(HomeKit.PageLink(Common.MyMachineUrl + "UID=1002&key=k-other-1002&LinkDeviceId=" + Common.LinkDevice.id, "(已连接)"));
+            }
+        }
+
+        [Fact]
+        public void A_second_unknown_card_linked_after_login_is_registered_under_an_id_of_its_own()
+        {
+            string first = NewAsn();
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                Verinfo(card, "ASN0000501", first);
+                card.Link(main);
+                HomeKit.HomeLogIn(main);
+            }
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain(true))
+            {
+                Verinfo(card, "ASN0000501", NewAsn());
+                card.Link(main);
+
+                Assert.Contains(Common.LinkDevice, Common.Devices);
+                Assert.Contains(Common.Devices, d => d.ASN == first && d.id != Common.LinkDevice.id);
             }
         }
 
@@ -119,6 +142,34 @@ namespace pcNaviOne.Tests
                 Assert.Equal(File.ReadAllText(Path.Combine(HomeKit.Stubs, "server", "files", "www.navi-portal.example", "theme", "0100", "Subject4.dat")),
                     File.ReadAllText(Path.Combine(card.Root, "NaviOne", "Subject4.dat")));
             }
+        }
+
+        [Fact]
+        public void A_card_at_the_newest_theme_is_offered_no_theme_update()
+        {
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                Verinfo(card, "SubjectFileVer=3", "SubjectFileVer=4");
+                card.Link(main);
+                HomeKit.HomeLogIn(main);
+                frmMacInfo mac = HomeKit.Find<frmMacInfo>(main);
+
+                Assert.Equal("无可更新专题", HomeKit.Field<Label>(mac, "labSpecUpInfo").Text);
+                Assert.False(HomeKit.Field<Button>(mac, "btnSpec").Enabled);
+            }
+        }
+
+        static string NewAsn()
+        {
+            return "ASN" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        static void Verinfo(HomeKit.Card card, string from, string to)
+        {
+            string verinfo = Path.Combine(card.Root, "NaviOne", "verinfo.txt");
+            File.WriteAllText(verinfo, File.ReadAllText(verinfo).Replace(from, to));
         }
     }
 }

@@ -4,9 +4,10 @@ All on api.navi-portal.example/api.php, form fields named like the C# parameters
 members they fill; an unknown device, product or key gets {Result: 0}. Data: data.json "devices" (found by ASN or
 id) and "products" (found by product name or by the product code, characters 1-4 of a version).
 - ac=getupinfo (uid, ver, asn, subjectFileVer): {Result, id, SN, version, upstatus, newversion, subupstatus, SubVerUrl}
-  (subupstatus from the card's theme version subjectFileVer, see sub_state)
+  (subupstatus from the card's theme version subjectFileVer, see sub_state; the device keeps it as SubjectFileVer)
 - ac=getnaviway (uid, productCode, drivePath): {Result, paths: [DevicePath]} under the install folder on drivePath
-- ac=adddevice&key (uid, list = JSON list of devices): adds/names them for the user; {Result, list: [{id, name, flag}]}
+- ac=adddevice&key (uid, list = JSON list of devices): adds/names them for the user (a new device without an SN gets
+  one, "SN" and its number after 500); {Result, list: [{id, name, flag}]}
 - ac=checkstate&key (deviceId): {Result, upstatus}
 - ac=newverinfo&key (version, pixel, subjectFileVer): {Result, Verno, Vername, Verlink}
 - ac=savecontact&key (uid, version, mobile, other): kept in received.log (kind "contact"); {Result: 1}
@@ -59,6 +60,9 @@ def handle(req):
         d = next((d for d in req.data["devices"] if req.field("asn") and d.get("ASN") == req.field("asn")), None)
         if d is None:
             return server.json_answer({"Result": 0})
+        if req.field("subjectFileVer").isdigit():
+            with req.lock:
+                d["SubjectFileVer"] = int(req.field("subjectFileVer"))
         upstatus, newer = state(req, d)
         p = product_of(req, name=d.get("product", ""))
         return server.json_answer({"Result": 1, "id": d["id"], "SN": d.get("SN", ""), "version": d.get("version", ""),
@@ -82,7 +86,8 @@ def handle(req):
                           or (item.get("SN") and d.get("SN") == item["SN"])), None)
                 if d is None:
                     p = product_of(req, code=item.get("version", "")[1:5])
-                    d = {"id": max([x["id"] for x in req.data["devices"]] + [500]) + 1, "SN": item.get("SN", ""),
+                    new_id = max([x["id"] for x in req.data["devices"]] + [500]) + 1
+                    d = {"id": new_id, "SN": item.get("SN") or "SN%04d" % (new_id - 500),
                          "ASN": item.get("ASN", ""), "product": p["product"] if p else "",
                          "version": item.get("version", ""), "userid": user["id"], "binduid": "", "bindusername": ""}
                     req.data["devices"].append(d)

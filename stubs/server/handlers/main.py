@@ -4,7 +4,7 @@
   (K-money and the unread counts: data.json users[].KMoney, "notices"[uid], users[].messages)
 - ac=getuserinfo (uid, key): {Result, id, username, imageurl}
 - ac=getdevices (uid, key): {Result, devices: [DeviceInfo]} the account's devices (data.json devices[].userid; their
-  theme state from the theme version the server knows of the card, devices[].SubjectFileVer)
+  theme state from the theme version the card last reported in getupinfo, else data.json's devices[].SubjectFileVer)
 - ac=getvername (ver): {Result, Vername} the name of a data version code (products' Verno, "datavernames")
   A wrong uid/key or an unknown code gets {Result: 0}.
 - stat.navi-portal.example/stat.php (CpId, DeviceId, Uid, OpType, OpButton): kept in received.log (kind "stat")
