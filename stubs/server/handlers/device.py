@@ -4,7 +4,7 @@ All on api.navi-portal.example/api.php, form fields named like the C# parameters
 members they fill; an unknown device, product or key gets {Result: 0}. Data: data.json "devices" (found by ASN or
 id) and "products" (found by product name or by the product code, characters 1-4 of a version).
 - ac=getupinfo (uid, ver, asn, subjectFileVer): {Result, id, SN, version, upstatus, newversion, subupstatus, SubVerUrl}
-  (subupstatus from the card's theme version subjectFileVer, see sub_state; the device keeps it as SubjectFileVer)
+  (the device keeps the card's theme version subjectFileVer as SubjectFileVer; subupstatus from it, see theme)
 - ac=getnaviway (uid, productCode, drivePath): {Result, paths: [DevicePath]} under the install folder on drivePath
 - ac=adddevice&key (uid, list = JSON list of devices): adds/names them for the user (a new device without an SN gets
   one, "SN" and its number after 500); {Result, list: [{id, name, flag}]}
@@ -30,12 +30,13 @@ def state(req, d):
     return d.get("upstatus") or ("2" if newer else "1"), newer
 
 
-def sub_state(d, p, card):
-    """subupstatus: kept on the device, else "2" when its product p has a theme (SubVer, file at SubVerUrl) newer
-    than the card's theme version card, else "3"."""
-    card = str(card)
+def theme(req, d):
+    """subupstatus and SubVerUrl: subupstatus kept on the device, else "2" when its product has a theme (SubVer, file
+    at SubVerUrl) newer than the device's theme version (SubjectFileVer, the card's last report), else "3"."""
+    p = product_of(req, name=d.get("product", ""))
+    card = str(d.get("SubjectFileVer", ""))
     newer = p and p.get("SubVerUrl") and p.get("SubVer", 0) > (int(card) if card.isdigit() else 0)
-    return d.get("subupstatus") or ("2" if newer else "3")
+    return {"subupstatus": d.get("subupstatus") or ("2" if newer else "3"), "SubVerUrl": p["SubVerUrl"] if p else ""}
 
 
 def paths(p, drive_path):
@@ -64,10 +65,8 @@ def handle(req):
             with req.lock:
                 d["SubjectFileVer"] = int(req.field("subjectFileVer"))
         upstatus, newer = state(req, d)
-        p = product_of(req, name=d.get("product", ""))
         return server.json_answer({"Result": 1, "id": d["id"], "SN": d.get("SN", ""), "version": d.get("version", ""),
-                                   "upstatus": upstatus, "newversion": newer,
-                                   "subupstatus": sub_state(d, p, req.field("subjectFileVer")), "SubVerUrl": p["SubVerUrl"] if p else ""})
+                                   "upstatus": upstatus, "newversion": newer, **theme(req, d)})
     if ac == "getnaviway":
         p = product_of(req, code=req.field("productCode"))
         if p is None:

@@ -51,11 +51,8 @@ def handle(req):
         if d.get("userid") != user["id"]:
             continue
         upstatus, newer = device.state(req, d)
-        p = device.product_of(req, name=d.get("product", ""))
         devices.append({"id": d["id"], "name": d.get("name") or d.get("product", ""), "SN": d.get("SN", ""),
                         "ASN": d.get("ASN", ""), "version": d.get("version", ""), "upstatus": upstatus,
                         "newversion": newer, "binduid": d.get("binduid", ""),
-                        "bindusername": d.get("bindusername", ""),
-                        "subupstatus": device.sub_state(d, p, d.get("SubjectFileVer", "")),
-                        "SubVerUrl": p["SubVerUrl"] if p else ""})
+                        "bindusername": d.get("bindusername", ""), **device.theme(req, d)})
     return server.json_answer({"Result": 1, "devices": devices})
