@@ -300,7 +300,7 @@ namespace pcNaviOne
 
         #region 设备
         /// <summary>
-        /// 从服务器重取登录用户 (尚未记下时为刚登录的用户) 的设备；已连接的设备保留原对象，取服务器的编号、名称、升级状态、绑定与专题升级状态
+        /// 从服务器重取登录用户 (尚未记下时为刚登录的用户) 的设备；已连接的设备保留原对象，取服务器的编号、名称、SN、升级状态、绑定与专题升级状态
         /// </summary>
         public static List<DeviceInfo> RefreshDevice()
         {
@@ -318,6 +318,7 @@ namespace pcNaviOne
                     {
                         LinkDevice.id = list[i].id;
                         if (!string.IsNullOrEmpty(list[i].name)) LinkDevice.name = list[i].name;
+                        if (!string.IsNullOrEmpty(list[i].SN)) LinkDevice.SN = list[i].SN;
                         if (!string.IsNullOrEmpty(list[i].upstatus)) LinkDevice.upstatus = list[i].upstatus;
                         LinkDevice.binduid = list[i].binduid;
                         LinkDevice.bindusername = list[i].bindusername;

@@ -96,6 +96,7 @@ namespace pcNaviOne.Tests
 
                 Assert.Contains(Common.LinkDevice, Common.Devices);
                 Assert.NotNull(HomeKit.PageLink(Common.MyMachineUrl + "UID=1002&key=k-other-1002&LinkDeviceId=" + Common.LinkDevice.id, "(已连接)"));
+                Assert.NotEqual("网点信息", HomeKit.Field<Control>(HomeKit.Find<frmMacInfo>(main), "btnMain1").Text);
             }
         }
 
