@@ -119,7 +119,11 @@ namespace Fenrizo.Navione.MyNavi
                     m_frmMain.Show();
                 }
                 else
+                {
+                    // Without a container the form is shown on its own, as a top-level dialog.
+                    m_frmMain.TopLevel = true;
                     m_frmMain.ShowDialog();
+                }
 
 
             }

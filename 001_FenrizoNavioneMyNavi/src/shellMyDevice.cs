@@ -100,7 +100,11 @@ namespace Fenrizo.Navione.MyNavi
                     m_frmMain.Show();
                 }
                 else
+                {
+                    // Without a container the form is shown on its own, as a top-level dialog.
+                    m_frmMain.TopLevel = true;
                     m_frmMain.ShowDialog();
+                }
 
 
             }
@@ -125,13 +129,15 @@ namespace Fenrizo.Navione.MyNavi
             switch (eventName) 
             {
                 case EventName.InNavione:
-                    ((frmMain)m_frmMain).InNavione(Common.linkDeviceId.ToString());
+                    if (m_frmMain != null)
+                        ((frmMain)m_frmMain).InNavione(Common.linkDeviceId.ToString());
                     break;
                 case EventName.OutNavione:
                     // getParameter ignores 0, so this reset holds until a nonzero linkDeviceId is
                     // supplied.
                     Common.linkDeviceId = 0;
-                    ((frmMain)m_frmMain).InNavione("");
+                    if (m_frmMain != null)
+                        ((frmMain)m_frmMain).InNavione("");
                     break;
             }
 

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Fenrizo.Navione.Baseinfo;
 using Fenrizo.Navione.MyNavi;
 using Navi.Base.NetWork;
@@ -34,6 +37,33 @@ namespace pcNaviOne.Tests.MyNavi
                 shell.ShellEvent(EventName.OutNavione);
                 Assert.Equal(0, Common.linkDeviceId);
             }
+        }
+
+        [Fact]
+        public void ShellsWithoutAContainerShowTheirPageAsADialog()
+        {
+            string work = Path.Combine(Path.GetTempPath(), "mynavi-" + Guid.NewGuid().ToString("N"));
+            foreach (ShellInterface shell in new ShellInterface[] { new shellMyDevice(), new shellFenrizoDevice() })
+            {
+                foreach (DictionaryEntry p in MyDeviceHost.frmHost.DemoParameters(work, new Hashtable()))
+                    shell.AddParameter((string)p.Key, p.Value);
+                // A device event before any page is shown: shellFenrizoDevice reports it unhandled.
+                Assert.Equal(shell is shellMyDevice, shell.ShellEvent(EventName.InNavione));
+                Form shown = null;
+                using (Timer timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += delegate
+                    {
+                        shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                        if (shown != null) shown.Close();
+                    };
+                    timer.Start();
+                    Assert.True(shell.Shell(null));
+                }
+                Assert.IsAssignableFrom<frmFenrizo>(shown);
+                shown.Dispose();
+            }
+            Directory.Delete(work, true);
         }
 
         [Fact]
