@@ -313,7 +313,7 @@ namespace Fenrizo.Navione.MyNavi
             url += "&SoftVer=" + Common.SOFTVER + "&temp=" + rand.Next();
 			if( webMain.InvokeRequired )
 			{
-				NavigateHandler handler = new NavigateHandler( Navigate );
+				NavigateHandler handler = new NavigateHandler( webMain.Navigate );
 				this.Invoke( handler, new object[]{url} );
 			}
 			else
@@ -474,8 +474,8 @@ namespace Fenrizo.Navione.MyNavi
             try
             {
 
-                // This is sent before any parsing, so a later exception is logged and leaves the
-                // host with this Ready status, unless an error or cancel event follows.
+                // This is sent before any parsing. A later exception is logged and shown, and the
+                // host then gets the closing PortStop Success status.
                 if (this.onComponentEvent != null)
                     this.onComponentEvent(EventName.PortStop, null, new StatusInfo(StatusInfo.emStatus.Ready, "恢复", true));
 
@@ -587,10 +587,12 @@ namespace Fenrizo.Navione.MyNavi
 
                 // The data and app URLs are required and the map URL is optional. This check runs
                 // after tasks are added, and those tasks stay in SetupTasks when it returns
-                // without calling Setup.
+                // without calling Setup; the host gets the closing PortStop Success status.
                 if (appbtUrl == "" || databtUrl == "")
                 {
                     CLDMessageBox.Show("缺少必要参数,请联系星途工作人员！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    if (this.onComponentEvent != null)
+                        this.onComponentEvent(EventName.PortStop, null, new StatusInfo(StatusInfo.emStatus.Success, "", false));
                     return;
                 }
 
@@ -601,6 +603,9 @@ namespace Fenrizo.Navione.MyNavi
             catch (Exception err)
             {
                 Fenrizo.Navione.Baseinfo.NavioneError.SaveLog(new Fenrizo.Navione.Baseinfo.ErrorArgs("Fenrizo.Navione.MyNavi->Restore()", "导航设备", "一键恢复", err, true, Fenrizo.Navione.Baseinfo.ErrorLevel.Error));
+                CLDMessageBox.Show("恢复发生异常,请稍后再试", "导航恢复失败", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                if (this.onComponentEvent != null)
+                    this.onComponentEvent(EventName.PortStop, null, new StatusInfo(StatusInfo.emStatus.Success, "", false));
             }
 		}
 
