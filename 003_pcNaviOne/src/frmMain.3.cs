@@ -167,11 +167,12 @@ namespace pcNaviOne
                         {
                             // The tests run from strongest to weakest, but a single OR accepts the
                             // first device that matches any of them. The order of Common.Devices
-                            // decides which device wins when several match.
-                            if ( ( di.id == _selNavione.DevId ) || //Id号相同
-                                 ( di.SN == _selNavione.SN && di.ASN == _selNavione.ASN ) || //SN号及板子序列号相同
-                                 ( di.SN == _selNavione.SN )  || //SN号
-                                 ( di.ASN == _selNavione.ASN ) )   //板子序列号
+                            // decides which device wins when several match. An id, SN or ASN the card
+                            // lacks (0 or blank) matches nothing.
+                            if ( ( _selNavione.DevId > 0 && di.id == _selNavione.DevId ) || //Id号相同
+                                 ( _selNavione.SN != "" && di.SN == _selNavione.SN && di.ASN == _selNavione.ASN ) || //SN号及板子序列号相同
+                                 ( _selNavione.SN != "" && di.SN == _selNavione.SN )  || //SN号
+                                 ( _selNavione.ASN != "" && di.ASN == _selNavione.ASN ) )   //板子序列号
                             {
                                 di.Link = true;
                                 di.AddTime = _selNavione.AddTime;
@@ -466,7 +467,6 @@ namespace pcNaviOne
                 }
                 // Returns early when every path is already known, which avoids the server call.
                 if ( !isDo ) return;
-                isDo = false;
                 DevicePath dp = new DevicePath();
                 List <Navi.Base.NetWork.DevicePath> dps = new List<Navi.Base.NetWork.DevicePath>();
                 // The server is only asked with a logged-in user and a version over 8 characters.
@@ -494,8 +494,8 @@ namespace pcNaviOne
                         selItem.Path.HistoryRoutePath = (selItem.Path.HistoryRoutePath == "") ? dps[0].HistoryRoutePath : selItem.Path.HistoryRoutePath;
                     }
                 }
-                // isDo was reset to false before the server step, so this return always happens
-                // and the local defaults below are not reached.
+                // isDo still holds from the checks above, so the local defaults below fill every
+                // path the server left blank; filled paths are kept.
                 if ( !isDo ) return; //如果服务器没有取得路径，补全 
                 isDo = false; //补全路径
                 string LorritiaDir = selItem.Path.Programpath;

@@ -225,9 +225,9 @@ namespace pcNaviOne
                             {
                                 // Matches on the id, the SN or the ASN alone. The combined
                                 // SN-and-ASN test is already covered by either of the single
-                                // tests, so any one matching value selects the entry. Blank SNs on
-                                // both sides would also match.
-                                if (Di.id == config.DevId || ((Di.SN == config.SN) && (Di.ASN == config.ASN) || Di.SN == config.SN || Di.ASN == config.ASN))
+                                // tests, so any one matching value selects the entry. An id, SN or
+                                // ASN the card lacks (0 or blank) matches nothing.
+                                if ((config.DevId > 0 && Di.id == config.DevId) || ((config.SN != "" && Di.SN == config.SN) && (Di.ASN == config.ASN) || (config.SN != "" && Di.SN == config.SN) || (config.ASN != "" && Di.ASN == config.ASN)))
                                 {
 
 
@@ -442,8 +442,9 @@ namespace pcNaviOne
                             }
                         }
                         // When a user is logged in and a device is already linked, cl is not
-                        // appended. This avoids adding the same card to the list twice.
-                        if (!isLandU)
+                        // appended, nor when cl is the saved entry that matched above. This avoids
+                        // adding the same card to the list twice.
+                        if (!isLandU && !Common.Devices.Contains(cl))
                         {
                             Common.Devices.Add(cl);
                         }
@@ -869,11 +870,8 @@ namespace pcNaviOne
                                                     Common.LinkDevice.Path.HistoryRouteFilePath = strnavione + "\\NaviParamsFile\\HisTrackParams.cld";
                                                     Common.LinkDevice.Path.DataPath = strnavione + "\\";
                                                     Common.LinkDevice.Path.Programpath = strnavione;
-                                                    // In this branch the LinkDevice paths use
-                                                    // NaviParamsFile while config records the
-                                                    // NaviParamsDP files, so the two disagree.
-                                                    config.AddFile = strnavione + "\\NaviParamsDP\\AddrParams.cld";
-                                                    config.HisTrackFile = strnavione + "\\NaviParamsDP\\HisTrackParams.cld";
+                                                    config.AddFile = strnavione + "\\NaviParamsFile\\AddrParams.cld";
+                                                    config.HisTrackFile = strnavione + "\\NaviParamsFile\\HisTrackParams.cld";
                                                     config.NaviPath = strnavione;
 
                                                 }

@@ -57,6 +57,56 @@ namespace pcNaviOne.Tests
             }
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void A_card_linked_again_keeps_one_device_entry(bool login)
+        {
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain(login))
+            {
+                card.Link(main);
+                Common.OutNavione(Common.LinkDevice);
+                card.Link(main);
+
+                Assert.Single(Common.Devices, d => d.ASN == "ASN0000501");
+            }
+        }
+
+        [Fact]
+        public void Unknown_cards_without_id_or_serial_keep_entries_of_their_own()
+        {
+            string[] asns = { "ASN" + Guid.NewGuid().ToString("N").Substring(0, 8), "ASN" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                foreach (string asn in asns)
+                    using (HomeKit.Card card = new HomeKit.Card())
+                    {
+                        string verinfo = Path.Combine(card.Root, "NaviOne", "verinfo.txt");
+                        File.WriteAllText(verinfo, File.ReadAllText(verinfo).Replace("ASN0000501", asn));
+                        card.Link(main);
+                        Common.OutNavione(Common.LinkDevice);
+                    }
+
+                Assert.Equal(asns, Common.Devices.Select(d => d.ASN));
+            }
+        }
+
+        [Fact]
+        public void FillPath_gives_blank_paths_the_local_defaults()
+        {
+            using (frmMain main = HomeKit.ShowMain())
+            {
+                Navi.Base.NetWork.DeviceInfo item = new Navi.Base.NetWork.DeviceInfo { version = "C0100-C6101" };
+                item.Path.Programpath = @"K:\NaviOne";
+
+                HomeKit.Call(main, "FillPath", item.Path.Programpath, item);
+
+                Assert.Equal(@"K:\NaviOne\NaviParamsFile\AddrParams.cld", item.Path.AddressBookFilePath);
+                Assert.Equal(@"K:\NaviOne\NaviParamsFile\RPParams.cld", item.Path.RPParamsFilePath);
+            }
+        }
+
         static bool[] Modules(frmMain main)
         {
             return new[] { "picMyDevice", "picUpgrade", "picBack", "picUpload" }
