@@ -189,6 +189,7 @@ namespace pcNaviOne
             }
             catch (Exception er)
             {
+                OBDAREXMessageBox.Shows(true, false, false, er.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

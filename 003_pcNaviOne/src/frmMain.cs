@@ -459,13 +459,13 @@ namespace pcNaviOne
         private void 关于ToolStripMenuItem_Click(object sender, EventArgs e)
         {
        
-            // The about dialog opens only for a logged-in user from this menu, while
-            // tsmiAbout_Click opens it for anyone.
+            // Statistics need a logged-in user; the about dialog opens for anyone, as from
+            // tsmiAbout_Click.
             if (Common.loginuser != null)
             {
                 Common.stat(Common.loginuser.id.ToString(), "", "状态栏菜单", "关于");
-                NavioneCommon.ShowAbout(null, FormStartPosition.CenterScreen);
             }
+            NavioneCommon.ShowAbout(null, FormStartPosition.CenterScreen);
         }
 
         /// <summary>
@@ -622,6 +622,7 @@ namespace pcNaviOne
             {
                 frmExit frmexit = new frmExit();
                 frmexit.ShowDialog();
+                frmexit.Dispose();
 
 
                 // Closing the dialog in any way other than Yes cancels the whole close, leaving
@@ -738,8 +739,7 @@ namespace pcNaviOne
                 AutoUpdate autoUpdate = new AutoUpdate();
                 autoUpdate.UpdateFileName = "UpdateList.xml";
                 // A positive result means a newer version is listed; zero or negative is reported
-                // as up to date, and any exception drops both messages, so a failed check shows
-                // nothing at all.
+                // as up to date, and an exception is shown as its message.
                 int state = autoUpdate.CheckUpdate(startPath);//检查更新
                 if (state > 0)
                 {
@@ -754,8 +754,9 @@ namespace pcNaviOne
                 }
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
+                CLDMessageBox.Shows(true, false, false, ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
