@@ -28,8 +28,13 @@ namespace pcNaviOne
         public void Inits()
         {
             // Clearing the chosen path means a refresh discards the earlier pick, and continuing
-            // needs a box clicked into the checked state again.
+            // needs a box clicked into the checked state again, so the boxes are cleared too.
             frmMain.devPath = "";
+            ckb1.Checked = false;
+            ckb2.Checked = false;
+            ckb3.Checked = false;
+            ckb4.Checked = false;
+            ckb5.Checked = false;
             // Texts are reset before the drive name is prefixed and the free space appended, so
             // running this again on refresh does not stack a second name or size onto each
             // control.
@@ -47,27 +52,28 @@ namespace pcNaviOne
             {
                 // Only counts 2 to 5 fill the controls, and any other count leaves the bare
                 // placeholders. ckb1 and ckb2 are visible from the designer, and the rest are
-                // shown here as the count requires.
+                // shown here as the count requires. A drive removed since the list was made is
+                // not ready, and its free space is left out.
                 if (devlist.Count == 2)
                 {
                     ckb1.Text = devlist[0].Name + ckb1.Text;
                     // Integer division of the byte count truncates to whole GiB. For example,
                     // 3,758,096,384 bytes (3.5 GiB) shows as "3G", and anything under 1 GiB shows
                     // "0G".
-                    lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[0].IsReady) lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb2.Text = devlist[1].Name + ckb2.Text;
-                    lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[1].IsReady) lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                 }
                 if (devlist.Count == 3)
                 {
                     ckb3.Visible = true;
                     lab3.Visible = true;
                     ckb1.Text = devlist[0].Name + ckb1.Text;
-                    lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[0].IsReady) lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb2.Text = devlist[1].Name + ckb2.Text;
-                    lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[1].IsReady) lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb3.Text = devlist[2].Name + ckb3.Text;
-                    lab3.Text += devlist[2].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[2].IsReady) lab3.Text += devlist[2].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                 }
                 if (devlist.Count == 4)
                 {
@@ -76,13 +82,13 @@ namespace pcNaviOne
                     ckb4.Visible = true;
                     lab4.Visible = true;
                     ckb1.Text = devlist[0].Name + ckb1.Text;
-                    lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[0].IsReady) lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb2.Text = devlist[1].Name + ckb2.Text;
-                    lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[1].IsReady) lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb3.Text = devlist[2].Name + ckb3.Text;
-                    lab3.Text += devlist[2].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[2].IsReady) lab3.Text += devlist[2].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb4.Text = devlist[3].Name + ckb4.Text;
-                    lab4.Text += devlist[3].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[3].IsReady) lab4.Text += devlist[3].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                 }
                 if (devlist.Count == 5)
                 {
@@ -93,15 +99,15 @@ namespace pcNaviOne
                     ckb5.Visible = true;
                     lab5.Visible = true;
                     ckb1.Text = devlist[0].Name + ckb1.Text;
-                    lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[0].IsReady) lab1.Text += devlist[0].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb2.Text = devlist[1].Name + ckb2.Text;
-                    lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[1].IsReady) lab2.Text += devlist[1].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb3.Text = devlist[2].Name + ckb3.Text;
-                    lab3.Text += devlist[2].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[2].IsReady) lab3.Text += devlist[2].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb4.Text = devlist[3].Name + ckb4.Text;
-                    lab4.Text += devlist[3].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[3].IsReady) lab4.Text += devlist[3].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                     ckb5.Text = devlist[4].Name + ckb5.Text;
-                    lab5.Text += devlist[4].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
+                    if (devlist[4].IsReady) lab5.Text += devlist[4].AvailableFreeSpace / 1024 / 1024 / 1024 + "G";
                 }
             }
         }
@@ -116,12 +122,16 @@ namespace pcNaviOne
             {
                 // The first two characters of the root name keep the drive letter and colon, so
                 // "E:\" becomes "E:". Unchecking the other boxes makes the five act as a single
-                // choice.
+                // choice. Clicking a checked box unchecks it and clears the chosen path.
                 frmMain.devPath = devlist[0].Name.Substring(0, 2);
                 ckb2.Checked = false;
                 ckb3.Checked = false;
                 ckb4.Checked = false;
                 ckb5.Checked = false;
+            }
+            else
+            {
+                frmMain.devPath = "";
             }
         }
 
@@ -135,6 +145,10 @@ namespace pcNaviOne
                 ckb4.Checked = false;
                 ckb5.Checked = false;
             }
+            else
+            {
+                frmMain.devPath = "";
+            }
         }
 
         private void ckb3_Click(object sender, EventArgs e)
@@ -146,6 +160,10 @@ namespace pcNaviOne
                 ckb2.Checked = false;
                 ckb4.Checked = false;
                 ckb5.Checked = false;
+            }
+            else
+            {
+                frmMain.devPath = "";
             }
         }
 
@@ -159,6 +177,10 @@ namespace pcNaviOne
                 ckb2.Checked = false;
                 ckb5.Checked = false;
             }
+            else
+            {
+                frmMain.devPath = "";
+            }
         }
 
         private void ckb5_Click(object sender, EventArgs e)
@@ -170,6 +192,10 @@ namespace pcNaviOne
                 ckb3.Checked = false;
                 ckb4.Checked = false;
                 ckb2.Checked = false;
+            }
+            else
+            {
+                frmMain.devPath = "";
             }
         }
 

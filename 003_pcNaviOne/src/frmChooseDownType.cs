@@ -74,7 +74,7 @@ namespace pcNaviOne
             this.Disposed += new System.EventHandler(frmChooseDownType_Disposed);
 
             // Static events keep a reference to this form until the handlers are removed.
-            // frmChooseDownType_Disposed removes the import and data-check handlers.
+            // frmChooseDownType_Disposed removes the import, data-check and device-out handlers.
             Common.OnImportEnded += new EventImportEnded(Common_OnImportEnded);
             Common.OnDownDataCheck += new EventDownDataCheck(Common_OnDownDataCheck);
             Common.OnOutNavione += new EventOutNavione(Common_OnOutNavione);
@@ -243,8 +243,11 @@ namespace pcNaviOne
             }
             else
             {
-                // In this branch the form's own path fields keep their empty starting values.
+                // The default folder is written to the ini first, and the paths are then set from
+                // it as above.
                 Common.InitFileDownPath();
+                if (Navi.Base.Control.IniFile.IniReadValue(Application.StartupPath + "\\system.ini", "Config", "filedown").Length > 0)
+                    getBasePath();
             }
         }
 
@@ -265,13 +268,13 @@ namespace pcNaviOne
                 catch (Exception exenab) { }
                 // A tick is updated only when its archive exists. When the archive is missing, the
                 // tick and the ini value are left as they were.
-                if (File.Exists(DownloadPath + appVerCode + ".zip"))
+                if (File.Exists(DownloadPath + appVerCode + ".rar") || File.Exists(DownloadPath + appVerCode + ".zip"))
                 {
                     if (appImport)
                     {
                         setPictureBoxVisible(this.picboxApp, true);
                         // Persisting the flag lets Common_OnDownDataCheck rebuild appImport from
-                        // system.ini later. Only the ".zip" app file is tested in this method.
+                        // system.ini later.
                         Navi.Base.Control.IniFile.IniWriteValue(Application.StartupPath + "\\system.ini", "DownLoad", "AppImportFinished", "true");
                     }
                     else
@@ -321,7 +324,7 @@ namespace pcNaviOne
                 // present. In two-file mode, the map state is ignored.
                 if (appImport && dataImport)
                 {
-                    if ((File.Exists(DownloadPath + appVerCode + ".zip") && (File.Exists(DownloadPath + dataVerCode + ".rar") || File.Exists(DownloadPath + dataVerCode + ".zip"))))
+                    if (((File.Exists(DownloadPath + appVerCode + ".rar") || File.Exists(DownloadPath + appVerCode + ".zip")) && (File.Exists(DownloadPath + dataVerCode + ".rar") || File.Exists(DownloadPath + dataVerCode + ".zip"))))
                     {
                         bool b = false;
                         if (para.DownFileCount == 3)
@@ -504,9 +507,8 @@ namespace pcNaviOne
                         string md5Path = DownloadPath + verCodeMap + ".md5";
                         string btPath = localPath + torr;
 
-                        // The suffix is appended to the field itself, so it stays in dataFileName
-                        // after this call.
-                        dataFileName += "公共数据";
+                        // The suffix goes on a local copy, so dataFileName keeps its own value.
+                        string mapFileName = dataFileName + "公共数据";
 
                         isDown2 = Common.isDownloading(DeviceId, verCodeMap);
                         if (!File.Exists(localPath))
@@ -515,19 +517,19 @@ namespace pcNaviOne
                             {
                                 if (!isDown2)
                                 {
-                                    Common.AddDownload(mapBtUrl, localPathDcld, btPath, DeviceId, verCodeMap, dataFileName + "|" + VerCode + "|" + Pixel);
+                                    Common.AddDownload(mapBtUrl, localPathDcld, btPath, DeviceId, verCodeMap, mapFileName + "|" + VerCode + "|" + Pixel);
                                     isDown2 = true;
                                 }
                             }
                             else
                             {
-                                Common.AddDownload(mapBtUrl, localPathDcld, btPath, DeviceId, verCodeMap, dataFileName + "|" + VerCode + "|" + Pixel);
+                                Common.AddDownload(mapBtUrl, localPathDcld, btPath, DeviceId, verCodeMap, mapFileName + "|" + VerCode + "|" + Pixel);
                                 isDown2 = true;
                             }
                         }
                         else
                         {
-                            Common.AddDownload(mapBtUrl, localPath, btPath, DeviceId, verCodeMap, dataFileName + "|" + VerCode + "|" + Pixel);
+                            Common.AddDownload(mapBtUrl, localPath, btPath, DeviceId, verCodeMap, mapFileName + "|" + VerCode + "|" + Pixel);
                             isDown2 = true;
                         }
                     }
@@ -621,6 +623,7 @@ namespace pcNaviOne
         {
             Common.OnImportEnded -= new EventImportEnded(Common_OnImportEnded);
             Common.OnDownDataCheck -= new EventDownDataCheck(Common_OnDownDataCheck);
+            Common.OnOutNavione -= new EventOutNavione(Common_OnOutNavione);
         }
 
         void Common_OnImportEnded()
@@ -1222,7 +1225,7 @@ namespace pcNaviOne
 
                     // Ticks are changed only for archives that exist. Missing files leave the tick
                     // unchanged.
-                    if (File.Exists(DownloadPath + appVerCode + ".zip"))
+                    if (File.Exists(DownloadPath + appVerCode + ".rar") || File.Exists(DownloadPath + appVerCode + ".zip"))
                     {
                         if (appImport)
                         {
@@ -1322,7 +1325,7 @@ namespace pcNaviOne
 
                 // Switching to the built-in mode hides the app and data ticks even when the files
                 // are imported. The flags themselves are kept.
-                if (File.Exists(DownloadPath + appVerCode + ".zip"))
+                if (File.Exists(DownloadPath + appVerCode + ".rar") || File.Exists(DownloadPath + appVerCode + ".zip"))
                 {
                     if (appImport)
                         setPictureBoxVisible(this.picboxApp, false);
@@ -1661,7 +1664,7 @@ namespace pcNaviOne
                                     catch (Exception ee)
                                     {
                                     }
-                                    Navi.Base.Method.CLDMethod.DeleteFile(DownloadPath + "data." + (_exdataName != "" ? _exdataName : ".rar") + ".dlbt");
+                                    Navi.Base.Method.CLDMethod.DeleteFile(DownloadPath + "data" + (_exdataName != "" ? _exdataName : ".rar") + ".dlbt");
                                     Navi.Base.Method.CLDMethod.DeleteFile(descName + ".torrent");
                                     deleteNowOk = Navi.Base.Method.CLDMethod.DeleteFile(descName);
                                     if (!deleteNowOk)
@@ -1780,7 +1783,7 @@ namespace pcNaviOne
                                     catch (Exception ee)
                                     {
                                     }
-                                    Navi.Base.Method.CLDMethod.DeleteFile(DownloadPath + "map." + (_exmapName != "" ? _exmapName : ".rar") + ".dlbt");
+                                    Navi.Base.Method.CLDMethod.DeleteFile(DownloadPath + "map" + (_exmapName != "" ? _exmapName : ".rar") + ".dlbt");
                                     Navi.Base.Method.CLDMethod.DeleteFile(descName + ".torrent");
                                     deleteNowOk = Navi.Base.Method.CLDMethod.DeleteFile(descName);
                                     if (!deleteNowOk)

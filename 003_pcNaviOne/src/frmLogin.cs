@@ -65,7 +65,7 @@ namespace pcNaviOne
                 string pass = txtPassWord.Text.Trim();
 
                 // Only the value sent to the server is converted. The saved user_Info keeps the
-                // trimmed text as typed.
+                // trimmed text as typed when the password is remembered.
                 pass = CLDMethod.GetPassword(pass, Common.urlhead);
                 Navi.Base.NetWork.UserInfo l_user = new Navi.Base.NetWork.UserInfo();
                 // Result 1 is success and 0 is a wrong account or password. Anything else is
@@ -84,7 +84,8 @@ namespace pcNaviOne
                     
                     MyNaviInfo.tagUser_Info user_Info = new MyNaviInfo.tagUser_Info();
                     user_Info.strUserName = txtUserName.Text.Trim();
-                    user_Info.strPassWord = txtPassWord.Text.Trim();
+                    // The password is saved only when the user chose to remember it.
+                    user_Info.strPassWord = cbPwd.Checked ? txtPassWord.Text.Trim() : "";
                     user_Info.strCount = 20;
 
                     l_user.password = txtPassWord.Text.Trim();

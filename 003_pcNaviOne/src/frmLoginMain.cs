@@ -422,6 +422,9 @@ namespace pcNaviOne
                         //类似thinkpad.gif
                         spath = tmpPath + "\\" + v[0];//源地址
                         dpath = policyPath + "\\" + v[0];//目的地址
+                        //列表中的文件名只能指向推广图目录之内
+                        if (!Path.GetFullPath(dpath).StartsWith(Path.GetFullPath(policyPath + "\\"), StringComparison.OrdinalIgnoreCase))
+                            continue;
                         if (strMustdown)
                         {
                             string LocalZipPath = tmpPath + "\\" + Path.GetFileNameWithoutExtension(v[0]) + ".zip";
@@ -606,6 +609,8 @@ namespace pcNaviOne
             }
             catch (Exception e)
             {
+                //自动登录出错时显示登录界面
+                Common.ChangeForm("frmLoginin");
             }
         }
 
@@ -673,7 +678,10 @@ namespace pcNaviOne
                     Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(folderFile[selected, 0])));
                     pictureBox3.Width = 360;
                     pictureBox3.Height = 260;
+                    //释放上一张图片
+                    Image oldImg = pictureBox3.Image;
                     pictureBox3.Image = (System.Drawing.Image)(img);
+                    if (oldImg != null) oldImg.Dispose();
                 }
             }
             catch

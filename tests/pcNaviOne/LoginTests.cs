@@ -76,6 +76,42 @@ namespace pcNaviOne.Tests
             }
         }
         [Fact]
+        public void Dialog_login_without_remember_password_saves_no_password()
+        {
+            using (frmLogin form = new frmLogin())
+            {
+                form.Show();
+                HomeKit.LogIn(form, "demo", "demo123", false);
+            }
+            string plain = Path.Combine(Path.GetTempPath(), "naviInfo-" + Guid.NewGuid().ToString("N"));
+            Navi.Base.NetWork.MyNaviInfo.DecryptFile(Path.Combine(Application.StartupPath, "navi.cld"), plain, "CFG_FILE_KEY_PLACEHOLDER");
+            Navi.Base.NetWork.MyNaviInfo saved = new Navi.Base.NetWork.MyNaviInfo().ReadCFGInfo(plain);
+            File.Delete(plain);
+
+            Assert.Equal("demo", saved.username);
+            Assert.Equal("", saved.password);
+        }
+
+        [Fact]
+        public void Auto_login_that_fails_shows_the_login_form()
+        {
+            using (Form form = new frmLoginin())
+            {
+                form.Show();
+                HomeKit.LogIn(form, "demo", "demo123", true);
+            }
+            Common.loginuser = null;
+
+            // navi.cld held open by another program: the auto-login reads it but cannot save it again
+            using (new FileStream(Path.Combine(Application.StartupPath, "navi.cld"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (frmLoginMain home = new frmLoginMain())
+            {
+                home.Show();
+                Assert.NotNull(HomeKit.Find<frmLoginin>(home));
+            }
+        }
+
+        [Fact]
         public void Home_page_shows_the_ads_of_the_stand_in_and_opens_their_links()
         {
             using (frmLoginMain home = new frmLoginMain())
