@@ -275,7 +275,7 @@ namespace pcNaviOne
                     }
                     // The area code is characters 3 and 4 of the map version, and only when none
                     // is set yet. The length check above 5 keeps Substring(3, 2) in range.
-                    if ((Common.AutoVersion.MapVersion != null) && (Common.AutoVersion.MapVersion.Length > 5))
+                    if ((Common.AutoVersion != null) && (Common.AutoVersion.MapVersion != null) && (Common.AutoVersion.MapVersion.Length > 5))
                     {
                         if (Common.AreaCode == "")
                             Common.AreaCode = Common.AutoVersion.MapVersion.Substring(3, 2);
@@ -289,7 +289,7 @@ namespace pcNaviOne
                             if (Common.LinkDevice.id > 0)
                             {
                                 DeviceInfo dinfo = new DeviceInfo();
-                                ResultInfo checkinfo = dinfo.RetryCheckSN(Common.ApiUrl + "ac=checkstate&key=" + Common.loginuser.key, Common.LinkDevice.id.ToString());
+                                ResultInfo checkinfo = dinfo.RetryCheckSN(Common.ApiUrl + "ac=checkstate&key=" + (Common.loginuser == null ? "" : Common.loginuser.key), Common.LinkDevice.id.ToString());
                                 if (checkinfo != null && checkinfo.Result == 1 && dinfo != null)
                                 {
                                     Common.LinkDevice.upstatus = dinfo.upstatus;
@@ -317,7 +317,7 @@ namespace pcNaviOne
                             // branches below read Vername and Verlink from that returned object.
                             DeviceInfo dinfo = new DeviceInfo();
                             // 获取新版本信息
-                            ResultInfo updateinfo = dinfo.GetUpdateVerInfo(Common.ApiUrl + "ac=newverinfo&key=" + Common.loginuser.key, Common.LinkDevice.version.ToString(), Common.LinkDevice.Pixel, Common.AutoVersion.SubjectFileVer.ToString(), out dinfo);
+                            ResultInfo updateinfo = dinfo.GetUpdateVerInfo(Common.ApiUrl + "ac=newverinfo&key=" + (Common.loginuser == null ? "" : Common.loginuser.key), Common.LinkDevice.version.ToString(), Common.LinkDevice.Pixel, Common.AutoVersion == null ? "" : Common.AutoVersion.SubjectFileVer.ToString(), out dinfo);
                             if (dinfo != null && Common.LinkDevice != null)
                             {
                                 Common.LinkDevice.newversion = dinfo.Verno;
@@ -339,14 +339,15 @@ namespace pcNaviOne
                                     {
                                         labDevInfo.Text = "暂无可升级版本。";
                                         labVerName.Visible = false;
-                                        labContent.Visible = false;
-                                        txtMobile.Visible = false;
-                                        picAdd.Visible = false;
-                                        // The form controls are hidden, so the button moves to 33
+                                        labContent.Visible = true;
+                                        txtMobile.Visible = true;
+                                        picAdd.Visible = true;
+                                        // The contact form is shown, so the button moves to 33
                                         // px below the mobile box. It now works as the submit
                                         // button for contact details.
                                         btnMain1.Location = new Point(btnMain1.Location.X, txtMobile.Location.Y + 33);
                                         btnMain1.Text = "提交";
+                                        btnMain1.Visible = true;
                                     }
                                     else
                                     {
@@ -358,8 +359,8 @@ namespace pcNaviOne
                             {
                                 linkLabVer.Visible = true;
                                 labDevInfo.Text = "已连接设备有新版本可以升级";
-                                labVerName.Text = "您可以升级到：" + dinfo.Vername;
-                                linkurl = dinfo.Verlink;
+                                labVerName.Text = "您可以升级到：" + (dinfo == null ? "" : dinfo.Vername);
+                                if (dinfo != null) linkurl = dinfo.Verlink;
                                 labVerName.Visible = true;
                                 labDevInfo.ForeColor = System.Drawing.Color.FromArgb(77, 156, 29);
                                 btnMain1.Text = "开始升级";
@@ -383,7 +384,7 @@ namespace pcNaviOne
                             }
                             else if (Common.LinkDevice.upstatus == "4")
                             {
-                                linkurl = dinfo.Verlink;
+                                if (dinfo != null) linkurl = dinfo.Verlink;
                                 linkLabVer.Visible = true;
                                 labDevInfo.ForeColor = System.Drawing.Color.FromArgb(77, 156, 29);
                                 labDevInfo.Text = "已连接设备正在升级中.......";
@@ -784,7 +785,7 @@ namespace pcNaviOne
                             var url = "";
                             // The cancel request carries the busy device's id, not this device's.
                             // The time stamp gives each request a distinct query string.
-                            url = Common.updateUrl+"UID=" + Common.loginuser.id + "&SoftVer=1.0.1.14" + "&DeviceId=" + updevice.id + "&OrderId=" + "&CMD=" + "cancel" + "&CancelReason=" + "&time=" + DateTime.Now.ToString("yyyyMMddhhmmssfffffff")+ "&key=" + Common.loginuser.key;
+                            url = Common.updateUrl+"UID=" + Common.loginuser.id + "&SoftVer=1.0.1.14" + "&DeviceId=" + updevice.id + "&OrderId=" + "&CMD=" + "cancel" + "&CancelReason=" + "&time=" + DateTime.Now.ToString("yyyyMMddHHmmssfffffff")+ "&key=" + Common.loginuser.key;
                             Navi.Base.Method.OBDAREXMethod.getHtmlInfo(url);//取消正在升级的设备
                             Common.RefreshDevice();
                             flag = true;
@@ -870,6 +871,10 @@ namespace pcNaviOne
                         }
                         catch (Exception er)
                         {
+                            labSaveVerOK.Visible = true;
+                            labSaveVerOK.Location = new Point(labSaveVerOK.Location.X, btnMain1.Location.Y+35);
+                            labSaveVerOK.ForeColor = System.Drawing.Color.Red;
+                            labSaveVerOK.Text = "提交失败";
                         }
                     }
                 }
@@ -920,6 +925,7 @@ namespace pcNaviOne
                 frmUpdateSpec FM = new frmUpdateSpec();
                 FM.BringToFront();
                 FM.ShowDialog(this);
+                FM.Dispose();
             }
         }
         #endregion

@@ -85,7 +85,7 @@ namespace pcNaviOne
         void Common_OnOutNavione(DeviceInfo item)
         {
             Common.Devices.Remove(Common.LinkDevice);
-            if (this.wbDevice != null )                
+            if (this.wbDevice != null && Common.loginuser != null)                
             {
                 string strLinkDevice = "";
                 if (Common.LinkDevice != null)
@@ -266,7 +266,7 @@ namespace pcNaviOne
                                                     // The format yields 21 digits (14 of date and time,
                                                     // 7 of fractional seconds), so each cancel request
                                                     // carries a distinct time value.
-                                                    cancelurl = Common.updateUrl + "UID=" + Common.loginuser.id + "&SoftVer=1.0.1.14" + "&DeviceId=" + item.id + "&OrderId=&CMD=cancel&CancelReason=&time=" + DateTime.Now.ToString("yyyyMMddhhmmssfffffff") + "&key=" + Common.loginuser.key;
+                                                    cancelurl = Common.updateUrl + "UID=" + Common.loginuser.id + "&SoftVer=1.0.1.14" + "&DeviceId=" + item.id + "&OrderId=&CMD=cancel&CancelReason=&time=" + DateTime.Now.ToString("yyyyMMddHHmmssfffffff") + "&key=" + Common.loginuser.key;
                                                     CLDMethod.getHtmlInfo(cancelurl);
 
                                                     // The device list is refreshed after the cancel so
@@ -341,6 +341,7 @@ namespace pcNaviOne
                             frmUpdateSpec fu = new frmUpdateSpec();
                             fu.BringToFront();
                             fu.ShowDialog(this);
+                            fu.Dispose();
                             return;
                         }
 
@@ -398,6 +399,7 @@ namespace pcNaviOne
             }
             catch (Exception exs)
             {
+                Common.SaveLog(this.Name + "->wbDevice_Navigated", "途悦导航", "我的设备", exs);
             }
         }
 

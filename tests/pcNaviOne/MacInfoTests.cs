@@ -162,6 +162,46 @@ namespace pcNaviOne.Tests
             }
         }
 
+        [Theory]
+        [InlineData(true, "已连接设备有新版本可以升级", "专题主题，100个")]
+        [InlineData(false, "无法进行升级，请到周边升级网点检查升级或\n拨打400-123-4567咨询。", "无可更新专题")]
+        public void The_device_panel_shows_the_upgrade_and_theme_state_without_a_version_object_or_a_login(bool login, string upgrade, string theme)
+        {
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain(login))
+            using (frmMacInfo mac = new frmMacInfo())
+            {
+                card.Link(main);
+                if (login)
+                    Common.AutoVersion = null;
+                mac.Show();
+
+                Assert.Equal(upgrade, HomeKit.Field<Label>(mac, "labDevInfo").Text);
+                Assert.Equal(theme, HomeKit.Field<Label>(mac, "labSpecUpInfo").Text);
+            }
+        }
+
+        [Fact]
+        public void An_up_to_date_card_takes_the_contact_number()
+        {
+            using (new HomeKit.StartupFiles())
+            using (HomeKit.Card card = new HomeKit.Card())
+            using (frmMain main = HomeKit.ShowMain(true))
+            {
+                card.Link(main);
+                frmMacInfo mac = HomeKit.Find<frmMacInfo>(main);
+                HomeKit.Call(mac, "Common_OnUpdateEnded");
+                TextBox mobile = HomeKit.Field<TextBox>(mac, "txtMobile");
+                Button submit = HomeKit.Field<Button>(mac, "btnMain1");
+                Assert.True(mobile.Visible && submit.Visible);
+
+                mobile.Text = "13900000000";
+                Assert.Empty(HomeKit.Boxes(() => submit.PerformClick()));
+                Assert.Equal("提交成功", HomeKit.Field<Label>(mac, "labSaveVerOK").Text);
+            }
+        }
+
         static string NewAsn()
         {
             return "ASN" + Guid.NewGuid().ToString("N").Substring(0, 8);
