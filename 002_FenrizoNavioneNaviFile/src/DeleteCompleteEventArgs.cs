@@ -3,7 +3,7 @@ using System;
 namespace Fenrizo.Navione.NaviFile
 {
     /// <summary>
-    /// Cancelled is true when Stop ended the run early.
+    /// Cancelled is true when Stop, or an error reported through DeleteError, ended the run early.
     /// </summary>
     public class DeleteCompleteEventArgs : EventArgs
     {

@@ -3,8 +3,9 @@ using System;
 namespace Fenrizo.Navione.NaviFile
 {
     /// <summary>
-    /// Raised only when clearing a file's attributes fails. Source and Destination both hold that
-    /// file's full path. Message is fixed text and Exception is the one caught.
+    /// Raised when clearing a file's attributes or deleting it fails (Source and Destination both
+    /// hold that file's full path), and when an error ends the run (both hold the folder being
+    /// deleted). Message is fixed text and Exception is the one caught.
     /// </summary>
     public class DeleteErrorEventArgs : EventArgs
     {

@@ -18,11 +18,11 @@ namespace Fenrizo.Navione.NaviFile
         /// <summary>
         /// 取消操作
         /// </summary>
-        protected static bool _CancelDelete = false;
+        protected bool _CancelDelete = false;
         /// <summary>
         /// 拷贝状态
         /// </summary>
-        protected static CopyFileStatus _CopierStatus = CopyFileStatus.Stopped;
+        protected CopyFileStatus _CopierStatus = CopyFileStatus.Stopped;
         /// <summary>
         /// 用于记录当前程序开始运行时间
         /// </summary>
@@ -49,9 +49,6 @@ namespace Fenrizo.Navione.NaviFile
         /// </summary>
         public CopyFileStatus Status
         {
-            // The cancel flag and the status are static, so every FileDelete shares them. Stop on
-            // one instance cancels any running one, and Status shows whichever instance wrote it
-            // last.
             get { return _CopierStatus; }
         }
 
@@ -86,12 +83,13 @@ namespace Fenrizo.Navione.NaviFile
 
                 try
                 {
-                    // One trailing backslash is trimmed, so "C:\Data\" becomes "C:\Data". Null or
+                    // One trailing backslash is trimmed, so "C:\Data\" becomes "C:\Data"; a root such
+                    // as "E:\" keeps it, since "E:" is that drive's current folder. Null or
                     // empty clears the source. If DirectoryInfo throws on an invalid path, the
                     // error is swallowed and _Source keeps its old value.
                     if (value != null && value != "")
                     {
-                        if (value.Substring(value.Length - 1, 1) == "\\")
+                        if (value.Substring(value.Length - 1, 1) == "\\" && value.Length > Path.GetPathRoot(value).Length)
                             _Source = new DirectoryInfo(value.Substring(0, value.Length - 1));
                         else
                             _Source = new DirectoryInfo(value);
@@ -205,7 +203,7 @@ namespace Fenrizo.Navione.NaviFile
                     try
                     {
                         if (invokeTarget != null && invokeTarget.InvokeRequired)
-                            invokeTarget.Invoke(ItemIndexed, new object[] { this, e });
+                            invokeTarget.Invoke(del, new object[] { this, e });
                         else
                             del(this, e);
                     }
@@ -228,7 +226,7 @@ namespace Fenrizo.Navione.NaviFile
                     try
                     {
                         if (invokeTarget != null && invokeTarget.InvokeRequired)
-                            invokeTarget.Invoke(IndexComplete, new object[] { this, e });
+                            invokeTarget.Invoke(del, new object[] { this, e });
                         else
                             del(this, e);
                     }
@@ -251,7 +249,7 @@ namespace Fenrizo.Navione.NaviFile
                     try
                     {
                         if (invokeTarget != null && invokeTarget.InvokeRequired)
-                            invokeTarget.Invoke(DeleteComplete, new object[] { this, e });
+                            invokeTarget.Invoke(del, new object[] { this, e });
                         else
                             del(this, e);
                     }
@@ -274,7 +272,7 @@ namespace Fenrizo.Navione.NaviFile
                     try
                     {
                         if (invokeTarget != null && invokeTarget.InvokeRequired)
-                            invokeTarget.Invoke(DeleteError, new object[] { this, e });
+                            invokeTarget.Invoke(del, new object[] { this, e });
                         else
                             del(this, e);
                     }
@@ -296,9 +294,9 @@ namespace Fenrizo.Navione.NaviFile
                 TimeSpan ts2 = ts.Subtract(tsStart);
                 //平均速度
                 double time = (e.TotlalFileSize - e.CopyFizeSize) / ((double)e.CopyFizeSize / ts2.TotalSeconds);
-                // With nothing done the speed is 0 and the division gives infinity, which is shown
-                // as 0. The int cast drops fractional seconds.
-                if (double.IsInfinity(time))
+                // With nothing done the speed is 0 and the division gives infinity, or NaN when the
+                // total is 0 too; either is shown as 0. The int cast drops fractional seconds.
+                if (double.IsInfinity(time) || double.IsNaN(time))
                     time = 0;
                 TimeSpan ts3 = new TimeSpan(0, 0, ((int)time));
 
@@ -311,7 +309,7 @@ namespace Fenrizo.Navione.NaviFile
                     try
                     {
                         if (invokeTarget != null && invokeTarget.InvokeRequired)
-                            invokeTarget.Invoke(ItemDeled, new object[] { this, e });
+                            invokeTarget.Invoke(del, new object[] { this, e });
                         else
                             del(this, e);
                     }
@@ -345,12 +343,15 @@ namespace Fenrizo.Navione.NaviFile
                 SourceDirectory = sourceDirectory;
                 #region 获取来源以及设置
                 FileInfo fileExists = new FileInfo(sourceDirectory);
-                // Status is forced to Stopped so that DeleteFolder's running check passes.
-                _CopierStatus = CopyFileStatus.Stopped;
+                // Status is forced to Stopped so that DeleteFolder's running check passes, unless
+                // this instance's worker thread is still running.
+                if (m_th == null || !m_th.IsAlive)
+                    _CopierStatus = CopyFileStatus.Stopped;
 
                 if ((fileExists.Attributes & FileAttributes.Directory) != 0)
                 {
-                    DeleteFolder();
+                    if (!DeleteFolder())
+                        return false;
                 }
                 else
                 {
@@ -361,8 +362,8 @@ namespace Fenrizo.Navione.NaviFile
 
 
                 // With isThread true, this only means the run was started, and the outcome arrives
-                // through DeleteComplete. DeleteFolder swallows its own errors, so they never turn
-                // this into false.
+                // through DeleteComplete. A run that DeleteFolder cannot start, because one is
+                // still running, gives false.
                 return true;
 
             }
@@ -404,7 +405,9 @@ namespace Fenrizo.Navione.NaviFile
         {
             // The cancel flag is set before the abort so that the worker's finally block reports
             // Cancelled as true. With no worker thread, m_th is null and the resulting exception
-            // is swallowed.
+            // is swallowed. A pause gate that Suspend took on this thread is released after the
+            // abort, so the next run's worker does not block at its first wait.
+            bool suspended = _Suspend;
             _Suspend = false;
             _CancelDelete = true;
             _CopierStatus = CopyFileStatus.Stopped;
@@ -422,6 +425,8 @@ namespace Fenrizo.Navione.NaviFile
             finally
             {
                 m_th = null;
+                if (suspended)
+                    mUnique.ReleaseMutex();
             }
         }
 
@@ -480,6 +485,7 @@ namespace Fenrizo.Navione.NaviFile
             }
             catch (Exception)
             {
+                return false;
             }
             return true;
         }
@@ -584,12 +590,16 @@ namespace Fenrizo.Navione.NaviFile
 
                                     // Length is read after the file is gone and returns the value
                                     // FileInfo cached during indexing.
+                                    _copyAllFileSize += _FileSourceList[iPos].Length;
                                     OnItemDeled(new ItemDeledEventArgs(_FileSourceList[iPos].FullName, _FileSourceList[iPos].FullName,
                                         _FileSourceList[iPos].Length, iPos, _FileSourceList.Count, false, 0, _copyAllFileSize, _AllFileSize, 0));
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
-
+                                    // A file that cannot be deleted is reported, unless Stop's
+                                    // abort ended the delete.
+                                    if (!_CancelDelete)
+                                        OnDeleteError(new DeleteErrorEventArgs(_FileSourceList[iPos].FullName, destFilePath, ex, "删除文件出错！"));
                                 }
                             }
                             catch (Exception ex)
@@ -606,7 +616,7 @@ namespace Fenrizo.Navione.NaviFile
                         // Walking the breadth-first list in reverse puts children before parents,
                         // so each folder is already empty when the non-recursive Directory.Delete
                         // reaches it. If a folder still holds anything, the delete throws, the
-                        // outer catch ends the run, and the remaining folders stay.
+                        // outer catch reports it and ends the run, and the remaining folders stay.
                         for (iPos = _FolderSourceList.Count - 1; iPos >= 0; iPos--)
                         {
                             mUnique.WaitOne();
@@ -628,6 +638,13 @@ namespace Fenrizo.Navione.NaviFile
                 catch (Exception e)
                 {
                     saveLog(e);
+                    // An error that is not Stop's abort is reported, and the run counts as ended
+                    // early.
+                    if (!_CancelDelete)
+                    {
+                        _CancelDelete = true;
+                        OnDeleteError(new DeleteErrorEventArgs(_Source.FullName, _Source.FullName, e, "删除文件夹出错！"));
+                    }
                 }
             }
             finally

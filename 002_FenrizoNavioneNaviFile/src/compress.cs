@@ -200,6 +200,7 @@ namespace Fenrizo.Navione.NaviFile
             {
                 _srcFileName = srcFileName;
                 _targetFolder = targetFolder;
+                _Stop = false;
                 m_th = new System.Threading.Thread(dowork);
                 m_th.Start();
 
@@ -237,9 +238,6 @@ namespace Fenrizo.Navione.NaviFile
         {
             try
             {
-                // Leaving _Suspend true means a later Resume will try to release the mutex even
-                // when Suspend never took it, which throws and is swallowed.
-                _Suspend = true;
                 _Stop = true;
                 // Abort raises ThreadAbortException on the worker; the worker's catch turns that
                 // into an ExtractError with the abort message before the thread ends, and Abort
@@ -249,6 +247,9 @@ namespace Fenrizo.Navione.NaviFile
                 GC.Collect();
             }
             catch { }
+            // A Stop while suspended gives back the pause gate after the abort and clears the
+            // flag, so the next run neither blocks at its first callback nor finds Suspend set.
+            Resume();
         }
 
         public void Dispose()
@@ -280,14 +281,15 @@ namespace Fenrizo.Navione.NaviFile
                 string assemblyFullName = System.Windows.Forms.Application.StartupPath;
 
                 string filePath = System.IO.Path.Combine(assemblyFullName, "7z.dll");
-                // Without the native library beside the executable the worker returns silently,
-                // raising no error event and no finished event.
+                // Without the native library beside the executable the worker reports it through
+                // ExtractError and returns.
                 if (System.IO.File.Exists(filePath))
                 {
                     SevenZip.SevenZipBase.SetLibraryPath(filePath);
                 }
                 else
                 {
+                    OnExtractError(new SevenZip.ExtractErrorEventArgs("解压组件 7z.dll 不存在！"));
                     return;
                 }
 
@@ -321,6 +323,16 @@ namespace Fenrizo.Navione.NaviFile
             catch (Exception ex)
             {
                 OnExtractError(new SevenZip.ExtractErrorEventArgs(ex.Message));
+            }
+            finally
+            {
+                // The extractor holds the archive open until it is disposed, so it is released
+                // after every run, finished, failed or aborted.
+                if (sZipExtr != null)
+                {
+                    sZipExtr.Dispose();
+                    sZipExtr = null;
+                }
             }
         }
 

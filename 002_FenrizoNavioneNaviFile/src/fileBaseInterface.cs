@@ -84,8 +84,9 @@ namespace Fenrizo.Navione.NaviFile
                     {
 
                         // A trailing backslash is removed, so "D:\data\" and "D:\data" give the
-                        // same directory.
-                        if (value.Substring(value.Length - 1, 1) == @"\")
+                        // same directory. A root such as "E:\" keeps it, since "E:" is that
+                        // drive's current folder.
+                        if (value.Substring(value.Length - 1, 1) == @"\" && value.Length > Path.GetPathRoot(value).Length)
                             _Source = new DirectoryInfo(value.Substring(0, value.Length - 1));
                         else
                             _Source = new DirectoryInfo(value);
@@ -112,11 +113,11 @@ namespace Fenrizo.Navione.NaviFile
                 try
                 {
                     // A null or empty value clears the destination. A trailing backslash is
-                    // trimmed, the same as for the source.
+                    // trimmed, the same as for the source, and a root keeps it.
                     if (value != null && value != "")
                     {
                         _Destination = new DirectoryInfo(value);
-                        if (value.Substring(value.Length - 1, 1) == @"\")
+                        if (value.Substring(value.Length - 1, 1) == @"\" && value.Length > Path.GetPathRoot(value).Length)
                             _Destination = new DirectoryInfo(value.Substring(0, value.Length - 1));
                         else
                             _Destination = new DirectoryInfo(value);
@@ -343,8 +344,9 @@ namespace Fenrizo.Navione.NaviFile
                 double rsTime = (e.TotlalFileSize - e.CopyFizeSize) / ((double)e.CopyFizeSize / tsComsumption.TotalSeconds);
 
                 // When nothing has been copied yet, the rate is zero and the division gives
-                // infinity, which is reported as zero remaining time.
-                if (double.IsInfinity(rsTime)) rsTime = 0;
+                // infinity, or NaN when the total is zero too, which is reported as zero
+                // remaining time.
+                if (double.IsInfinity(rsTime) || double.IsNaN(rsTime)) rsTime = 0;
                 // The remaining time is truncated to whole seconds.
                 TimeSpan ts = new TimeSpan(0, 0, (int)rsTime);
                 e.RemainTime = ts;
@@ -585,6 +587,8 @@ namespace Fenrizo.Navione.NaviFile
             }
             catch (Exception ex)
             {
+                if (oFileStream != null)
+                    oFileStream.Close();
                 saveLog(ex);
                 Random ran = new Random();
                 return ran.Next().ToString();

@@ -51,7 +51,7 @@ namespace SevenZip
         public bool Cancel { get; set; }
     }
 
-    public sealed class SevenZipExtractor : SevenZipBase
+    public sealed class SevenZipExtractor : SevenZipBase, IDisposable
     {
         private readonly string _archiveFullName;
 
@@ -103,6 +103,13 @@ namespace SevenZip
                 return;
             }
             Raise(ExtractionFinished, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Does nothing: the real extractor closes the archive here, the stand-in's ExtractArchive closes it itself.
+        /// </summary>
+        public void Dispose()
+        {
         }
 
         private T Raise<T>(EventHandler<T> handler, T e) where T : EventArgs

@@ -29,9 +29,9 @@ namespace pcNaviOne.Tests.NaviFile
             return Path.Combine(Path.GetDirectoryName(typeof(CompressTests).Assembly.Location), "NaviFile", "data", name);
         }
 
-        private void Extract(string archive, string target)
+        private void Extract(string archive, string target, compress cp = null)
         {
-            compress cp = new compress();
+            cp = cp ?? new compress();
             cp.FileExtractionStarted += (s, e) => _events.Add("started");
             cp.FileExists += (s, e) => _events.Add("exists");
             cp.Extracting += (s, e) => _events.Add("extracting");
@@ -50,6 +50,19 @@ namespace pcNaviOne.Tests.NaviFile
             Extract(Data(archive), _target);
 
             Assert.Equal("navigation card", File.ReadAllText(Path.Combine(_target, "readme.txt")));
+            Assert.Equal("roads", File.ReadAllText(Path.Combine(_target, "maps", "city", "roads.dat")));
+            Assert.Equal(new[] { "started", "extracting", "finished", "started", "extracting", "finished", "done" }, _events);
+        }
+
+        [Fact]
+        public void Extract_AfterAStopWhileSuspended_UnpacksTheNextArchive()
+        {
+            compress cp = new compress();
+            cp.Suspend();
+            cp.Stop();
+
+            Extract(Data("tree.zip"), _target, cp);
+
             Assert.Equal("roads", File.ReadAllText(Path.Combine(_target, "maps", "city", "roads.dat")));
             Assert.Equal(new[] { "started", "extracting", "finished", "started", "extracting", "finished", "done" }, _events);
         }
