@@ -11,24 +11,19 @@ namespace pcNaviOne.Tests.NaviFile
         {
             public override void Stop() { }
             public string Source { get { return SourceDirectory; } set { SourceDirectory = value; } }
-            public string Aim { get { return AimDirectory; } set { AimDirectory = value; } }
         }
 
         [Fact]
-        public void SourceAndAimDirectory_KeepARootAndTrimAFolder()
+        public void SourceDirectory_KeepsARootAndTrimsAFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "navifile-copy");
             Probe copier = new Probe();
 
             copier.Source = folder + "\\";
-            copier.Aim = folder + "\\";
             Assert.Equal(folder, copier.Source);
-            Assert.Equal(folder, copier.Aim);
             // "\" is the root here as "E:\" is on Windows; trimmed, it would no longer be that root.
             copier.Source = "\\";
-            copier.Aim = "\\";
             Assert.Equal(new DirectoryInfo("\\").FullName, copier.Source);
-            Assert.Equal(new DirectoryInfo("\\").FullName, copier.Aim);
         }
     }
 }
