@@ -153,7 +153,7 @@ namespace pcNaviOne
                 lid = Common.LinkDevice.id.ToString();
 
             string init_result = Navi.Base.Method.CLDMethod.getHtmlInfo(Common.updateUrl + "UID=" + Common.loginuser.id.ToString() + "&SoftVer=1.0.1.14" + "&DeviceId=" + lid + "&OrderId=" + "&CMD=cancel" + "&LinkDeviceId=" + lid + "&SDSize=" + 0
-                   + "&time=" + DateTime.Now.ToString("yyyyMMddhhmmssfffffff") + "&key=" + Common.loginuser.key);
+                   + "&time=" + DateTime.Now.ToString("yyyyMMddHHmmssfffffff") + "&key=" + Common.loginuser.key);
 
             Common.MyNaviEquipment();//更新「我的设备」升级时间等信息
             Close();
@@ -194,11 +194,11 @@ namespace pcNaviOne
                 catch (Exception ex) { }
 
 
-                // This total is only provisional, because each ItemCopied event overwrites it with
-                // the event's own total. The language pack goes to the drive root: Substring(0, 2)
-                // turns "F:\Navione\" into "F:". This only happens when Programpath has at least
-                // two characters.
-                TotalFileSize = Navi.Base.Method.CLDMethod.GetDirectoryLength(BakPath + Common.LinkDevice.id);
+                // The total is both folders copied below (language pack and tracks), so progress
+                // reaches 100 only when the last one is restored. The language pack goes to the
+                // drive root: Substring(0, 2) turns "F:\Navione\" into "F:". This only happens when
+                // Programpath has at least two characters.
+                TotalFileSize = Navi.Base.Method.CLDMethod.GetDirectoryLength(BakPath + Common.LinkDevice.id + "\\Card\\") + Navi.Base.Method.CLDMethod.GetDirectoryLength(BakPath + Common.LinkDevice.id + "\\AddrHisTrak\\");
 
                 //还原 “语言包”
                 if (Common.LinkDevice.Path.Programpath.Length >= 2)
@@ -212,6 +212,7 @@ namespace pcNaviOne
             catch (ThreadAbortException) { }
             catch (Exception e) 
             {
+                BeginInvoke(new CopyErrorEventHandler(cancelCopyFile_CopyError), new object[] { cancelCopyFile, new CopyErrorEventArgs("", "", e, e.Message) });
             }
         }
 
@@ -247,16 +248,16 @@ namespace pcNaviOne
 
         }
         /// <summary>
-        /// This handler may run off the UI thread, so the bar and label are set through the Invoke
-        /// helpers.
+        /// Raised on the restore thread, this handler runs itself again on the form's thread, where
+        /// the message form is shown and the form closed.
         /// </summary>
         void cancelCopyFile_ItemCopied(object sender, ItemCopiedEventArgs e)
         {
+            if (InvokeRequired) { Invoke(new ItemCopiedEventHandler(cancelCopyFile_ItemCopied), new object[] { sender, e }); return; }
             try
             {
                 item = e;
                 CopiedSize += item.CurrentCopyFileSize;
-                TotalFileSize = item.TotlalFileSize;
 
                 if (TotalFileSize == 0)
                 {
@@ -269,8 +270,8 @@ namespace pcNaviOne
                     setup_pcnt = (double)CopiedSize / (double)TotalFileSize * 100;
                 }
 
-                // CopiedSize is never reset between the two CopyFiles calls, while TotalFileSize
-                // is replaced by each event's total, so the ratio can pass 100. Clamping keeps
+                // CopiedSize runs on across the two CopyFiles calls against their joint total; if
+                // the files grew since it was measured the ratio can pass 100. Clamping keeps
                 // ProgressBar.Value within its default 0-100 range, which would otherwise throw.
                 if (setup_pcnt > 100) setup_pcnt = 100;
                 setProgressValue(progressBarSetup, (int)setup_pcnt);
@@ -295,12 +296,13 @@ namespace pcNaviOne
                         qq = para.QQ == null ? "" : para.QQ;
                         dianhua = para.Contact == null ? "" : para.Contact;
                     }
-                    // Only the reason is percent-encoded as UTF-8, with spaces becoming "+". QQ
-                    // and contact are appended as given.
+                    // The reason, QQ and contact are percent-encoded as UTF-8, with spaces becoming "+".
                     ss = System.Web.HttpUtility.UrlEncode(ss,System.Text.Encoding.GetEncoding("utf-8")) ;
+                    qq = System.Web.HttpUtility.UrlEncode(qq,System.Text.Encoding.GetEncoding("utf-8")) ;
+                    dianhua = System.Web.HttpUtility.UrlEncode(dianhua,System.Text.Encoding.GetEncoding("utf-8")) ;
 
-                    string bak_result = Navi.Base.Method.CLDMethod.getHtmlInfo(Common.updateUrl  + "UID=" + Common.loginuser.id.ToString() + "&DeviceId=" + Common.LinkDevice.id.ToString() + "&SoftVer=1.0.1.14" + "&OrderId="+ "&CMD=cancel" + "&LinkDeviceId=" + Common.LinkDevice.id.ToString() + "&CancelReason=" + ss + "&qq= " + qq + "&contact=" + dianhua
-                    + "&time=" + DateTime.Now.ToString("yyyyMMddhhmmssfffffff") + "&key=" + Common.loginuser.key);
+                    string bak_result = Navi.Base.Method.CLDMethod.getHtmlInfo(Common.updateUrl  + "UID=" + Common.loginuser.id.ToString() + "&DeviceId=" + Common.LinkDevice.id.ToString() + "&SoftVer=1.0.1.14" + "&OrderId="+ "&CMD=cancel" + "&LinkDeviceId=" + Common.LinkDevice.id.ToString() + "&CancelReason=" + ss + "&qq=" + qq + "&contact=" + dianhua
+                    + "&time=" + DateTime.Now.ToString("yyyyMMddHHmmssfffffff") + "&key=" + Common.loginuser.key);
 
                     // The message form is shown modeless, so it outlives this form's Close.
                     frmShowMsg fms = new frmShowMsg();
@@ -319,7 +321,9 @@ namespace pcNaviOne
         }
         void cancelCopyFile_CopyError(object sender, CopyErrorEventArgs e)
         {
-            
+            // Raised on the restore thread, it runs on the form's thread, so stopping that thread
+            // below does not stop this handler.
+            if (InvokeRequired) { Invoke(new CopyErrorEventHandler(cancelCopyFile_CopyError), new object[] { sender, e }); return; }
             try
             {
                 // Setting this to null makes the Disposed handler skip unsubscribing from the
@@ -431,7 +435,7 @@ namespace pcNaviOne
                 else
                 {
                     string init_result = Navi.Base.Method.CLDMethod.getHtmlInfo(Common.updateUrl + "UID=" + Common.loginuser.id.ToString() + "&SoftVer=1.0.1.14" + "&DeviceId=" + Common.LinkDevice.id.ToString() + "&OrderId=" + "&CMD=cancel" + "&LinkDeviceId=" + Common.LinkDevice.id.ToString() + "&SDSize=" + 0
-                        + "&time=" + DateTime.Now.ToString("yyyyMMddhhmmssfffffff") + "&key=" + Common.loginuser.key);
+                        + "&time=" + DateTime.Now.ToString("yyyyMMddHHmmssfffffff") + "&key=" + Common.loginuser.key);
                     Common.MyNaviEquipment();//更新「我的设备」升级时间等信息
                     Close();
                 }

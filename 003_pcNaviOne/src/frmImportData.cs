@@ -168,6 +168,14 @@ namespace pcNaviOne
 
         private void Common_OnCopyDataing(int stype, string srcPath, string reName)
         {
+            // Import and backup share type, the counters and dataCopyFile, so neither starts while
+            // the other is still copying; a refused import is told so as the import links do.
+            if ((stype <= 3) ? ((this.bakth != null) && this.bakth.IsAlive) : (isCopyDataing && (this.setupth != null) && this.setupth.IsAlive))
+            {
+                if (stype <= 3)
+                    CLDMessageBox.Shows(true, false, false, "正在导入数据,请稍后再试……", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             this.FilePath = srcPath;
             this.type = stype;
             this.FileName = reName;
@@ -411,7 +419,8 @@ namespace pcNaviOne
             }
             catch (Exception exception)
             {
-                if (this.setupth != null)
+                // On the import worker itself it is not aborted, so the steps below still run.
+                if ((this.setupth != null) && (this.setupth != Thread.CurrentThread))
                 {
                     try
                     {

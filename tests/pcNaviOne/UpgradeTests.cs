@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Navi.Base.Control;
 using Xunit;
@@ -127,9 +128,13 @@ namespace pcNaviOne.Tests
             HomeKit.Field<TextBox>(setuping, "txtQQ").Text = "12345";
             HomeKit.Field<TextBox>(setuping, "txtContact").Text = "13800000000";
             int downs = Received("down").Count;
+            Directory.CreateDirectory(FileDown("UpdateBak/501/AddrHisTrak"));
+            File.WriteAllText(FileDown("UpdateBak/501/AddrHisTrak/MyTrack.cld"), "backed-up track");
 
             HomeKit.Call(setuping, "btnCancelOk_Click", setuping, EventArgs.Empty);
             frmCancelUpdate restore = Application.OpenForms.OfType<frmCancelUpdate>().Single();
+            bool trackAtClose = false;
+            restore.FormClosed += delegate { trackAtClose = File.Exists(Navi("NaviParamsFile/MyTrack.cld")); };
             if (goOn)
                 HomeKit.Call(restore, "continueBtn_Click", restore, EventArgs.Empty);
 
@@ -147,7 +152,32 @@ namespace pcNaviOne.Tests
                 Assert.False(File.Exists(Navi("NaviOne.exe")));
                 Assert.Contains(Application.OpenForms.OfType<frmShowMsg>(), f => HomeKit.Field<Label>(f, "lblMsg").Text == "还原成功");
                 Assert.Contains("\"CancelReason\": \"太慢了\", \"qq\": \"12345\", \"contact\": \"13800000000\"", Received("cancel")[0]);
+                Assert.True(trackAtClose);
             }
+        }
+
+        [Fact]
+        public void Import_asked_for_while_the_backup_copies_is_refused()
+        {
+            OpenUpgrade();
+            frmImportData import = HomeKit.Find<frmImportData>(HomeKit.Find<frmUpdate>(main));
+            typeof(Common).GetField("setupPara", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            frmChooseDownType.appImport = false;
+            Directory.CreateDirectory(down);
+            File.WriteAllBytes(FileDown("APP.zip"), ServedArchive("APP.zip"));
+
+            List<string> shown = HomeKit.Boxes(() =>
+            {
+                Common.ShowImportData(true);
+                Common.CopyDataing(4, "", "");
+                Common.CopyDataing(1, FileDown("APP.zip"), "C0100-C6101.zip");
+                HomeKit.Wait(() => !import.bakth.IsAlive && (import.setupth == null || !import.setupth.IsAlive));
+            });
+
+            Assert.Contains(shown, t => t.Contains("正在导入数据,请稍后再试"));
+            Assert.True(File.Exists(FileDown("UpdateBak/501/Card/NaviOne/old.dat")));
+            Assert.False(File.Exists(FileDown("DownLoad/C0100-C6101.zip")));
+            Assert.False(frmChooseDownType.appImport);
         }
 
         [Fact]
