@@ -8,7 +8,7 @@ namespace pcNaviOne.Tests.pcNaviOne
 {
     /// <summary>
     /// AutoUpdate.CheckUpdate against the lists on the server stand-in (update.example/pcliveupdate/): a newer
-    /// file is found and downloaded, an equal version is none.
+    /// file is found and downloaded (also past a ninth release), an equal version is none; XmlFileUtil edits a list.
     /// </summary>
     public class AutoUpdateTests : IDisposable
     {
@@ -29,13 +29,14 @@ namespace pcNaviOne.Tests.pcNaviOne
         }
 
         [Theory]
-        [InlineData("liveUpdate.xml", "NaviUpdate.exe", 1)]   // the stand-in lists 1.0.1.15
-        [InlineData("UpdateList.xml", "pcNaviOne.exe", 0)]    // the stand-in lists 1.0.1.14 too
-        public void CheckUpdateFindsOnlyNewerFiles(string listName, string pic, int expected)
+        [InlineData("liveUpdate.xml", "NaviUpdate.exe", "1.0.1.14", 1)]   // the stand-in lists 1.0.1.15
+        [InlineData("liveUpdate.xml", "NaviUpdate.exe", "1.0.1.9", 1)]
+        [InlineData("UpdateList.xml", "pcNaviOne.exe", "1.0.1.14", 0)]    // the stand-in lists 1.0.1.14 too
+        public void CheckUpdateFindsOnlyNewerFiles(string listName, string pic, string localVer, int expected)
         {
             string local = Path.Combine(dir, listName);
             File.WriteAllText(local, "<AutoUpdater><Url>http://update.example/pcliveupdate/</Url><Files>"
-                + "<File pic=\"" + pic + "\" Ver=\"1.0.1.14\" linkurl=\"\" /></Files></AutoUpdater>");
+                + "<File pic=\"" + pic + "\" Ver=\"" + localVer + "\" linkurl=\"\" /></Files></AutoUpdater>");
             AutoUpdate au = new AutoUpdate();
             au.UpdateFileName = listName;
             string url, serverList, tempPath, msg;
@@ -55,6 +56,18 @@ namespace pcNaviOne.Tests.pcNaviOne
                 au.DownFiles(url, tempPath, files, isZip, "NaviUpdate.exe", out msg);
                 Assert.StartsWith("Stand-in for NaviUpdate.exe", File.ReadAllText(Path.Combine(tempPath, pic)));
             }
+        }
+
+        [Fact]
+        public void DeleteNodeRemovesTheKeyFromTheFile()
+        {
+            string file = Path.Combine(dir, "list.xml");
+            File.WriteAllText(file, "<AutoUpdater><Application><zip>0</zip><Update>1</Update></Application></AutoUpdater>");
+
+            Assert.True(XmlFileUtil.DeleteNode(file, "AutoUpdater/Application", "Update"));
+
+            Assert.Null(XmlFileUtil.FindNode(file, "AutoUpdater/Application/Update"));
+            Assert.Equal("0", XmlFileUtil.ReadXML(file, "AutoUpdater/Application", "zip"));
         }
     }
 }

@@ -73,7 +73,7 @@ namespace Navi.Control.Autoupdate
                         {
                             if (xnf.ChildNodes[i].Name == KeyName)
                             {
-                                xnf.ChildNodes[i].RemoveAll();
+                                xnf.RemoveChild(xnf.ChildNodes[i]);
                                 break;
                             }
 

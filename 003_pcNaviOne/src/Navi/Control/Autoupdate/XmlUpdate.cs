@@ -302,6 +302,25 @@ namespace Navi.Control.Autoupdate
         }
 
         /// <summary>
+        /// 逐段比较版本号，数字段按数值比较 (1.0.1.10 比 1.0.1.9 高)
+        /// </summary>
+        private static int CompareVersion(string version1, string version2)
+        {
+            string[] parts1 = version1.Split('.');
+            string[] parts2 = version2.Split('.');
+            for (int k = 0; k < Math.Max(parts1.Length, parts2.Length); k++)
+            {
+                string part1 = k < parts1.Length ? parts1[k] : "0";
+                string part2 = k < parts2.Length ? parts2[k] : "0";
+                long num1, num2;
+                int c = long.TryParse(part1, out num1) && long.TryParse(part2, out num2) ? num1.CompareTo(num2) : part1.CompareTo(part2);
+                if (c != 0)
+                    return c;
+            }
+            return 0;
+        }
+
+        /// <summary>
         /// 下载升级的xml列表文件
         /// </summary>
         /// <param name="serverXmlFile">服务器的xml文件路径</param>
@@ -436,7 +455,7 @@ namespace Navi.Control.Autoupdate
                             {
                                 string[] localInfoc = (string[])localInfo;
                                 localVersion = localInfoc[1];
-                                int i = serverVersion.CompareTo(localVersion);
+                                int i = CompareVersion(serverVersion, localVersion);
                                 if (i > 0)  ///服务器上的版本比本地版本高
                                 {
                                     updateFileList.Add(serverInfo[0], serverInfo);//记录需要更新的文件
