@@ -187,7 +187,7 @@ namespace pcNaviOne
                             string zipfilepath = filePath + "\\" + Path.GetFileNameWithoutExtension(val[0]) + ".zip";
                             Navi.Control.Autoupdate.Compression.unZipDirectory(zipfilepath, Application.StartupPath);
                         }
-                        else
+                        else if (XmlUpdate.IsInsideFolder(appStartPath, localsfile)) //列表中的文件名须在程序目录之内
                         {
                             CopyFile(localHost, localsfile, val[0]);
                         }
@@ -213,11 +213,13 @@ namespace pcNaviOne
 
         public static void CopyFile(string SourcePath, string objPath, string FileName)
         {
+            FileStream fsSource = null;
+            FileStream fsObj = null;
             try
             {
                 if (File.Exists(objPath)) File.Delete(objPath);
-                FileStream fsSource = new FileStream(SourcePath, FileMode.Open);
-                FileStream fsObj = new FileStream(objPath, FileMode.Append);
+                fsSource = new FileStream(SourcePath, FileMode.Open);
+                fsObj = new FileStream(objPath, FileMode.Append);
                 int startPos = 0;
                 byte[] buff = new byte[2097152];
                 while (startPos < fsSource.Length)
@@ -238,6 +240,11 @@ namespace pcNaviOne
             catch (Exception ex)
             {
                 Navi.Base.Method.Common.SaveLog("Program.cs->CopyFile", "rendavio", "复制文件时出错", ex);
+            }
+            finally
+            {
+                if (fsSource != null) fsSource.Close();
+                if (fsObj != null) fsObj.Close();
             }
         }
 

@@ -89,7 +89,8 @@ namespace Navi.Control.Autoupdate
             }
 
             serverLocalFile=DownUpdateList(serverXmlFile, out serverLocalPath, out msg);
-           
+            if (msg != "") //下载升级列表出错
+                return -1;
 
             //检查是否有最新的升级,需要升级的文件列表
             int count = CheckForUpdateList(serverLocalFile, configfile, out msg, out htUpdateFile, out blnzip);
@@ -131,6 +132,9 @@ namespace Navi.Control.Autoupdate
 
             foreach (DictionaryEntry de in htUpdateFile)  
             {
+                WebResponse webRes = null;
+                Stream srm = null;
+                FileStream fs = null;
                 try
                 {
                     long fileLength = 0;
@@ -142,16 +146,17 @@ namespace Navi.Control.Autoupdate
                     }
                     string fullurl = updateUrl + info[0];
                     WebRequest webReq = WebRequest.Create(fullurl);
-                    WebResponse webRes = webReq.GetResponse();
+                    webRes = webReq.GetResponse();
                     fileLength = webRes.ContentLength;
                     if (m_DownFile != null)  m_DownFile(fileCount, index, info[0], fileLength, 0);
 
                     if (fileLength<=0)
                     {
                         if (m_DownFile != null)  m_DownFile(fileCount, index, info[0], fileLength, 100);
+                        index++;
                         continue;
                     }
-                    Stream srm = webRes.GetResponseStream();
+                    srm = webRes.GetResponseStream();
                     srm.ReadTimeout = 1000 * 600;
                     byte[] bytes = new byte[fileLength];
                     int byteSize = bytes.Length;
@@ -178,17 +183,24 @@ namespace Navi.Control.Autoupdate
                     }
                     string serverTempFile = tempUpdatePath + "\\" + info[0];
 
-                    FileStream fs = new FileStream(serverTempFile, FileMode.Create, FileAccess.Write);
+                    fs = new FileStream(serverTempFile, FileMode.Create, FileAccess.Write);
                     fs.Write(bytes, 0, bytes.Length);
                     srm.Close();
                     fs.Close();
                 }
-                catch
+                catch (Exception e)
                 {
+                    msg = e.Message;
+                }
+                finally
+                {
+                    if (fs != null) fs.Close();
+                    if (srm != null) srm.Close();
+                    if (webRes != null) webRes.Close();
                 }
                 index++;
             }
-            return 0;
+            return msg == "" ? 0 : -1;
         }
         /// <summary>
         /// 开始下载
@@ -206,6 +218,9 @@ namespace Navi.Control.Autoupdate
 
             foreach (DictionaryEntry de in htUpdateFile)
             {
+                WebResponse webRes = null;
+                Stream srm = null;
+                FileStream fs = null;
                 try
                 {
                     long fileLength = 0;
@@ -223,7 +238,7 @@ namespace Navi.Control.Autoupdate
                         fullurl = updateUrl + info[0];//保存的文件名
 
                     WebRequest webReq = WebRequest.Create(fullurl);
-                    WebResponse webRes = webReq.GetResponse();
+                    webRes = webReq.GetResponse();
                     fileLength = webRes.ContentLength;
                     if (m_DownFile != null)
                     {
@@ -236,9 +251,10 @@ namespace Navi.Control.Autoupdate
                     if (fileLength <= 0)
                     {
                         if (m_DownFile != null) m_DownFile(fileCount, index, info[0], fileLength, 100);
+                        index++;
                         continue;
                     }
-                    Stream srm = webRes.GetResponseStream();
+                    srm = webRes.GetResponseStream();
                     srm.ReadTimeout = 1000 * 600;
                     //保存图片
                     if (!File.Exists(tempUpdatePath))
@@ -250,7 +266,7 @@ namespace Navi.Control.Autoupdate
                         serverTempFile = tempUpdatePath + "\\" + info[2];  //保存的是zip压缩包
                     else
                         serverTempFile = tempUpdatePath + "\\" + info[0];//保存的文件名
-                    FileStream fs = new FileStream(serverTempFile, FileMode.Create, FileAccess.Write);
+                    fs = new FileStream(serverTempFile, FileMode.Create, FileAccess.Write);
 
                     byte[] bytes = new byte[buff_size];
                     int byteSize = (int)fileLength;
@@ -286,6 +302,12 @@ namespace Navi.Control.Autoupdate
                     if(msge.Message != "Thread was being aborted.")
                     System.Windows.Forms.MessageBox.Show(msge.Message, "下载出错", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
+                finally
+                {
+                    if (fs != null) fs.Close();
+                    if (srm != null) srm.Close();
+                    if (webRes != null) webRes.Close();
+                }
                 index++;
             }
             return 0;
@@ -294,7 +316,7 @@ namespace Navi.Control.Autoupdate
         /// <summary>
         /// 判断文件路径是否位于指定目录之内
         /// </summary>
-        private static bool IsInsideFolder(string folder, string filePath)
+        internal static bool IsInsideFolder(string folder, string filePath)
         {
             string root = Path.GetFullPath(folder + "\\");
             string full = Path.GetFullPath(filePath);
@@ -523,6 +545,9 @@ namespace Navi.Control.Autoupdate
                     for (int i = 0; i < nodeListLocal.Count; i++)
                     {
                         string[] inf = new string[4];
+                        XmlAttributeCollection attrs = nodeListLocal.Item(i).Attributes;
+                        if (attrs == null || attrs["pic"] == null || attrs["Ver"] == null) //注释或缺少属性的节点
+                            continue;
                         string fileName = nodeListLocal.Item(i).Attributes["pic"].Value.Trim();
                         string verison = nodeListLocal.Item(i).Attributes["Ver"].Value.Trim();
                         string linkurl = "";
@@ -537,7 +562,7 @@ namespace Navi.Control.Autoupdate
                         inf[1] = verison;
                         inf[2] = fileName;
                         inf[3] = linkurl;
-                        htLocalUpdateFile.Add(fileName, inf);
+                        htLocalUpdateFile[fileName] = inf;
                     }
                 }
             }
