@@ -258,6 +258,8 @@ namespace pcNaviOne
             {
                 item = e;
                 CopiedSize += item.CurrentCopyFileSize;
+                // The event's total is one folder's; it stands in only when the joint total is smaller.
+                if (TotalFileSize < item.TotlalFileSize) TotalFileSize = item.TotlalFileSize;
 
                 if (TotalFileSize == 0)
                 {

@@ -738,14 +738,18 @@ namespace pcNaviOne
                 string result = "";
                 AutoUpdate autoUpdate = new AutoUpdate();
                 autoUpdate.UpdateFileName = "UpdateList.xml";
-                // A positive result means a newer version is listed; zero or negative is reported
-                // as up to date, and an exception is shown as its message.
+                // A positive result means a newer version is listed, zero is reported as up to
+                // date, and a negative result (the check failed) or an exception as a failure.
                 int state = autoUpdate.CheckUpdate(startPath);//检查更新
                 if (state > 0)
                 {
                     //发现最新版本,请重启升级助手
                     CLDMessageBox.Shows(true, false, false, "星途导航助手存在新版本,请重启升级助手更新", "提示",
                   MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                }
+                else if (state < 0)
+                {
+                    CLDMessageBox.Shows(true, false, false, "检查更新失败,请稍后再试", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else
                 {
