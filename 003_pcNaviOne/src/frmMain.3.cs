@@ -355,7 +355,7 @@ namespace pcNaviOne
                     selAuNavione.ASN = "";
                     return;
                 }
-                if ( ( selAuNavione.Ver != null ) || ( selAuNavione.Ver.Length >= 11 && selAuNavione.Ver.Length < 19 ) && selAuNavione.ASN.Length > 1)
+                if ( ( selAuNavione.Ver != null ) && ( selAuNavione.Ver.Length >= 11 && selAuNavione.Ver.Length < 19 ) && selAuNavione.ASN.Length > 1)
                 {
                     DeviceInfo aDeviceInfo = new DeviceInfo();
 
