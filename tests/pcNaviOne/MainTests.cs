@@ -36,7 +36,7 @@ namespace pcNaviOne.Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void Linked_card_shows_the_device_and_sets_the_modules_until_it_goes(bool login)
+        public void Linked_card_shows_the_device_and_sets_the_modules_until_it_goes_and_comes_again(bool login)
         {
             using (HomeKit.Card card = new HomeKit.Card())
             using (frmMain main = HomeKit.ShowMain(login))
@@ -54,21 +54,9 @@ namespace pcNaviOne.Tests
                 Assert.Equal("设备未连接", HomeKit.Field<Label>(main, "lblDevice").Text);
                 Assert.Null(HomeKit.Field<PictureBox>(main, "picDevice").Image);
                 Assert.Equal(new[] { login, false, false, false }, Modules(main));
-            }
-        }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void A_card_linked_again_keeps_one_device_entry(bool login)
-        {
-            using (HomeKit.Card card = new HomeKit.Card())
-            using (frmMain main = HomeKit.ShowMain(login))
-            {
+                // linked again, the card keeps its one device entry
                 card.Link(main);
-                Common.OutNavione(Common.LinkDevice);
-                card.Link(main);
-
                 Assert.Single(Common.Devices, d => d.ASN == "ASN0000501");
             }
         }
