@@ -423,7 +423,7 @@ namespace pcNaviOne
                         spath = tmpPath + "\\" + v[0];//源地址
                         dpath = policyPath + "\\" + v[0];//目的地址
                         //列表中的文件名只能指向推广图目录之内
-                        if (!Path.GetFullPath(dpath).StartsWith(Path.GetFullPath(policyPath + "\\"), StringComparison.OrdinalIgnoreCase))
+                        if (!XmlUpdate.IsInsideFolder(policyPath, dpath))
                             continue;
                         if (strMustdown)
                         {
